@@ -1,0 +1,6 @@
+namespace Jalvatia.Fendaza
+{
+    public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Jalvatia.Common
+{
+    /// <summary>
+    /// Transport protocol for Ethernet connections.
+    /// </summary>
+    public enum ETHERNET_TYPE
+    {
+        TCP, UDP
+    }
+}
