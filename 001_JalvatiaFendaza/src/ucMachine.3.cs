@@ -477,7 +477,7 @@ namespace Jalvatia.Fendaza
 				gridViewContact.Columns.RemoveAt(0);
 
 
-				gridContact.DataSource = _machine.GetContactList(CONTACT_STATE.ON).Values.ToList(); //all listUp Grid
+				gridContact.DataSource = _machine.GetContactList(CONTACT_STATE.TOTAL).Values.ToList(); //all listUp Grid
 				InitCheckColumn();
 				SelectViewSavedContact();//gridView select is true.
 
@@ -486,7 +486,7 @@ namespace Jalvatia.Fendaza
 			else
 			{
 				gridViewContact.Columns.RemoveAt(0);
-				gridContact.DataSource = _machine.GetContactList(CONTACT_STATE.ON).Values.ToList(); //all listUp Grid
+				gridContact.DataSource = _machine.GetContactList(CONTACT_STATE.TOTAL).Values.ToList(); //all listUp Grid
 				InitCheckColumn();
 				SelectViewSavedContact();
 			}
@@ -593,9 +593,9 @@ namespace Jalvatia.Fendaza
 
 		public void SaveContactList()
 		{
-			// All contacts are reset to ON before the selected ones are made ACTIVE. Reversing
+			// All contacts are reset to NONE before the selected ones are made ACTIVE. Reversing
 			// these two calls would undo the selection.
-			_machine.InitContactState(CONTACT_STATE.ON);//reset
+			_machine.InitContactState(CONTACT_STATE.NONE);//reset
 			_machine.ChangeContactState(CONTACT_STATE.ACTIVE, selection.Values.ToArray());//if checked
 
 			// Filter가 걸려 있는 경우 SelectViewSavedContact에서 체크 해제하여 추가해 준다.

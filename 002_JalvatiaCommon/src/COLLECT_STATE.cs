@@ -8,6 +8,10 @@ namespace Jalvatia.Common
         RUNNING,
         STOP,
         DISCONNECT,
-        RETRY
+        RETRY,
+        // A stop asked for and not yet done; the collect loop and a new run both check it.
+        REQUEST_STOP,
+        RUN = RUNNING,
+        READY = RETRY
     }
 }

@@ -5,6 +5,10 @@ namespace Jalvatia.Common
     /// </summary>
     public enum CONNECT_TYPE
     {
-        ETHERNET_MODULE, USB
+        ETHERNET_MODULE, USB,
+        Modem,
+        // Other names the drivers use for the same two links.
+        ETHERNET = ETHERNET_MODULE, ENTHENET = ETHERNET_MODULE, PLC_TYPE_ETHERNET = ETHERNET_MODULE, CF = ETHERNET_MODULE,
+        GXDEV = USB, PLC_TYPE_USB = USB, SERIAL = USB
     }
 }

@@ -51,5 +51,7 @@ namespace Jalvatia.Common
         /// numbers of later ones.
         /// </summary>
         Struct,
+
+        BIT = Bool, Bit = Bool, WORD = Word,
     }
 }

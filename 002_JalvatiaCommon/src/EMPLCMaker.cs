@@ -16,6 +16,8 @@ namespace Jalvatia.Common
         LS,
         Fuji,
         Fuji_Standard,
-        Mitsubishi_Works2_Label_Used_X, None, Ohter, ALL
+        Mitsubishi_Works2_Label_Used_X, None, Ohter, ALL,
+        PLC_JX, Dnp,
+        MITSUBISHI = Mitsubishi, NONE = None
     }
 }

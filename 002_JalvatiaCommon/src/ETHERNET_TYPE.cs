@@ -5,6 +5,8 @@ namespace Jalvatia.Common
     /// </summary>
     public enum ETHERNET_TYPE
     {
-        TCP, UDP
+        TCP, UDP,
+        Tcp = TCP, Udp = UDP,
+        CF
     }
 }

@@ -5,6 +5,7 @@ namespace Jalvatia.Common
     /// </summary>
     public enum LOG_ADAPTER_TYPE
     {
-        StreamWriter, Xml, Json, DB
+        StreamWriter, Xml, Json, DB,
+        Space = StreamWriter, XML = Xml, JSON = Json, DATABASE = DB
     }
 }

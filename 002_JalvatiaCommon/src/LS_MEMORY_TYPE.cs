@@ -5,6 +5,6 @@ namespace Jalvatia.Common
     /// </summary>
     public enum LS_MEMORY_TYPE
     {
-        P,M,L,K,F,S,D,U,N,Z,T,C,R,ZR
+        P,M,L,K,F,S,D,U,N,Z,T,C,R,ZR,CR
     }
 }

@@ -5,6 +5,7 @@ namespace Jalvatia.Common
     /// </summary>
     public enum PLC_TYPE
     {
-        LS, MITSUBISHI
+        LS, MITSUBISHI,
+        Mitsubishi = MITSUBISHI
     }
 }

@@ -14,7 +14,10 @@ namespace Jalvatia.License {
         LS_ONLY,
         ALL,
         ONLY_COLLECTOR,
-        ONLY_ANALYSIS
+        ONLY_ANALYSIS,
+        DEMO,
+        // Names the program's menus use for the licence kinds above.
+        LS = LS_ONLY, MONITOR = LS_ONLY, ENGINEER = ALL, MONITORING = ONLY_COLLECTOR, ANALYSIS = ONLY_ANALYSIS
     }
 
     public static class JalvatiaAutorization {

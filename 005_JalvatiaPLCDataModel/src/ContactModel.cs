@@ -12,6 +12,8 @@ namespace Jalvatia.PLC.DataModel
         BASE = 0,
         USER,
         TAG,
+        Contact = BASE,
+        DEVICE = USER,
     }
 
     /// <summary>
@@ -25,7 +27,18 @@ namespace Jalvatia.PLC.DataModel
         필터접점,
         사용자접점,
         가상접점,
-        TOTAL
+        TOTAL,
+
+        // A contact to collect: the selection on the machine tab, the blocks to read and the
+        // alive-check contacts are all in this one state.
+        ON = 수집접점, USE = 수집접점, ACTIVE = 수집접점, SELECTED = 수집접점, SELECTION = 수집접점,
+        WRITE = 수집접점, ACTIVATION = 수집접점, MONITORING = 수집접점,
+        // Not selected.
+        UNKNOWN = NONE, Absence = NONE,
+        // Contacts kept by a filter, and user contacts.
+        Connect = 필터접점, ADD = 사용자접점,
+        // Lists that cover every contact.
+        CHECK = TOTAL, BLOCK = TOTAL
     }
 
     public class ContactModel : BaseContactModel

@@ -19,7 +19,7 @@ namespace Jalvatia.PLC.Library
         void InitCommObjects(IPackets packets);
         bool Connect(string bstrConnection = "");
         bool DisConnect();
-        void SetCommDriverPacket(IPacket packet, object obj);
+        void SetCommDriverPacket(IPacket packet, object obj = null);
         /// <summary>
         /// Reads into the caller's buffer; the ref lets the implementation replace the array, so
         /// the caller must use the returned reference.

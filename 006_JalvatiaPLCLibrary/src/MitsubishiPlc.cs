@@ -457,5 +457,25 @@ namespace Jalvatia.PLC.Library
         {
             return this.Command.SetCommandMC3E(commandNum, 0, iData);
         }
+
+        #region IPlc members the MC protocol link does not need
+        // The driver is made by the constructor and each packet carries its own command frame,
+        // so there are no comm objects to prepare here.
+        public void InitPLC(CONNECT_TYPE conType, string conStr)
+        {
+            this.ConnectionType = conType;
+            this.ConnectionString = conStr;
+        }
+
+        public void InitCommObjects(IPackets packets) { }
+
+        public void SetCommDriverPacket(IPacket packet, object obj = null) { }
+
+        public void RemoveAll()
+        {
+            _lstDevice.Clear();
+            _lstBatchDevice.Clear();
+        }
+        #endregion
     }
 }
