@@ -347,15 +347,15 @@ namespace Jalvatia.Fendaza
         }
         public CONNECT_TYPE ConnectType
         {
-            // Enum.Parse throws unless the selected text is a CONNECT_TYPE name. The items come
-            // from CB_CONNECT_TYPE, so the two enums' names must match.
+            // Enum.Parse throws unless the selected text is a CONNECT_TYPE name; the items are
+            // CONNECT_TYPE's names.
             get { return (CONNECT_TYPE)Enum.Parse(typeof(CONNECT_TYPE), cbConnectType.SelectedItem.ToString()); }
         }
 
         private void InitCommunicationComboBox()
         {
             cbMaker.Properties.Items.AddRange(Enum.GetNames(typeof(CB_MAKER_TYPE)));
-            cbConnectType.Properties.Items.AddRange(Enum.GetNames(typeof(CB_CONNECT_TYPE)));
+            cbConnectType.Properties.Items.AddRange(Enum.GetNames(typeof(CONNECT_TYPE)));
             cbCPUType.Properties.Items.AddRange(Enum.GetNames(typeof(CB_CPU_TYPE)));
             cbStationType.Properties.Items.AddRange(Enum.GetNames(typeof(CB_STATION_TYPE)));
             cbTimerRead.Properties.Items.AddRange(Enum.GetNames(typeof(CB_TIMER_READ)));

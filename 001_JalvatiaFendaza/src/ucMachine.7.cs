@@ -19,7 +19,7 @@ using static Jalvatia.LanguageAssistant.JSONSetter;
 
 namespace Jalvatia.Fendaza
 {
-    public partial class ucMachine : Jalvatia.Common.ucBase, Jalvatia.Common.IResponseCommTest
+    public partial class ucMachine : ucBase, Jalvatia.Common.IResponseCommTest
     {
         /// <summary>
         /// Only sets properties on existing controls, so all of them must already be constructed;
