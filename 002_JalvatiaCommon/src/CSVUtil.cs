@@ -537,7 +537,7 @@ namespace Jalvatia.Common
                 wordGroupSize = groupSize;
                 // The digit after K counts 4-bit nibbles: "K4M0" with a count of 3 gives 4*4*3 =
                 // 48 bits. Without a block-bit operand, each word counts as 16 bits.
-                bitGroupSize = BlockBitRegex.Matches(tempLines[1]).Count != 0 ? int.Parse(tempLines[0].Substring(1, 1)) * 4 * groupSize : 16 * groupSize;
+                bitGroupSize = BlockBitRegex.Matches(tempLines[1]).Count != 0 ? int.Parse(tempLines[1].Substring(1, 1)) * 4 * groupSize : 16 * groupSize;
             }
             else if (cmd.StartsWith("BMOV"))
             {
@@ -689,9 +689,9 @@ namespace Jalvatia.Common
             else if (cmd.StartsWith("DMIN") || cmd.StartsWith("DMAX"))
             {
                 wordGroupSize = groupSize * 2;
-                // This gives 64 bits per requested double word. For example, groupSize 1 gives 2
-                // words and 16*2*2 = 64 bits.
-                bitGroupSize = 16 * wordGroupSize * 2;
+                // 32 bits per requested double word. For example, groupSize 1 gives 2 words and
+                // 16*2 = 32 bits.
+                bitGroupSize = 16 * wordGroupSize;
             }
             else if (cmd.StartsWith("DECO"))
             {
@@ -1243,6 +1243,7 @@ namespace Jalvatia.Common
                             {
                                 AddAddress(addressList, valResult, addressClassification);
                                 AddLogicTree(logicTree, valResult, isLogicStart, isLogicEnd, isDestination);
+                                isLogicStart = false;
                                 continue;
                             }
 
@@ -1264,6 +1265,7 @@ namespace Jalvatia.Common
                                 {
                                     AddAddress(addressList, tempAddress, addressClassification);
                                     AddLogicTree(logicTree, tempAddress, isLogicStart, isLogicEnd, isDestination);
+                                    isLogicStart = false;
                                     continue;
                                 }
 
@@ -1276,6 +1278,7 @@ namespace Jalvatia.Common
 
                                     AddAddress(addressList, tempAddress2, addressClassification);
                                     AddLogicTree(logicTree, tempAddress2, isLogicStart, isLogicEnd, isDestination);
+                                    isLogicStart = false;
                                 }
                             }
                         }
@@ -1336,10 +1339,8 @@ namespace Jalvatia.Common
 
                         string[] arrLine = new string[dataCount];
 
-                        // Since tempData.Length >= 8 always takes this branch, the final else is
-                        // never reached. arrLine[7] (Remark) stays null for rows that are folded
-                        // here.
-                        if (tempData.Length >= dataCount) // Comment Contains ','
+                        // arrLine[7] (Remark) stays null for rows that are folded here.
+                        if (tempData.Length > dataCount) // Comment Contains ','
                         {
                             for (int i = 0; i < tempData.Length; i++)
                             {
@@ -1647,9 +1648,8 @@ namespace Jalvatia.Common
 
         /// <summary>
         /// Expands block-bit operands: "K2M10" becomes 8 consecutive M bits, written as
-        /// tab-separated fields in place of the whole line. The count adds i to a value already
-        /// advanced by earlier steps, so the steps grow as 0, 1, 3, 6 and so on rather than by 1.
-        /// Hex device headers are counted in hex.
+        /// tab-separated fields in place of the whole line, one device number apart. Hex device
+        /// headers are counted in hex.
         /// </summary>
         private static void SeperateBitConstant(Regex BlockBitRegex, Regex HexRegex, ref string line)
         {
@@ -1665,15 +1665,15 @@ namespace Jalvatia.Common
 
                 for (int i = 0; i < repeatCount; i++)
                 {
+                    line += constant + "\t";
                     if (HexRegex.Matches(constant).Count == 0)
                     {
-                        constant = constant.Substring(0, devCharCount) + (int.Parse(constant.Substring(devCharCount)) + i).ToString();
+                        constant = constant.Substring(0, devCharCount) + (int.Parse(constant.Substring(devCharCount)) + 1).ToString();
                     }
                     else
                     {
-                        constant = constant.Substring(0, devCharCount) + (int.Parse(constant.Substring(devCharCount), System.Globalization.NumberStyles.HexNumber) + i).ToString("X");
+                        constant = constant.Substring(0, devCharCount) + (int.Parse(constant.Substring(devCharCount), System.Globalization.NumberStyles.HexNumber) + 1).ToString("X");
                     }
-                    line += constant + "\t";
                 }
             }
         }
@@ -1773,6 +1773,7 @@ namespace Jalvatia.Common
 
                         AddAddress(addressList, tempAddress, deviceType);
                         AddLogicTree(logicTree, tempAddress, isLogicStart, isLogicEnd, isDestination);
+                        isLogicStart = false;
                     }
                 }
                 else
@@ -1806,6 +1807,7 @@ namespace Jalvatia.Common
 
                         AddAddress(addressList, tempAddress, deviceType);
                         AddLogicTree(logicTree, tempAddress, isLogicStart, isLogicEnd, isDestination);
+                        isLogicStart = false;
                     }
                 }
             }

@@ -131,10 +131,9 @@ namespace Jalvatia.Common
 
 				CTimeNode cTimeNode = new CTimeNode();
 				cTimeNode.Key = timeLogS[0].Key;
+				cTimeNode.Start = timeLogS[0].Time;
 				cTimeNode.Value = timeLogS[0].Value;
 				cTimeNode.Text = timeLogS[0].Value.ToString();
-				// Start is never set here and stays DateTime.MinValue, so the 10-hour fallback end
-				// counts from that value.
 				cTimeNode.End = m_dtLast == DateTime.MinValue || m_dtFirst == m_dtLast ? cTimeNode.Start.AddHours(10.0) : m_dtLast;
 
 				Add(cTimeNode);
@@ -289,6 +288,7 @@ namespace Jalvatia.Common
 
 				CTimeNode cTimeNode = new CTimeNode();
 				cTimeNode.Key = timeLogS[0].Key;
+				cTimeNode.Start = timeLogS[0].Time;
 				cTimeNode.Value = timeLogS[0].Value;
 				cTimeNode.Text = timeLogS[0].Value.ToString();
 				cTimeNode.End = m_dtLast == DateTime.MinValue || m_dtFirst == m_dtLast ? cTimeNode.Start.AddHours(10.0) : m_dtLast;
@@ -629,9 +629,8 @@ namespace Jalvatia.Common
 		{
 			if (Count == 0) return;
 
-			// Moves every node by the same offset so that the first node's Start lands on dtTime
-			// less twice the gap; the offset is Start minus dtTime, added once.
-			Normalize(this[0].Start.Subtract(dtTime));
+			// Moves every node by the same offset so that the first node's Start lands on dtTime.
+			Normalize(dtTime.Subtract(this[0].Start));
 		}
 
 		public new void Sort()

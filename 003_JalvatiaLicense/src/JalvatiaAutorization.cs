@@ -99,7 +99,7 @@ namespace Jalvatia.License {
 
             double remainTime = (keyDateTime - Current_time).TotalMinutes;
 
-            bool chkTime = (!keyDateTime.Day.Equals(Current_time.Day) && remainTime < 0) ? true : false;
+            bool chkTime = (!keyDateTime.Date.Equals(Current_time.Date) && remainTime < 0) ? true : false;
             bool chkMac = keyMacAddress.Equals(myMacAddress);
 
             if (!chkMac) {
@@ -127,7 +127,7 @@ namespace Jalvatia.License {
 
             double remainTime = (keyDateTime - Current_time).TotalMinutes;
 
-            bool chkTime = (!keyDateTime.Day.Equals(Current_time.Day) && remainTime < 0) ? true : false;
+            bool chkTime = (!keyDateTime.Date.Equals(Current_time.Date) && remainTime < 0) ? true : false;
             bool chkMac = keyMacAddress.Equals(myMacAddress);
 
             if (!chkMac) {

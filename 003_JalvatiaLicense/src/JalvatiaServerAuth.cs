@@ -37,7 +37,7 @@ namespace Jalvatia.License {
                 if (ClientSocket.Connect(serverIP, serverPort, JalvatiaAutorization.GetMacAddress(), out expireDate, out appType, out resultMsg)) {
                     JalvatiaAutorization.checkNum = 2;
                     JalvatiaAutorization.resultDate = expireDate;
-                    JalvatiaAutorization.AppType = (APPLICATION_TYPE)appType;
+                    JalvatiaAutorization.AppType = AppType = (APPLICATION_TYPE)appType;
                     return true;
                 } else {
                     return false;
