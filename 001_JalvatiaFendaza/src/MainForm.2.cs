@@ -5,26 +5,15 @@ using System.Text;
 using System.Windows.Forms;
 
 using DevExpress.Utils;
-using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
-using DevExpress.XtraCharts.Native;
-using DevExpress.XtraCharts.Designer;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraGrid;
-using DevExpress.XtraPivotGrid;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraRichEdit;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraSpellChecker;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
@@ -40,31 +29,16 @@ using Jalvatia.Common;
 using Jalvatia.PLC.DataModel;
 using Ookii.Dialogs.WinForms;
 using System.Linq.Expressions;
-using DevExpress.XtraNavBar;
 using Jalvatia.PLC.Collector;
-using DevExpress.XtraVerticalGrid;
 using System.Diagnostics.Eventing.Reader;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
-using DevExpress.Utils.Import;
 using System.Timers;
-using DevExpress.Accessibility;
-using DevExpress.DashboardWin.Native;
 using DevExpress.XtraBars.Docking2010.Customization;
-using DevExpress.XtraLayout.Demos.Controls;
-using CenterSpace.NMath.Core;
-using DevExpress.ExpressApp.Design;
-using static DevExpress.Data.Mask.DevExpressEditorsDateMaskHelper;
 using log4net.Plugin;
-using static DevExpress.XtraPrinting.Export.Pdf.PdfImageCache;
-using static Jalvatia.Utils.GanttChartClass;
 using Jalvatia.License;
 using Microsoft.VisualBasic.FileIO;
-using DevExpress.XtraEditors.Frames;
-using DevExpress.Office.Layout;
-using DevExpress.CodeParser;
 using System.Data;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.Charts.Native;
 
 namespace Jalvatia.Fendaza
 {

@@ -12,7 +12,6 @@ using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using Ookii.Dialogs.WinForms;
 using Jalvatia.Common;
-using Jalvatia.Fendaza.Properties;
 using Jalvatia.License;
 using Jalvatia.PLC.Collector;
 using Jalvatia.PLC.DataModel;

@@ -1,4 +1,3 @@
-using DevExpress.Data.ChartDataSources;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;

@@ -5,8 +5,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
 
-using Jalvatia.Fendaza.Business.MotionLink;
-using Jalvatia.PLC.DataModel.MelsecIO;
 
 namespace Jalvatia.Fendaza
 {

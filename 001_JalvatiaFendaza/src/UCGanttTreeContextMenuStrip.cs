@@ -1,5 +1,4 @@
 using Ookii.Dialogs.WinForms;
-using Jalvatia.Enum;
 using Jalvatia.Fendaza.TimeChart;
 using System;
 using System.ComponentModel;

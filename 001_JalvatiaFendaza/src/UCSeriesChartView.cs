@@ -8,7 +8,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows.Forms;
 using Jalvatia.ExtensionMethods;
-using Jalvatia.SMEC.Common;
 
 namespace Jalvatia.Fendaza
 {

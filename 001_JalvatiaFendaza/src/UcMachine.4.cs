@@ -21,7 +21,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Docking2010.Customization;
 
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Data;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;

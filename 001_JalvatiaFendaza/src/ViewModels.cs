@@ -6,7 +6,6 @@ using System.Data;
 using Jalvatia.Common;
 using DevExpress.Data;
 using System.Linq.Expressions;
-using Jalvatia.Fendaza.Helper.ChartX;
 using DevExpress.XtraGrid;
 using DevExpress.XtraCharts;
 

@@ -17,7 +17,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout.Events;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils.Svg;

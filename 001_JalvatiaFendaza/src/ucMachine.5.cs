@@ -13,7 +13,6 @@ using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraSplashScreen;
 using Ookii.Dialogs.WinForms;
 using log4net;
@@ -21,8 +20,6 @@ using Jalvatia.Common;
 using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
-using Jalvatia.PLC.Collector.PLC;
-using MName = Jalvatia.PLC.DataModel.MachineModel.MachineName;
 
 namespace Jalvatia.Fendaza
 {

@@ -5,9 +5,6 @@ using DevExpress.XtraEditors;
 using Ookii.Dialogs.WinForms;
 using Jalvatia.Common;
 using Jalvatia.PLC.Collector;
-using Jalvatia.PLC.Collector.Model;
-using Jalvatia.PLC.DataModel.Controller;
-using Jalvatia.Tag;
 using Jalvatia.Utils;
 using System;
 using System.Collections.Generic;
@@ -15,7 +12,6 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
-using static Jalvatia.LanguageAssistant.JSONSetter;
 
 namespace Jalvatia.Fendaza
 {

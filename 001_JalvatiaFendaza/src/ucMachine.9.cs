@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using DevExpress.Data;
-using DevExpress.Data.Filtering;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -14,14 +13,9 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
-using Jalvatia.Net;
-using Jalvatia.CoreLib;
 using Jalvatia.Common;
 
 using Jalvatia.PLC;
-using Jalvatia.Core.Maps;
-using Jalvatia.Core.Machine;
-using Jalvatia.Core.Lot;
 
 namespace Jalvatia.Fendaza
 {

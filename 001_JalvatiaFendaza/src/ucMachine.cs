@@ -14,14 +14,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Jalvatia.PLC.Collector.DeviceProtocol;
-using Jalvatia.PLC.Collector.Adapter;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Customization;
-using Jalvatia.PLC.CODEC;
-using DevExpress.XtraEditors.Filtering;
 using System.Linq;
 
 namespace Jalvatia.Fendaza {
