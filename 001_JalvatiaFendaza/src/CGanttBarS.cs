@@ -5,8 +5,14 @@ namespace Jalvatia.Fendaza
 {
 	public class CGanttBarS : List<CGanttBar>, IDisposable
 	{
+		/// <summary>
+		/// The row that owns these bars; every added bar gets it as its Item.
+		/// </summary>
+		private CGanttItem m_cItem;
+
 		public CGanttBarS(IGanttItem cItem)
 		{
+			m_cItem = cItem as CGanttItem;
 		}
 		public void Dispose()
 		{
@@ -22,11 +28,15 @@ namespace Jalvatia.Fendaza
 			{
 				return;
 			}
+			cBar.Item = m_cItem;
 			base.Add(cBar);
 		}
 		public void AddRange(List<CGanttBar> lstBar)
 		{
-
+			foreach (CGanttBar cBar in lstBar)
+			{
+				Add(cBar);
+			}
 		}
 		/// <summary>
 		/// Both ends are inclusive. When bars share a boundary, the one earlier in the list wins.

@@ -267,7 +267,7 @@ namespace Jalvatia.Fendaza
 
                     _lstTimingChartLogNames.Add(fileName);
                 }
-                string[] words = dlgOpen.FileName.Split('\\');
+                string[] words = dlgOpen.FileName.Split('\\', Path.DirectorySeparatorChar);
                 // The name is the folder two levels above the file, then a dash, then the file
                 // name without extension. For example, ...\Mach1\CollectLogs\log01.csv gives
                 // "Mach1-log01". The path therefore needs at least two parent folders. Only the

@@ -120,9 +120,9 @@ namespace Jalvatia.Fendaza
         //2020.7.2 서브 프로파일(박스 플롯등) 생성시 가장 최근에 선택한 차트의 타임스템프를 가져옴
         private bool MakeGanttItems4SubChartProfile(ref Dictionary<String, Dictionary<DateTime, int?>> newDicLogData)
         {
-            // Log files are collected only when the last selected key is null or empty. With a key
-            // set, this returns false and callers fall back to ViewModels.dicLogData.
-            if (String.IsNullOrEmpty(ViewModels.LastSelectedLogFileName.Key))
+            // Log files are collected only when a chart was selected last. Without one, this
+            // returns false and callers fall back to ViewModels.dicLogData.
+            if (!String.IsNullOrEmpty(ViewModels.LastSelectedLogFileName.Key))
             {
                 var selectableFilesCounts = GetTimingChartFromSelectedTabName(ViewModels.LastSelectedLogFileName.Key);
                 if (selectableFilesCounts != null && selectableFilesCounts.Count != 0)
@@ -245,7 +245,7 @@ namespace Jalvatia.Fendaza
                     // LogName holds the profile path on the profile path, while Text and Tag show
                     // the log name.
                     newChart.LogName = selectedProfile;
-                    newChart.Text = newChart.Tag = logFileName;
+                    newChart.Text = (string)(newChart.Tag = logFileName);
                     newChart.dicLogData = newDicLogData;
                     FocusDocument(newChart);
                 }
@@ -301,7 +301,7 @@ namespace Jalvatia.Fendaza
                     // An empty LogName marks a chart built from collected data rather than a
                     // profile.
                     newChart.LogName = string.Empty;
-                    newChart.Text = newChart.Tag = logFileName;
+                    newChart.Text = (string)(newChart.Tag = logFileName);
                     newChart.dicLogData = newDict;
                     FocusDocument(newChart);
                 }
@@ -393,7 +393,7 @@ namespace Jalvatia.Fendaza
                         logFileName = ViewModels.LogFileName;
                     }
                     newChart.LogName = selectedProfile;
-                    newChart.Text = newChart.Tag = logFileName;
+                    newChart.Text = (string)(newChart.Tag = logFileName);
                     newChart.dicLogData = newDicLogData;
                     FocusDocument(newChart);
                 }
@@ -440,7 +440,7 @@ namespace Jalvatia.Fendaza
                     if (SplashScreenManager.Default.IsSplashFormVisible)
                         SplashScreenManager.CloseForm(true, true);
 
-                    newChart.Text = newChart.Tag = logFileName;
+                    newChart.Text = (string)(newChart.Tag = logFileName);
                     newChart.dicLogData = newDicLogData;
                     FocusDocument(newChart);//20.06.21 Histogram이 설비콤보박스에 따라 출력됨에도 현재 표출 조건으로 설정되도록 수정
                 }
@@ -641,7 +641,7 @@ namespace Jalvatia.Fendaza
             if (path == null || path == string.Empty) //프로파일이 없으면 공통 기준(UI에 선택한 설비 기준) 차트 생성
                 return null;
 
-            var slicedPath = path.Split(new char[] { '\\' }).ToArray();
+            var slicedPath = path.Split(new char[] { '\\', Path.DirectorySeparatorChar }).ToArray();
 
             for (int i = 0; i < DataMart.Project.MachineList.Count; i++)
             {

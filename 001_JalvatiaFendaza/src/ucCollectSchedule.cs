@@ -538,7 +538,7 @@ namespace Jalvatia.Fendaza
             // Rows are located through the Start column because it holds the GUID, which
             // identifies a machine where a name may not.
             int foundRow = gridViewCollectSchedule.LocateByValue(COLLECT_SCH_COLUMNS.Start.ToString(), mchModel.GUID);
-            gridViewCollectSchedule.SetRowCellValue(foundRow, gridViewCollectSchedule.Columns["EqpName"], mchModel.Name);
+            gridViewCollectSchedule.SetRowCellValue(foundRow, gridViewCollectSchedule.Columns["MachineName"], mchModel.Name);
             gridViewCollectSchedule.SetRowCellValue(foundRow, gridViewCollectSchedule.Columns["IPAddress"], $"{mchModel.IPAddress}:{mchModel.PortNo}");
             gridViewCollectSchedule.RefreshRow(foundRow);
             gridViewCollectSchedule.EndUpdate();
@@ -794,7 +794,7 @@ namespace Jalvatia.Fendaza
             if (gridViewCollectSchedule.FocusedRowHandle < 0)
                 return;
 
-            if (gridViewCollectSchedule.FocusedColumn == gridViewCollectSchedule.Columns["EqpName"]
+            if (gridViewCollectSchedule.FocusedColumn == gridViewCollectSchedule.Columns["MachineName"]
                 || gridViewCollectSchedule.FocusedColumn == gridViewCollectSchedule.Columns["IPAddress"]
                 || gridViewCollectSchedule.FocusedColumn == gridViewCollectSchedule.Columns["State"]
                 || gridViewCollectSchedule.FocusedColumn == gridViewCollectSchedule.Columns["Speed"]

@@ -257,7 +257,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 page.Ribbon = this;
                 page.Tab = new TabPage(page.Text);
-                FlowLayoutPanel groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+                FlowLayoutPanel groupsPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (RibbonPageGroup group in page.Groups)
                 {
                     group.Ribbon = this;

@@ -321,6 +321,13 @@ namespace DevExpress.XtraEditors
     {
         public ComboBoxEdit() { Properties = new RepositoryItemComboBox(Items); }
         public RepositoryItemComboBox Properties { get; }
+
+        /// <summary>A value that is not in the list leaves the selection as it is; null clears it.</summary>
+        public new object SelectedItem
+        {
+            get { return base.SelectedItem; }
+            set { if (value == null || Items.IndexOf(value) >= 0) base.SelectedItem = value; }
+        }
         public IStyleController StyleController { get; set; }
         protected override void OnCreateControl()
         {
@@ -412,12 +419,16 @@ namespace DevExpress.XtraEditors
     {
         public void BeginUpdate() { SuspendLayout(); }
         public void EndUpdate() { ResumeLayout(); }
+        /// <summary>A value outside Minimum..Maximum is clamped into it.</summary>
+        public new int Value { get { return base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
     }
 
     public class VScrollBar : System.Windows.Forms.VScrollBar
     {
         public void BeginUpdate() { SuspendLayout(); }
         public void EndUpdate() { ResumeLayout(); }
+        /// <summary>A value outside Minimum..Maximum is clamped into it.</summary>
+        public new int Value { get { return base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
     }
 
     public class SplitterControl : Splitter { }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace Jalvatia.Utils
 {
@@ -15,7 +16,9 @@ namespace Jalvatia.Utils
             {
                 var processInfo = new ProcessStartInfo();
                 var process = new System.Diagnostics.Process();
-                processInfo.FileName = @"C:\XG5000\XG5000.exe";
+                // The tool's path comes from the "XG5000Path" setting in App.config, else its usual
+                // install path.
+                processInfo.FileName = System.Configuration.ConfigurationManager.AppSettings["XG5000Path"] ?? @"C:\XG5000\XG5000.exe";
                 processInfo.Arguments = $"/convert:il \"{Path.Combine(destPath, fileName)}\"";
                 processInfo.CreateNoWindow = true;
                 processInfo.UseShellExecute = false;
@@ -88,8 +91,9 @@ namespace Jalvatia.Utils
                     return false;
    
                 // Reuses the DirectoryInfo from before the copy; GetFiles lists the folder fresh,
-                // so files created by the conversion are seen.
-                foreach (FileInfo fi in di.GetFiles())
+                // so files created by the conversion are seen. Sorted by name, as Windows lists
+                // them, so "<name>_NewPLC" comes before "<name>_NewPLC.CSV".
+                foreach (FileInfo fi in di.GetFiles().OrderBy(f => f.Name, StringComparer.Ordinal))
                 {
                     // Unlike the cleanup above, these checks are case-sensitive.
                     if (fi.Name.Contains(".csv"))

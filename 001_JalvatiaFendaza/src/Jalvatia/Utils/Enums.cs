@@ -37,6 +37,11 @@ namespace Jalvatia.Utils
         선택데이터_기준,
         분석_프로파일_기준
     }
+    public enum ANALYSIS_CHART_LOAD_TYPE
+    {
+        선택데이터_기준,
+        분석_프로파일_기준
+    }
     /// <summary>
     /// NONE is the only member, so any other station value only appears through a cast from an
     /// integer.
@@ -185,6 +190,8 @@ namespace Jalvatia.Utils
     {
         APPEND,
         REPLACE,
+        // The machine tab starts with this; its designer checks "Append" at start.
+        ADDRESS = APPEND,
     };
     /// <summary>
     /// Levels are listed from widest to narrowest, so comparing the numeric values orders a

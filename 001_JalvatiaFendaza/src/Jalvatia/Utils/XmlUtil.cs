@@ -15,6 +15,10 @@ namespace Jalvatia.Utils
 {
     public static class XmlUtil
     {
+        // Stored and chosen paths are split at the Windows separator and, where the platform's
+        // own separator differs (Mono on Linux), at that one too.
+        private static readonly char[] PATH_SEPARATORS = { '\\', Path.DirectorySeparatorChar };
+
         #region Project
         /// <summary>
         /// ACTION 생성 = New Project
@@ -189,11 +193,12 @@ namespace Jalvatia.Utils
                         // "D:\Work\Line1".
                         if (!projectNode.SelectSingleNode(propertyItem.Name).InnerText.Equals(path))
                         {
-                            List<string> orgPrjPathSplit = path.Split('\\').ToList();
+                            List<string> orgPrjPathSplit = path.Split(PATH_SEPARATORS).ToList();
                             // A path that begins with a backslash splits into an empty first
-                            // element. That element is replaced by "\" so the rebuilt path keeps
-                            // its leading separator.
-                            var orgPrjPathRootName = orgPrjPathSplit[0] == "" ? "\\" : orgPrjPathSplit[0];
+                            // element. On Windows that element is replaced by "\" so the rebuilt
+                            // path keeps its leading separator; elsewhere (a Unix root) it stays
+                            // empty, and the "\" added below is the leading separator.
+                            var orgPrjPathRootName = orgPrjPathSplit[0] == "" && Path.DirectorySeparatorChar == '\\' ? "\\" : orgPrjPathSplit[0];
                             orgPrjPathSplit.RemoveAt(0);
                             projectMCFFileName = orgPrjPathSplit[orgPrjPathSplit.Count - 1];
                             orgPrjPathSplit.RemoveAt(orgPrjPathSplit.Count - 1);
@@ -280,12 +285,13 @@ namespace Jalvatia.Utils
                 }
                 else if (mchNode.SelectSingleNode(pi.Name) != null && pi.Name.Contains("Path"))
                 {
-                    string[] orgPrjPath = path.Split('\\');
-                    string[] orgMachinePath = mchNode.SelectSingleNode(pi.Name).InnerText.Split('\\');
+                    string[] orgPrjPath = path.Split(PATH_SEPARATORS);
+                    string[] orgMachinePath = mchNode.SelectSingleNode(pi.Name).InnerText.Split(PATH_SEPARATORS);
 
-                    // A stored path that starts with a separator has an empty first segment. Such
-                    // a path is neither kept nor rebased, so the property keeps its default value.
-                    if (!string.IsNullOrEmpty(orgMachinePath[0]))
+                    // A stored path that starts with a separator has an empty first segment. On
+                    // Windows such a path is neither kept nor rebased, so the property keeps its
+                    // default value; elsewhere it is an absolute path and is handled as below.
+                    if (!string.IsNullOrEmpty(orgMachinePath[0]) || (Path.DirectorySeparatorChar != '\\' && orgMachinePath.Length > 1))
                     {
                         string prologActualPath = orgMachinePath[0] + "\\";
                         // Takes as many leading segments of the stored machine path as the project
@@ -305,7 +311,7 @@ namespace Jalvatia.Utils
                         }
                         else
                         {
-                            string[] subOrgMachinePath = mchNode.SelectSingleNode(pi.Name).InnerText.Split('\\');
+                            string[] subOrgMachinePath = mchNode.SelectSingleNode(pi.Name).InnerText.Split(PATH_SEPARATORS);
 
                             // Short stored paths with fewer than four segments carry no usable
                             // sub-folders. They are replaced by <project>\<machine
