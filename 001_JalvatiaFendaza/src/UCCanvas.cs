@@ -8,7 +8,8 @@ namespace Jalvatia.Fendaza
     /// Base of the drawn chart views (timeline, gantt chart, series chart, value axis): a
     /// PictureBox that paints itself, holds its repaint between BeginUpdate and EndUpdate and
     /// tells listeners when it has refreshed. It takes the focus when clicked, so the views get
-    /// their keys and wheel.
+    /// their keys and wheel. The canvas is dark unless a view sets its own BackColor; the
+    /// timeline draws its labels light on it.
     /// </summary>
     public class UCCanvas : PictureBox, ICanvas
     {
@@ -26,6 +27,7 @@ namespace Jalvatia.Fendaza
         public UCCanvas()
         {
             SetStyle(ControlStyles.Selectable, true);
+            BackColor = Color.FromArgb(69, 69, 69);
         }
 
         public bool IsEditable
