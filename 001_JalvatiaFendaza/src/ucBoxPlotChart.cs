@@ -404,11 +404,11 @@ namespace Jalvatia.Fendaza
         }
 
         /// <summary>
-        /// About eight steps of 1, 2 or 5 times a power of ten.
+        /// About the given number of steps (eight unless told) of 1, 2 or 5 times a power of ten.
         /// </summary>
-        internal static double GetAxisStep(double range)
+        internal static double GetAxisStep(double range, int steps = 8)
         {
-            double raw = range / 8;
+            double raw = range / steps;
             double magnitude = Math.Pow(10, Math.Floor(Math.Log10(raw)));
             double normal = raw / magnitude;
             return (normal <= 1 ? 1 : normal <= 2 ? 2 : normal <= 5 ? 5 : 10) * magnitude;
@@ -417,10 +417,10 @@ namespace Jalvatia.Fendaza
         /// <summary>
         /// White plot area, grid lines and labels of the value axis, and both axis lines.
         /// </summary>
-        internal static void DrawValueAxis(Graphics g, Font font, Rectangle rcPlot, double min, double max)
+        internal static void DrawValueAxis(Graphics g, Font font, Rectangle rcPlot, double min, double max, double minStep = 0)
         {
             g.FillRectangle(Brushes.White, rcPlot);
-            double step = GetAxisStep(max - min);
+            double step = Math.Max(minStep, GetAxisStep(max - min));
             double first = Math.Ceiling(min / step) * step;
 
             using (Pen penGrid = new Pen(Color.FromArgb(220, 220, 220)))
@@ -531,18 +531,20 @@ namespace Jalvatia.Fendaza
             return picker;
         }
 
-        internal static SimpleButton NewToolButton(string text, EventHandler onClick)
+        internal static SimpleButton NewToolButton(string name, string text, EventHandler onClick)
         {
             SimpleButton button = new SimpleButton();
+            button.Name = name;
             button.Text = text;
             button.Size = new Size(80, 24);
             button.Click += onClick;
             return button;
         }
 
-        private SpinEdit NewPercentSpin()
+        private SpinEdit NewPercentSpin(string name)
         {
             SpinEdit spin = new SpinEdit();
+            spin.Name = name;
             spin.Properties.MinValue = 0;
             spin.Properties.MaxValue = 100;
             spin.Width = 60;
@@ -556,13 +558,13 @@ namespace Jalvatia.Fendaza
             this.dtpStart = NewToolTimePicker();
             this.lblEnd = NewToolLabel(LanguageUtil.GetStringLanguage("labelControl2"));
             this.dtpEnd = NewToolTimePicker();
-            this.spnMin = NewPercentSpin();
-            this.spnQ1 = NewPercentSpin();
-            this.spnQ3 = NewPercentSpin();
-            this.spnMax = NewPercentSpin();
-            this.btnApply = NewToolButton(LanguageUtil.GetStringLanguage("btnConfirm"), new EventHandler(btnApply_Click));
-            this.btnSave = NewToolButton(LanguageUtil.GetStringLanguage("UCGanttChartContextMenuStrip_Save"), new EventHandler(btnSave_Click));
-            this.btnLoad = NewToolButton(LanguageUtil.GetStringLanguage("strOpenDialog"), new EventHandler(btnLoad_Click));
+            this.spnMin = NewPercentSpin("spnMin");
+            this.spnQ1 = NewPercentSpin("spnQ1");
+            this.spnQ3 = NewPercentSpin("spnQ3");
+            this.spnMax = NewPercentSpin("spnMax");
+            this.btnApply = NewToolButton("btnApply", LanguageUtil.GetStringLanguage("btnConfirm"), new EventHandler(btnApply_Click));
+            this.btnSave = NewToolButton("btnSave", LanguageUtil.GetStringLanguage("UCGanttChartContextMenuStrip_Save"), new EventHandler(btnSave_Click));
+            this.btnLoad = NewToolButton("btnLoad", LanguageUtil.GetStringLanguage("strOpenDialog"), new EventHandler(btnLoad_Click));
             this.cmsAxisY = new ContextMenuStrip();
             this.SuspendLayout();
             // 

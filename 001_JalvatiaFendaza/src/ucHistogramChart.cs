@@ -16,8 +16,8 @@ namespace Jalvatia.Fendaza
     /// <summary>
     /// Histogram of the values one row logged between the start and end time: the range from
     /// min to max is cut into bins of the interval's width and each bar shows how many values
-    /// fall in its bin. Without a profile the range is the values' own and the interval a tenth
-    /// of it.
+    /// fall in its bin. Without a profile the range is the values' own and the interval about a
+    /// tenth of it, rounded to 1, 2 or 5 times a power of ten.
     /// </summary>
     public class ucHistogramChart : ucBase
     {
@@ -95,7 +95,7 @@ namespace Jalvatia.Fendaza
 
         /// <summary>
         /// The profile's min, interval and max where they read as numbers; otherwise the values'
-        /// own range and a tenth of it (1 when all values are equal).
+        /// own range and about a tenth of it (1 when all values are equal).
         /// </summary>
         private void InitBins()
         {
@@ -106,7 +106,7 @@ namespace Jalvatia.Fendaza
             if (!TryParse(m_profile.MinValue, out m_dMin)) m_dMin = dataMin;
             if (!TryParse(m_profile.MaxValue, out m_dMax)) m_dMax = dataMax;
             if (!TryParse(m_profile.Interval, out m_dInterval) || m_dInterval <= 0)
-                m_dInterval = m_dMax > m_dMin ? (m_dMax - m_dMin) / 10 : 1;
+                m_dInterval = m_dMax > m_dMin ? ucBoxPlotChart.GetAxisStep(m_dMax - m_dMin, 10) : 1;
 
             teMin.Text = m_dMin.ToString(CultureInfo.InvariantCulture);
             teInterval.Text = m_dInterval.ToString(CultureInfo.InvariantCulture);
@@ -263,7 +263,8 @@ namespace Jalvatia.Fendaza
 
             int maxCount = BinCounts.Length == 0 ? 0 : BinCounts.Max();
             double yMax = Math.Max(1, maxCount * 1.1);
-            ucBoxPlotChart.DrawValueAxis(g, Font, rcPlot, 0, yMax);
+            // Counts are whole numbers, so the axis steps by one at least.
+            ucBoxPlotChart.DrawValueAxis(g, Font, rcPlot, 0, yMax, 1);
 
             g.DrawString(ucBoxPlotChart.GetAddress(m_item), Font, Brushes.Black, rcPlot.Left, rcPlot.Top - 16);
 
@@ -314,6 +315,9 @@ namespace Jalvatia.Fendaza
             // 
             // pnlTools
             // 
+            this.teMin.Name = "teMin";
+            this.teInterval.Name = "teInterval";
+            this.teMax.Name = "teMax";
             this.teMin.Width = this.teInterval.Width = this.teMax.Width = 70;
             this.pnlTools.AutoSize = true;
             this.pnlTools.Dock = DockStyle.Top;
@@ -324,9 +328,9 @@ namespace Jalvatia.Fendaza
                 ucBoxPlotChart.NewToolLabel(LanguageUtil.GetStringLanguage("UCTimeChartControl_MinValue")), this.teMin,
                 ucBoxPlotChart.NewToolLabel(LanguageUtil.GetStringLanguage("labelControl3")), this.teInterval,
                 ucBoxPlotChart.NewToolLabel(LanguageUtil.GetStringLanguage("UCTimeChartControl_MaxValue")), this.teMax,
-                ucBoxPlotChart.NewToolButton(LanguageUtil.GetStringLanguage("btnConfirm"), new EventHandler(btnApply_Click)),
-                ucBoxPlotChart.NewToolButton(LanguageUtil.GetStringLanguage("UCGanttChartContextMenuStrip_Save"), new EventHandler(btnSave_Click)),
-                ucBoxPlotChart.NewToolButton(LanguageUtil.GetStringLanguage("strOpenDialog"), new EventHandler(btnLoad_Click)) });
+                ucBoxPlotChart.NewToolButton("btnApply", LanguageUtil.GetStringLanguage("btnConfirm"), new EventHandler(btnApply_Click)),
+                ucBoxPlotChart.NewToolButton("btnSave", LanguageUtil.GetStringLanguage("UCGanttChartContextMenuStrip_Save"), new EventHandler(btnSave_Click)),
+                ucBoxPlotChart.NewToolButton("btnLoad", LanguageUtil.GetStringLanguage("strOpenDialog"), new EventHandler(btnLoad_Click)) });
             // 
             // ucHistogramChart
             // 

@@ -164,8 +164,9 @@ namespace Jalvatia.Fendaza
                 return false;
             }
 
-            // Keeps only the file name, e.g. "C:\plc\comment.csv" becomes "comment.csv".
-            string[] array = programName.Split('\\');
+            // Keeps only the file name, e.g. "C:\plc\comment.csv" (or "/plc/comment.csv" under Mono)
+            // becomes "comment.csv".
+            string[] array = programName.Split('\\', '/');
             programName = array[array.Length - 1];
 
             // The CPU type is read from the first instruction-list file only.

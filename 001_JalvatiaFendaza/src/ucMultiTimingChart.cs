@@ -92,7 +92,7 @@ namespace Jalvatia.Fendaza
                 if (!string.IsNullOrEmpty(profileName))
                 {
                     //폴더명 가져오기
-                    string[] arrFolderName = profileName.Split('\\', '/');
+                    string[] arrFolderName = profileName.Split('\\', System.IO.Path.DirectorySeparatorChar);
                     // The profile path is split into folders and its third-from-last segment is
                     // taken as a folder name. A path with fewer than three segments throws
                     // IndexOutOfRangeException here.
@@ -106,7 +106,7 @@ namespace Jalvatia.Fendaza
                 }
 
                 //폴더명_메인화면명, 파일명
-                string[] arrLogFileNames = logFileNames[iTextIndex].Split('\\', '/');
+                string[] arrLogFileNames = logFileNames[iTextIndex].Split('\\', System.IO.Path.DirectorySeparatorChar);
                 // The title is the fourth-from-last segment, an underscore, the third-from-last
                 // segment, an underscore, and the file name with its last four characters cut off.
                 // For example, ...\A\B\x\log1.csv becomes "A_B_log1". This needs at least four

@@ -104,7 +104,7 @@ namespace Jalvatia.Common
                 string fileName = "log_" + startTimeStr + ".csv";
                 // Block logs share the folder but are told apart by a "[block]" prefix on the file
                 // name.
-                fileName = isBlock ? path + "\\[block]" + fileName : path + "\\" + fileName;
+                fileName = isBlock ? Path.Combine(path, "[block]" + fileName) : Path.Combine(path, fileName);
                 DirectoryUtil.NotExistCreate(path);
 
                 if (CSVUtil.CheckLogFile(fileName))

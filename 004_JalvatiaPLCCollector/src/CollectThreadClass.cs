@@ -184,8 +184,11 @@ namespace Jalvatia.PLC.Collector
 
         public void CloseDataAdapter(MachineModel mchModel)
         {
+            // The caller's stop and the collect loop's own stop (when it sees REQUEST_STOP) can
+            // both close at once; one at a time, the second finds the writers already closed.
             // Both adapters are created together in CreateThreadClass, so checking m_Adapter
             // covers m_BatchAdapter too.
+            lock (batchLogKey)
             if (m_Adapter != null)
             {
                 // The list is copied and cleared before the copy is handed over. The last argument

@@ -618,7 +618,7 @@ namespace Jalvatia.PLC.Library
                 index++;
             }
 
-            PutContactsExceedMax2NewFrame(exceedMaxContacts, targetOffset, oldOffset, writeWordOffset, targetMaxNum, nSize, index, true, oldWordOffset);
+            PutContactsExceedMax2NewFrame(exceedMaxContacts, targetOffset, oldOffset, writeWordOffset, targetMaxNum, nSize, ref index, true, oldWordOffset);
         }
 
         private void PreProcess4WordType(List<ContactModel> dataGrpList, ref string[] arrAddress, ref int[] arrOffset, ref int[] arrSize, ref string[] arrValue, ref int index)
@@ -666,10 +666,10 @@ namespace Jalvatia.PLC.Library
                 index++;
             }
 
-            PutContactsExceedMax2NewFrame(exceedMaxContacts, targetOffset, oldOffset, writeWordOffset, targetMaxNum, nSize, index, false, tempOffset);
+            PutContactsExceedMax2NewFrame(exceedMaxContacts, targetOffset, oldOffset, writeWordOffset, targetMaxNum, nSize, ref index, false, tempOffset);
         }
 
-        private void PutContactsExceedMax2NewFrame(List<ContactModel> exceedMaxContacts, int offSet, int oldOffSet, int bufOffset, int maxNum, int nSize, int index, bool isBitDevice, int bufOldOffset = -1)
+        private void PutContactsExceedMax2NewFrame(List<ContactModel> exceedMaxContacts, int offSet, int oldOffSet, int bufOffset, int maxNum, int nSize, ref int index, bool isBitDevice, int bufOldOffset = -1)
         {
             if (exceedMaxContacts.Count == 0)
                 return;
@@ -1098,8 +1098,8 @@ namespace Jalvatia.PLC.Library
                 int greedyAlgo = isBitDevice ? ((CPUTypeNumber * 16) - 1) : CPUTypeNumber - 1;
                 // A contact is an overflow when it would start a new block whose fixed span would
                 // pass the device maximum. Example for words with CPUTypeNumber 4 and max 1000:
-                // offset greater than (1000 - 4) * 2 = 1992.
-                int exceedMaxConfirm = isBitDevice ? ((targetMaxNum - (CPUTypeNumber * 8)) * 2) : ((targetMaxNum - CPUTypeNumber) * 2);
+                // offset greater than 1000 * 2 - 4 = 1996, where the overflow block starts.
+                int exceedMaxConfirm = isBitDevice ? ((targetMaxNum - (CPUTypeNumber * 8)) * 2) : (targetMaxNum * 2 - CPUTypeNumber);
                 var tempAddress = (isBitDevice) ? GetAddress(name, (offSet / 2)) : pairKey;
 
                 if (targetMaxNum != 0 && Math.Abs(offSet - oldOffSet) > greedyAlgo && offSet > exceedMaxConfirm)
@@ -1164,7 +1164,7 @@ namespace Jalvatia.PLC.Library
             }
             else
             {
-                writeOffset     = wordIndex + ((((MitsubishiPlc)_plcDriver).MitsubishiBatchDeviceList.Count - dicBatchRead.Count) * CPUTypeNumber);
+                writeWordOffset = writeOffset = wordIndex + ((((MitsubishiPlc)_plcDriver).MitsubishiBatchDeviceList.Count - dicBatchRead.Count) * CPUTypeNumber);
 
                 offSet = oldOffSet = targetMaxNum*2 - CPUTypeNumber;
             }
@@ -1177,8 +1177,12 @@ namespace Jalvatia.PLC.Library
             {
                 FindSerialAddressOffSetNSize(contact, ref offSet, ref sizeWord);
 
-                // This alignment is also applied to word overflow contacts.
-                offSet -= ((offSet / 2) % 16) * 2;
+                // A bit is aligned to its word. A word lies as far into the block as it is past
+                // the block's start.
+                if (isBitDevice)
+                    offSet -= ((offSet / 2) % 16) * 2;
+                else
+                    writeOffset = writeWordOffset + offSet - oldOffSet;
 
                 if (Math.Abs(offSet - oldOffSet) > 31 && tempOffset != offSet)
                 {
@@ -2088,9 +2092,8 @@ namespace Jalvatia.PLC.Library
                     int targetValue = _mchModel.GetMaxAddress(dataGrp.Key);
                     string targetValueString = GetAddressIndexStr(dataGrp.Key, targetValue-1);
 
-                    // The check is skipped only when the limit is 0, because targetValue - 1 is
-                    // then -1.
-                    if (!targetValueString.Equals((-1).ToString()) && contactValue >= targetValue)
+                    // The check is skipped only when the limit is 0.
+                    if (!targetValue.Equals(0) && contactValue >= targetValue)
                     {
                         SetWaringMessege(dataGrp.Key, targetValueString);
                         exceedMaxContactList.Add(dataGrp.Key);

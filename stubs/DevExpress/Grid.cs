@@ -425,10 +425,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             return p == null ? null : Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
         }
 
-        /// <summary>Re-reads the rows from the data source and applies the filter.</summary>
+        /// <summary>Re-reads the rows from the data source and applies the filter; inside BeginUpdate the rows
+        /// (DataRowCount, GetRow) change at once and only the display waits for EndUpdate.</summary>
         public void RefreshData()
         {
-            if (updateCount > 0) { dataPending = true; return; }
             dataPending = false;
             object ds = GridControl?.DataSource;
             records.Clear();
@@ -441,7 +441,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void FilterChanged()
         {
             SyncFilterBoxes();
-            if (updateCount > 0) { dataPending = true; return; }
             ApplyFilter();
         }
 
@@ -462,6 +461,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             DataGridView g = Dgv;
             if (g == null) return;
+            if (updateCount > 0) { dataPending = true; return; }
             CloseEditor();
             int rows = g.Columns.Count == 0 ? 0 : handles.Count;
             if (g.RowCount != rows) g.RowCount = rows;

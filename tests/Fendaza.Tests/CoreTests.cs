@@ -208,9 +208,20 @@ namespace Fendaza.Tests
         public void KeyPastItsDateIsRefusedOnTheSameDayOfMonth()
         {
             string lastYear = DateTime.Now.AddYears(-1).ToString("yyyyMMdd");
-
-            Assert.False(JalvatiaAutorization.CheckKeyValidation(lastYear, "1", "00-11-22-33-44-55", "00-11-22-33-44-55", out string ms));
-            Assert.StartsWith("Your Account has Expired", ms);
+            // The check records the key's date and type; they are put back so that later windows
+            // do not start as under an expired key.
+            string oldDate = JalvatiaAutorization.resultDate;
+            APPLICATION_TYPE oldType = JalvatiaAutorization.AppType;
+            try
+            {
+                Assert.False(JalvatiaAutorization.CheckKeyValidation(lastYear, "1", "00-11-22-33-44-55", "00-11-22-33-44-55", out string ms));
+                Assert.StartsWith("Your Account has Expired", ms);
+            }
+            finally
+            {
+                JalvatiaAutorization.resultDate = oldDate;
+                JalvatiaAutorization.AppType = oldType;
+            }
         }
         #endregion
     }

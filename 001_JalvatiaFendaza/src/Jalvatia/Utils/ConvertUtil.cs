@@ -165,9 +165,9 @@ namespace Jalvatia.Utils
             // ILNames File(.gxl)
             foreach (string name in ILNames)
             {
-                // Keeps only the text after the last backslash, so entries may be full paths or
-                // bare names.
-                string[] splitPath = name.Split('\\');
+                // Keeps only the text after the last backslash (or slash, under Mono), so entries
+                // may be full paths or bare names.
+                string[] splitPath = name.Split('\\', '/');
 
                 if (!DirectoryUtil.CopyFile(path, destPath, splitPath[splitPath.Length - 1]))
                     return false;
@@ -179,7 +179,7 @@ namespace Jalvatia.Utils
             selectedMachine.PathComment = Path.Combine(destPath, commentName);
             foreach (string name in ILNames)
             {
-                string[] splitPath = name.Split('\\');
+                string[] splitPath = name.Split('\\', '/');
                 selectedMachine.lstPathIL.Add(Path.Combine(destPath, destPath, splitPath[splitPath.Length - 1]));
             }
             // Throws if ILNames is empty; callers must pass at least one IL file.

@@ -197,14 +197,14 @@ namespace Jalvatia.Utils
                             // A path that begins with a backslash splits into an empty first
                             // element. On Windows that element is replaced by "\" so the rebuilt
                             // path keeps its leading separator; elsewhere (a Unix root) it stays
-                            // empty, and the "\" added below is the leading separator.
+                            // empty, and the separator added below is the leading one.
                             var orgPrjPathRootName = orgPrjPathSplit[0] == "" && Path.DirectorySeparatorChar == '\\' ? "\\" : orgPrjPathSplit[0];
                             orgPrjPathSplit.RemoveAt(0);
                             projectMCFFileName = orgPrjPathSplit[orgPrjPathSplit.Count - 1];
                             orgPrjPathSplit.RemoveAt(orgPrjPathSplit.Count - 1);
                             path = Path.Combine(orgPrjPathSplit.ToArray());
 
-                            path = orgPrjPathRootName + "\\" + path;
+                            path = orgPrjPathRootName + Path.DirectorySeparatorChar + path;
                             propertyItem.SetValue(projectModel, path);
                         }
                         else
@@ -293,7 +293,7 @@ namespace Jalvatia.Utils
                     // default value; elsewhere it is an absolute path and is handled as below.
                     if (!string.IsNullOrEmpty(orgMachinePath[0]) || (Path.DirectorySeparatorChar != '\\' && orgMachinePath.Length > 1))
                     {
-                        string prologActualPath = orgMachinePath[0] + "\\";
+                        string prologActualPath = orgMachinePath[0] + Path.DirectorySeparatorChar;
                         // Takes as many leading segments of the stored machine path as the project
                         // path has, and joins them back together. For a project at "D:\P" and a
                         // stored "D:\P\M1\CollectLogs", this gives "D:\P". A match means the
