@@ -35,7 +35,7 @@ namespace Jalvatia.Fendaza
             }
             else if (tabbedView.ActiveDocument != null && e.Document.Control.GetType() == typeof(ucMultiTimingChart))
             {
-                UpdateBtnState(false, tabbedView.ActiveDocument.Control.Text);
+                UpdateBtnState(false, e.Document.Control.Text);
             }
         }
 
@@ -298,28 +298,28 @@ namespace Jalvatia.Fendaza
             switch (iTimeIndicatorSetIdx)
             {
                 case 0:
+                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
+
                     teIndicatorStartSet1.EditValue = strIndicator1;
                     teIndicatorEndSet1.EditValue = strIndicator2;
                     teTimeDistanceSet1.EditValue = timeDistance;
                     toggleVisibleSet1.EditValue = true;
-
-                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
                     break;
                 case 1:
+                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
+
                     teIndicatorStartSet2.EditValue = strIndicator1;
                     teIndicatorEndSet2.EditValue = strIndicator2;
                     teTimeDistanceSet2.EditValue = timeDistance;
                     toggleVisibleSet2.EditValue = true;
-
-                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
                     break;
                 case 2:
+                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
+
                     teIndicatorStartSet3.EditValue = strIndicator1;
                     teIndicatorEndSet3.EditValue = strIndicator2;
                     teTimeDistanceSet3.EditValue = timeDistance;
                     toggleVisibleSet3.EditValue = true;
-
-                    ViewModels.UpdateTimeIndicatorModel(tabName, iTimeIndicatorSetIdx, strIndicator1, strIndicator2, timeDistance);
                     break;
                 default:
                     break;

@@ -351,6 +351,14 @@ namespace DevExpress.XtraEditors
         /// <summary>The value as a decimal without trailing zeros; any assigned number is accepted.</summary>
         public object EditValue { get { return Value / 1.0000000000000000000000000000m; } set { decimal d; if (value != null && decimal.TryParse(value.ToString(), out d)) Value = Math.Max(Minimum, Math.Min(Maximum, d)); } }
 
+        /// <summary>Shows the value's own digits ("2004", "12.5"), as the editor's text does.</summary>
+        protected override void UpdateEditText()
+        {
+            if (Properties == null || !Properties.IsFloatValue) { base.UpdateEditText(); return; }
+            ChangingText = true;
+            Text = EditValue.ToString();
+        }
+
         private void ApplyProperties()
         {
             // Equal limits mean "no limit".
@@ -412,6 +420,16 @@ namespace DevExpress.XtraEditors
         {
             AppearanceHelper.Apply(this, Appearance);
             base.OnCreateControl();
+        }
+
+        /// <summary>Mono's button leaves out a caption as tall as its inner area (a 9 pt caption on a
+        /// 22 px button); the caption is drawn here then.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Text.Length > 0 && Font.Height >= ClientSize.Height - 8 && Type.GetType("Mono.Runtime") != null)
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
     }
 

@@ -50,18 +50,23 @@ namespace Fendaza.Tests
             if (error != null) throw new Exception("UI thread failed", error);
         }
 
-        /// <summary>Answers the next shown form that matches, once the message loop is idle.</summary>
+        /// <summary>
+        /// Answers the next shown form that matches. A timer of this UI thread looks for it; if it
+        /// has not come within 20 s, modal forms are closed so that the test fails instead of hanging.
+        /// </summary>
         private static void OnDialog(Func<Form, bool> match, Action<Form> answer)
         {
-            EventHandler idle = null;
-            idle = (s, e) =>
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            DateTime deadline = DateTime.Now.AddSeconds(20);
+            timer.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-                if (f == null) return;
-                Application.Idle -= idle;
-                answer(f);
+                if (f == null && DateTime.Now < deadline) return;
+                timer.Dispose();
+                if (f != null) answer(f);
+                else foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) m.Close();
             };
-            Application.Idle += idle;
+            timer.Start();
         }
 
         private static T Field<T>(object o, string name)
