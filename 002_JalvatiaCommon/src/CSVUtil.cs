@@ -144,7 +144,6 @@ namespace Jalvatia.Common
 
             // Encoding.Default is the system ANSI code page, so the file only reads back correctly
             // on a machine with the same code page; LoadLogicTree reads with the same encoding.
-            // The writer is never disposed, so the file handle stays open until finalization.
             StreamWriter logicTreeSw = new StreamWriter(MakeLogicTreePath(mchModel.PathComment), false, Encoding.Default);
             StringBuilder logicTreeStringBuilder = new StringBuilder();
 
@@ -171,6 +170,7 @@ namespace Jalvatia.Common
             }
             logicTreeSw.Write(logicTreeStringBuilder);
             logicTreeSw.Flush();
+            logicTreeSw.Close();
             logicTreeStringBuilder.Clear();
         }
 
@@ -224,6 +224,7 @@ namespace Jalvatia.Common
 
             logOUTStreameWriter.Write(csvStringBuilder);
             logOUTStreameWriter.Flush();
+            logOUTStreameWriter.Close();
             csvStringBuilder.Clear();
         }
 

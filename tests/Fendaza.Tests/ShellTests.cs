@@ -109,6 +109,8 @@ namespace Fendaza.Tests
         /// <summary>Types the file into Mono's open-file dialog and presses Open.</summary>
         private static void OpenFile(string path)
         {
+            // The dialog opens in its last folder or, when that is gone, the desktop folder.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             OnDialog(f => f.Controls.OfType<Button>().Any(b => b.Text == "Open"), f =>
             {
                 f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
