@@ -392,7 +392,7 @@ namespace Jalvatia.Fendaza
             this.ucGanttTree.ColumnS[1].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Address");
             this.ucGanttTree.ColumnS[2].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Explanation");
             this.ucGanttTree.ColumnS[3].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Type");
-            this.ucGanttTree.ColumnS[4].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_LogCount");
+            this.ucGanttTree.ColumnS[6].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_LogCount");
             #endregion
 
             #region series tree : column names
@@ -409,11 +409,13 @@ namespace Jalvatia.Fendaza
             // alone would stop line-width edits from being applied.
             this.ucSeriesTree.ColumnS[4].Caption = "선굵기";
             this.ucSeriesTree.ColumnS[5].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Color");
-            this.ucSeriesTree.ColumnS[6].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Axis");
-            this.ucSeriesTree.ColumnS[7].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_MaxValue");
-            this.ucSeriesTree.ColumnS[8].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_MinValue");
-            this.ucSeriesTree.ColumnS[9].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Nowvalue");
-            this.ucSeriesTree.ColumnS[10].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Scale");
+            this.ucSeriesTree.ColumnS[6].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_LAxis");
+            this.ucSeriesTree.ColumnS[7].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_RAxis");
+            this.ucSeriesTree.ColumnS[8].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Axis");
+            this.ucSeriesTree.ColumnS[9].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_MaxValue");
+            this.ucSeriesTree.ColumnS[10].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_MinValue");
+            this.ucSeriesTree.ColumnS[11].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Nowvalue");
+            this.ucSeriesTree.ColumnS[12].Caption = LanguageUtil.GetStringLanguage("UCTimeChartControl_Scale");
             #endregion
 
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
@@ -15,6 +12,7 @@ using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
@@ -25,7 +23,7 @@ namespace Fendaza.Tests
     [Collection("MainForm")]
     public class AnalysisTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "fendaza-analysis-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempFolder("analysis");
         private readonly string logs;
         private static readonly DateTime t0 = new DateTime(2024, 1, 5, 8, 0, 0);
         private MainForm form;
@@ -43,11 +41,7 @@ namespace Fendaza.Tests
                 ("M1", new[] { 0, 500, 5500, 6000 }, new[] { 0, 1, 0, 0 }));
         }
 
-        public void Dispose()
-        {
-            FlyoutDialog.AutoAnswer = null;
-            Directory.Delete(dir, true);
-        }
+        public void Dispose() { CleanUp(dir); }
 
         #region Helpers
         private void WriteLog(string name, DateTime start, params (string addr, int[] ms, int[] values)[] rows)
@@ -61,8 +55,7 @@ namespace Fendaza.Tests
         /// <summary>Runs the steps on one UI thread, with the main window open on a project with machine M1.</summary>
         private void OnMainForm(Action steps)
         {
-            Exception error = null;
-            var thread = new Thread(() =>
+            OnUiThread(() =>
             {
                 try
                 {
@@ -80,33 +73,12 @@ namespace Fendaza.Tests
                     form.UpdateTreeList();
                     steps();
                 }
-                catch (Exception ex) { error = ex; }
                 finally
                 {
                     DataMart.Project = null;
                     form?.Dispose();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new Exception("UI steps failed", error);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (fi != null) return (T)fi.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private void Click(string item)
-        {
-            Field<BarItem>(form, item).PerformClick();
-            Application.DoEvents();
         }
 
         private Control ActiveDocument
@@ -114,44 +86,18 @@ namespace Fendaza.Tests
             get { return Field<DevExpress.XtraBars.Docking2010.Views.Tabbed.TabbedView>(form, "tabbedView").ActiveDocument.Control; }
         }
 
-        /// <summary>Answers the next dialog that <paramref name="match"/> picks once it shows.</summary>
-        private static void Answer(Func<Form, bool> match, Action<Form> answer)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (dialog == null) return;
-                timer.Stop();
-                timer.Dispose();
-                answer(dialog);
-            };
-            timer.Start();
-        }
-
         private static void Answer<T>(Action<T> answer) where T : Form
         {
-            Answer(f => f is T, f => answer((T)f));
-        }
-
-        /// <summary>Types a path into the (Mono) file dialog and presses its Open/Save button.</summary>
-        private static void AnswerFile(string path)
-        {
-            Answer(f => f.GetType().Name == "DialogForm", f =>
-            {
-                object dialog = Field<object>(f, "owner");
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
-            });
+            OnDialog(f => f is T, f => answer((T)f));
         }
 
         /// <summary>bbiLoadData on the first log, then bbiTrendChart by collected log.</summary>
         private ucTimingChart OpenTimingChart()
         {
-            AnswerFile(Directory.GetFiles(logs).OrderBy(x => x).First());
-            Click("bbiLoadData");
+            OpenFile(Directory.GetFiles(logs).OrderBy(x => x).First());
+            Click(form, "bbiLoadData");
             Answer<FormSelectLogType>(f => f.DialogResult = DialogResult.OK);
-            Click("bbiTrendChart");
+            Click(form, "bbiTrendChart");
             return (ucTimingChart)ActiveDocument;
         }
 
@@ -202,8 +148,8 @@ namespace Fendaza.Tests
                 Assert.True(File.Exists(profile));
 
                 Answer<FormSelectLogType>(f => { Field<RadioButton>(f, "rbProfile").Checked = true; f.DialogResult = DialogResult.OK; });
-                AnswerFile(profile);
-                Click("bbiTrendChart");
+                OpenFile(profile);
+                Click(form, "bbiTrendChart");
 
                 var loaded = (ucTimingChart)ActiveDocument;
                 Assert.NotSame(chart, loaded);
@@ -223,7 +169,7 @@ namespace Fendaza.Tests
                     foreach (var node in Field<TreeList>(f, "tlLogFiles").GetNodeList()) node.Checked = true;
                     f.DialogResult = DialogResult.OK;
                 });
-                Click("bbiTrendMultiChart");
+                Click(form, "bbiTrendMultiChart");
 
                 var multi = (ucMultiTimingChart)ActiveDocument;
                 Assert.Equal(new[] { "Proj_M1_log_2024-01-05_09_00_00", "Proj_M1_log_2024-01-05_08_00_00" },
@@ -255,8 +201,8 @@ namespace Fendaza.Tests
             {
                 ucTimingChart chart = OpenTimingChart();
                 // A later load replaces the view model's data with the second log, which has no D100.
-                AnswerFile(Directory.GetFiles(logs).OrderBy(x => x).Last());
-                Click("bbiLoadData");
+                OpenFile(Directory.GetFiles(logs).OrderBy(x => x).Last());
+                Click(form, "bbiLoadData");
 
                 CGanttItem d100 = chart.LogicChart.GetListGanttItems()[2];
                 chart.LogicChart.SetFocusedGanttItem(d100);

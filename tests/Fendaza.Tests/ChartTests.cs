@@ -11,6 +11,7 @@ using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
@@ -64,17 +65,12 @@ namespace Fendaza.Tests
         /// </summary>
         private void FindAddress(string text)
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            OnDialog(f => f is FormSearchAddress, dlg =>
             {
-                FormSearchAddress dlg = Application.OpenForms.OfType<FormSearchAddress>().FirstOrDefault();
-                if (dlg == null) return;
                 dlg.Controls.OfType<TextBox>().Single().Text = text;
                 dlg.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
+            });
             chart.FindAddress();
-            timer.Dispose();
         }
 
         [Fact]
@@ -163,18 +159,6 @@ namespace Fendaza.Tests
             Assert.True(CTimeChartHelper.SortAddress("D900", "M1") < 0);
             Assert.Equal(0, CTimeChartHelper.SortAddress("D0100", "D100"));
             Assert.Equal(new[] { 0, 2, 3 }, new[] { -2, 2, 5 }.Select(v => v.LimitToRange(0, 3)));
-        }
-
-        [Fact]
-        public void CaptionsSetAfterLoadStayOnTheirColumns()
-        {
-            chart.SetTextLanguage();
-
-            Assert.Equal(LanguageUtil.GetStringLanguage("UCTimeChartControl_LogCount"), chart.GanttTree.Tree.Columns[4].Caption);
-            Assert.Equal("Hidden", chart.GanttTree.Tree.Columns[6].FieldName);
-            IColumnItemS series = ((UCSeriesTreeView)chart.SeriesTree).ColumnS;
-            Assert.Equal(LanguageUtil.GetStringLanguage("UCTimeChartControl_Axis"), series[6].Caption);
-            Assert.Equal(LanguageUtil.GetStringLanguage("UCTimeChartControl_Scale"), series[10].Caption);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,7 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -17,82 +17,27 @@ using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
     /// <summary>
     /// The machine tab as the main window opens it for an added machine: logic registration,
     /// contact selection saved into the project, block contacts and the connection test. Modal
-    /// dialogs are answered when the UI goes idle; flyout messages are answered Yes and recorded.
+    /// dialogs are answered by a timer of the UI thread; flyout messages are answered Yes and recorded.
     /// </summary>
     [Collection("MainForm")]
     public class MachineTests : IDisposable
     {
-        private readonly string root = Path.Combine(Path.GetTempPath(), "fendaza-machine-" + Guid.NewGuid().ToString("N"));
-        private readonly System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+        private readonly string root = TempFolder("machine");
+        private readonly List<string> messages = RecordMessages();
 
-        public MachineTests()
-        {
-            Directory.CreateDirectory(root);
-            FlyoutDialog.AutoAnswer = a => { messages.Add(a.Description); return DialogResult.Yes; };
-        }
-
-        public void Dispose()
-        {
-            FlyoutDialog.AutoAnswer = null;
-            DataMart.Project = null;
-            Directory.Delete(root, true);
-        }
-
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (error != null) throw new Exception("UI thread failed", error);
-        }
-
-        /// <summary>Answers the next shown form that matches, once the message loop is idle.</summary>
-        private static void OnDialog(Func<Form, bool> match, Action<Form> answer)
-        {
-            EventHandler idle = null;
-            idle = (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-                if (f == null) return;
-                Application.Idle -= idle;
-                answer(f);
-            };
-            Application.Idle += idle;
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static Control Find(Control parent, string name) { return parent.Controls.Find(name, true)[0]; }
+        public void Dispose() { CleanUp(root); }
 
         private static void Click(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
             Application.DoEvents();
-        }
-
-        /// <summary>
-        /// Types the files into Mono's open-file dialog and presses Open. The dialog opens in its
-        /// last folder or, when that is gone, the desktop folder, which must then exist.
-        /// </summary>
-        private static void OpenFiles(string text)
-        {
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-            OnDialog(f => f.Controls.OfType<Button>().Any(b => b.Text == "Open"), f =>
-            {
-                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = text;
-                f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            });
         }
 
         /// <summary>A new project with one machine, whose tab the main window opens.</summary>
@@ -128,7 +73,7 @@ namespace Fendaza.Tests
                 ((ComboBoxEdit)Find(f, "cbMaker")).SelectedItem = "MITSUBISHI";
                 ((Button)Find(f, "btnConfirm")).PerformClick();
             });
-            OpenFiles("\"" + comment + "\" \"" + il + "\"");
+            OpenFile("\"" + comment + "\" \"" + il + "\"");
             Click(Find(tab, "searchLogicPath"));
         }
 
@@ -180,7 +125,7 @@ namespace Fendaza.Tests
                     Assert.Contains("Y10", saved);
                     Assert.Contains("X0", saved);
 
-                    OpenFiles(file);
+                    OpenFile(file);
                     Field<BarItem>(form, "bbiLoadProject").PerformClick();
 
                     MachineModel machine = DataMart.Project.MachineList.Single();

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -18,6 +16,7 @@ using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
@@ -29,37 +28,10 @@ namespace Fendaza.Tests
     [Collection("MainForm")]
     public class ScheduleTests : IDisposable
     {
-        private readonly string root = Path.Combine(Path.GetTempPath(), "fendaza-schedule-" + Guid.NewGuid().ToString("N"));
-        private readonly List<string> messages = new List<string>();
+        private readonly string root = TempFolder("schedule");
+        private readonly List<string> messages = RecordMessages();
 
-        public ScheduleTests()
-        {
-            Directory.CreateDirectory(root);
-            FlyoutDialog.AutoAnswer = a => { lock (messages) messages.Add(a.Description); return DialogResult.Yes; };
-        }
-
-        public void Dispose()
-        {
-            FlyoutDialog.AutoAnswer = null;
-            DataMart.Project = null;
-            Directory.Delete(root, true);
-        }
-
-        /// <summary>WinForms work runs on its own STA thread, as the program's UI thread does.</summary>
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (error != null) throw new Exception("UI thread failed", error);
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
+        public void Dispose() { CleanUp(root); }
 
         /// <summary>
         /// A project with machine M1 on the stand-in: Mitsubishi over Ethernet, its logic folder
@@ -87,8 +59,7 @@ namespace Fendaza.Tests
 
         private static ucCollectSchedule OpenSchedule(MainForm form)
         {
-            Field<BarItem>(form, "bbiCollectSchedule").PerformClick();
-            Application.DoEvents();
+            Click(form, "bbiCollectSchedule");
             return (ucCollectSchedule)Field<TabbedView>(form, "tabbedView").Documents.First(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())).Control;
         }
 

@@ -1,86 +1,31 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraTreeList;
 using Jalvatia.Fendaza;
 using Jalvatia.License;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
     /// <summary>
     /// The main window's project and machine commands, run as a click runs them (behind the
-    /// licence: the window is made directly). Modal dialogs are answered when the UI goes idle;
+    /// licence: the window is made directly). Modal dialogs are answered by a timer of the UI thread;
     /// flyout messages are answered Yes and recorded.
     /// </summary>
     [Collection("MainForm")]
     public class ShellTests : IDisposable
     {
-        private readonly string root = Path.Combine(Path.GetTempPath(), "fendaza-shell-" + Guid.NewGuid().ToString("N"));
-        private readonly System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+        private readonly string root = TempFolder("shell");
+        private readonly List<string> messages = RecordMessages();
 
-        public ShellTests()
-        {
-            Directory.CreateDirectory(root);
-            FlyoutDialog.AutoAnswer = a => { messages.Add(a.Description); return DialogResult.Yes; };
-        }
-
-        public void Dispose()
-        {
-            FlyoutDialog.AutoAnswer = null;
-            DataMart.Project = null;
-            Directory.Delete(root, true);
-        }
-
-        /// <summary>WinForms work runs on its own STA thread, as the program's UI thread does.</summary>
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (error != null) throw new Exception("UI thread failed", error);
-        }
-
-        /// <summary>
-        /// Answers the next shown form that matches. A timer of this UI thread looks for it; if it
-        /// has not come within 20 s, modal forms are closed so that the test fails instead of hanging.
-        /// </summary>
-        private static void OnDialog(Func<Form, bool> match, Action<Form> answer)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            DateTime deadline = DateTime.Now.AddSeconds(20);
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-                if (f == null && DateTime.Now < deadline) return;
-                timer.Dispose();
-                if (f != null) answer(f);
-                else foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList()) m.Close();
-            };
-            timer.Start();
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static Control Find(Control parent, string name) { return parent.Controls.Find(name, true)[0]; }
-
-        private static void Click(MainForm form, string item)
-        {
-            Field<BarItem>(form, item).PerformClick();
-            Application.DoEvents();
-        }
+        public void Dispose() { CleanUp(root); }
 
         private void NewProject(MainForm form, string name, string command = "bbiNewPrj")
         {
@@ -104,18 +49,6 @@ namespace Fendaza.Tests
                 if (f.DialogResult != DialogResult.OK) f.Close();
             });
             Click(form, "bbiAddMachine");
-        }
-
-        /// <summary>Types the file into Mono's open-file dialog and presses Open.</summary>
-        private static void OpenFile(string path)
-        {
-            // The dialog opens in its last folder or, when that is gone, the desktop folder.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
-            OnDialog(f => f.Controls.OfType<Button>().Any(b => b.Text == "Open"), f =>
-            {
-                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            });
         }
 
         private static string[] TreeNames(MainForm form)

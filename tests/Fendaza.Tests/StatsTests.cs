@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Customization;
 using Jalvatia.Common;
 using Jalvatia.Fendaza;
@@ -13,18 +11,18 @@ using Jalvatia.License;
 using Jalvatia.PLC.DataModel;
 using Jalvatia.Utils;
 using Xunit;
+using static Fendaza.Tests.UiTest;
 
 namespace Fendaza.Tests
 {
     public class StatsTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "fendaza-stats-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TempFolder("stats");
         private readonly DateTime t0 = new DateTime(2024, 1, 5, 8, 0, 0);
         private readonly MainForm form;
 
         public StatsTests()
         {
-            Directory.CreateDirectory(dir);
             FlyoutDialog.AutoAnswer = a => DialogResult.OK;
             form = new MainForm(APPLICATION_TYPE.ALL);
         }
@@ -32,8 +30,7 @@ namespace Fendaza.Tests
         public void Dispose()
         {
             form.Dispose();
-            FlyoutDialog.AutoAnswer = null;
-            Directory.Delete(dir, true);
+            CleanUp(dir);
         }
 
         /// <summary>
@@ -114,20 +111,15 @@ namespace Fendaza.Tests
         public void OptionColourIsSavedAndReadBackWithLanguageLast()
         {
             var before = new Dictionary<string, string>(ViewModels.dicUserDefineColor);
-            var answer = new Timer { Interval = 50 };
-            answer.Tick += (s, e) =>
+            OnDialog(f => f is FormContactColorPicker, dlg =>
             {
-                var dlg = Application.OpenForms.OfType<FormContactColorPicker>().FirstOrDefault();
-                if (dlg == null) return;
-                answer.Stop();
-                dlg.Controls.Find("btnColorM", true).Single().BackColor = Color.Red;
-                ((ComboBox)dlg.Controls.Find("cbLanguage", true).Single()).SelectedIndex = 1;
-                ((Button)dlg.Controls.Find("btnConfirm", true).Single()).PerformClick();
-            };
+                Find(dlg, "btnColorM").BackColor = Color.Red;
+                ((ComboBox)Find(dlg, "cbLanguage")).SelectedIndex = 1;
+                ((Button)Find(dlg, "btnConfirm")).PerformClick();
+            });
             try
             {
-                answer.Start();
-                ((BarItem)typeof(MainForm).GetField("bbiOption", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Click(form, "bbiOption");
 
                 ViewModels.dicUserDefineColor = new Dictionary<string, string>();
                 XmlUtil.LoadUserDefineColor();
@@ -137,7 +129,6 @@ namespace Fendaza.Tests
             }
             finally
             {
-                answer.Dispose();
                 ViewModels.dicUserDefineColor = before;
                 XmlUtil.SaveUserDefineColor();
                 form.SwitchLanguage(before.Last().Value);
