@@ -32,7 +32,6 @@ namespace DevExpress.XtraBars
 
         public string Name { get; set; } = "";
         public int Id { get; set; }
-        public string Hint { get; set; }
         public object Tag { get; set; }
         public string Caption { get { return caption; } set { caption = value ?? ""; Update(); } }
         public bool Enabled { get { return enabled; } set { enabled = value; Update(); } }
@@ -647,16 +646,13 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 
 namespace DevExpress.XtraBars.Docking2010
 {
-    /// <summary>Shows its view in the client area of the given container (or MDI parent form).</summary>
+    /// <summary>Shows its view in the client area of its MDI parent form.</summary>
     public class DocumentManager : Component, ISupportInitialize
     {
         private Views.BaseView view;
         private Control container;
         public DocumentManager() { }
         public DocumentManager(IContainer container) { container?.Add(this); }
-        public object MenuManager { get; set; }
-        public List<Views.BaseView> ViewCollection { get; } = new List<Views.BaseView>();
-        public ContainerControl ContainerControl { get { return container as ContainerControl; } set { container = value; view?.AttachTo(value); } }
         public Form MdiParent { get { return container as Form; } set { container = value; view?.AttachTo(value); } }
         public Views.BaseView View
         {
@@ -887,7 +883,6 @@ namespace DevExpress.XtraTab
 
     public class XtraTabControl : TabControl, ISupportInitialize
     {
-        public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -915,7 +910,6 @@ namespace DevExpress.XtraWaitForm
 
         public virtual void SetCaption(string caption) { this.caption.Text = caption; }
         public virtual void SetDescription(string description) { this.description.Text = description; }
-        public virtual void ProcessCommand(Enum cmd, object arg) { }
     }
 }
 

@@ -390,10 +390,8 @@ namespace DevExpress.XtraTreeList
 
     public class CompareNodeValuesEventArgs : EventArgs
     {
-        public CompareNodeValuesEventArgs(TreeListNode node1, TreeListNode node2, object value1, object value2, TreeListColumn column, int result)
-        { Node1 = node1; Node2 = node2; NodeValue1 = value1; NodeValue2 = value2; Column = column; Result = result; }
-        public TreeListNode Node1 { get; }
-        public TreeListNode Node2 { get; }
+        public CompareNodeValuesEventArgs(object value1, object value2, TreeListColumn column, int result)
+        { NodeValue1 = value1; NodeValue2 = value2; Column = column; Result = result; }
         public object NodeValue1 { get; }
         public object NodeValue2 { get; }
         public TreeListColumn Column { get; }
@@ -837,7 +835,7 @@ namespace DevExpress.XtraTreeList
             int result = CompareDefault(v1, v2);
             if (column.SortMode == ColumnSortMode.Custom && CompareNodeValues != null)
             {
-                CompareNodeValuesEventArgs e = new CompareNodeValuesEventArgs(a, b, v1, v2, column, result);
+                CompareNodeValuesEventArgs e = new CompareNodeValuesEventArgs(v1, v2, column, result);
                 CompareNodeValues(this, e);
                 result = e.Result;
             }

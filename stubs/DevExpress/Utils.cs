@@ -14,8 +14,6 @@ namespace DevExpress.Data
     public class SelectionChangedEventArgs : EventArgs
     {
         public SelectionChangedEventArgs() { }
-        public SelectionChangedEventArgs(int controllerRow) { ControllerRow = controllerRow; }
-        public int ControllerRow { get; }
     }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
@@ -94,9 +92,6 @@ namespace DevExpress.Utils
     {
         public ImageCollection() { }
         public ImageCollection(IContainer container) { container?.Add(this); }
-        public Size ImageSize { get; set; } = new Size(16, 16);
-        public ImageList.ImageCollection Images { get { return list.Images; } }
-        private readonly ImageList list = new ImageList();
         public void BeginInit() { }
         public void EndInit() { }
     }
