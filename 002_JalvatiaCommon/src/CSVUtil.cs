@@ -539,6 +539,9 @@ namespace Jalvatia.Common
                 // The digit after K counts 4-bit nibbles: "K4M0" with a count of 3 gives 4*4*3 =
                 // 48 bits. Without a block-bit operand, each word counts as 16 bits.
                 bitGroupSize = BlockBitRegex.Matches(tempLines[1]).Count != 0 ? int.Parse(tempLines[1].Substring(1, 1)) * 4 * groupSize : 16 * groupSize;
+                // A block-bit destination keeps only its first device, which ResizeLogic widens.
+                tempLines[1] = BlockBitRegex.Matches(tempLines[1]).Count != 0 ? tempLines[1].Substring(2) : tempLines[1];
+                line = string.Join("\t", tempLines);
             }
             else if (cmd.StartsWith("BMOV"))
             {
@@ -1461,7 +1464,7 @@ namespace Jalvatia.Common
                                 string device = string.Empty;
                                 int groupSize = 1;
                                 int wordGroupSize = 1;
-                                int bitGroupSize = 16;
+                                int bitGroupSize = 1;
                                 int isAbnormalCase = 0;
                                 int caseNum = 0;
 

@@ -137,9 +137,9 @@ namespace Fendaza.Tests
             Assert.Equal("BIT", m.GetContactModel("Y10").DataType);
             Assert.Equal("Count", m.GetContactModel("D10").Comment);
             Assert.Equal("WORD", m.GetContactModel("D10").DataType);
-            Assert.Contains("X0", m.LogicTree["Y10"]);
-            Assert.Contains("M10", m.LogicTree["Y10"]);
-            Assert.Contains("D0", m.LogicTree["D10"]);
+            Assert.Equal(new[] { "D0", "D10", "M10", "SM400", "X0", "Y10" }, m.GetContactList(CONTACT_STATE.TOTAL).Keys.OrderBy(a => a, StringComparer.Ordinal));
+            Assert.Equal(new[] { "X0", "M10" }, m.LogicTree["Y10"]);
+            Assert.Equal(new[] { "SM400", "D0" }, m.LogicTree["D10"]);
         }
 
         [Fact]
@@ -148,6 +148,7 @@ namespace Fendaza.Tests
             MachineModel m = MitsubishiExport("0\t\tLD\tSM400", "1\t\tFMOV\tSD0", "\t\t\tK4M0", "\t\t\tK1");
 
             Assert.All(Enumerable.Range(0, 16), i => Assert.NotNull(m.GetContactModel("M" + i)));
+            Assert.Null(m.GetContactModel("M16"));
         }
 
         [Fact]

@@ -122,8 +122,7 @@ namespace Fendaza.Tests
 
                     string file = Path.Combine(root, "P1", "P1.xml");
                     string[] saved = XDocument.Load(file).Descendants("RowIndexList").Single().Value.Split(',');
-                    Assert.Contains("Y10", saved);
-                    Assert.Contains("X0", saved);
+                    Assert.Equal(new[] { "X0", "X1", "Y10" }, saved.OrderBy(a => a));
 
                     OpenFile(file);
                     Field<BarItem>(form, "bbiLoadProject").PerformClick();
