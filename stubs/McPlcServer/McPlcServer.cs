@@ -2,8 +2,10 @@
 // MitsubishiPlc/MitsubishiManager (006) have something to talk to on this machine. It listens on
 // 127.0.0.1 only and answers MC protocol 3E binary frames from its own in-memory device image:
 // batch read 0x0401 (word units), random read 0x0403 (Q series) and block read 0x0406 (R series).
-// SD260-SD307 hold non-zero device limits, SD520-SD527 scan times, and a counter advances
+// SD260-SD307 hold non-zero device limits, and a counter advances
 // X0-XF, Y0-YF, M0-M15 and D0-D9 every 100 ms so that a collection sees values change.
+// It stands for a CPU that is not an R series: its scan time varies, SD520/521 hold the current,
+// SD524/525 the minimum and SD526/527 the maximum so far (ms, then us), so min <= current <= max.
 //
 // Start: mono McPlcServer.exe PORT   (PORT 0 picks a free port; the port is printed on stdout)
 using System;
@@ -43,6 +45,7 @@ namespace McPlcServer
         private TcpListener _listener;
         private Timer _ticker;
         private int _tick;
+        private int _minScan = int.MaxValue, _maxScan;
 
         public int Port { get; private set; }
         #endregion
@@ -138,7 +141,7 @@ namespace McPlcServer
         }
 
         // Every 100 ms: X0-XF, Y0-YF and M0-M15 count (X0/Y0/M0 toggle fastest), D0 counts
-        // ticks, D1 seconds, D2-D9 saw-tooth at different rates, SD520-SD527 scan times vary.
+        // ticks, D1 seconds, D2-D9 saw-tooth at different rates, the scan time varies.
         private void Advance(object state)
         {
             lock (_memory)
@@ -150,11 +153,12 @@ namespace McPlcServer
                 SetWord(D, 0, (ushort)t);
                 SetWord(D, 1, (ushort)(t / 10));
                 for (int i = 2; i < 10; i++) SetWord(D, i, (ushort)((t * i) % 1000));
-                // SD520/521 current scan (ms, us), SD522/523 minimum, SD524/525 maximum, SD526/527 END.
-                SetWord(SD, 520, 1); SetWord(SD, 521, (ushort)(200 + t % 7 * 100));
-                SetWord(SD, 522, 1); SetWord(SD, 523, 200);
-                SetWord(SD, 524, 1); SetWord(SD, 525, 900);
-                SetWord(SD, 526, 0); SetWord(SD, 527, 300);
+                int scan = 900 + t % 7 * 100;
+                _minScan = Math.Min(_minScan, scan);
+                _maxScan = Math.Max(_maxScan, scan);
+                SetWord(SD, 520, (ushort)(scan / 1000)); SetWord(SD, 521, (ushort)(scan % 1000));
+                SetWord(SD, 524, (ushort)(_minScan / 1000)); SetWord(SD, 525, (ushort)(_minScan % 1000));
+                SetWord(SD, 526, (ushort)(_maxScan / 1000)); SetWord(SD, 527, (ushort)(_maxScan % 1000));
             }
         }
         #endregion
