@@ -44,7 +44,7 @@ namespace Jalvatia.Fendaza
                 }
 
                 // LParam holds screen coordinates: the low word is X and the high word is Y.
-                var cPoint = new Point(m.LParam.ToInt32());
+                var cPoint = new Point((int)m.LParam.ToInt64());
                 var cLocatedPoint = this.m_cControl.PointToClient(cPoint);
 
                 // Matches only when the window directly under the pointer is this control.
