@@ -123,6 +123,9 @@ namespace Jalvatia.Fendaza
                 ConstantLine = this.ConstantLine,
                 ConstantLineValue = this.ConstantLineValue,
                 LineType = this.LineType,
+                PanelType = this.PanelType,
+                AdditionalXYPanel = this.AdditionalXYPanel,
+                SecondaryAxisY = this.SecondaryAxisY,
             };
 
             return newViews;
