@@ -26,9 +26,10 @@ namespace Jalvatia.Utils
                 processInfo.RedirectStandardError = true;
                 process.StartInfo = processInfo;
                 process.Start();
+                process.BeginErrorReadLine();
 
                 // Standard output is read to the end before WaitForExit so the child cannot block
-                // on a full pipe; standard error is redirected but never read.
+                // on a full pipe; standard error is drained asynchronously and discarded.
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 process.Close();
