@@ -297,10 +297,10 @@ namespace Jalvatia.Utils
                         // Takes as many leading segments of the stored machine path as the project
                         // path has, and joins them back together. For a project at "D:\P" and a
                         // stored "D:\P\M1\CollectLogs", this gives "D:\P". A match means the
-                        // stored path is still inside the project, so it is kept as is. The stored
-                        // path needs at least as many segments as the project path, or indexing
-                        // past its end throws.
-                        for (int i = 1; i < orgPrjPath.Length; i++)
+                        // stored path is still inside the project, so it is kept as is. A stored
+                        // path with fewer segments than the project path is joined only as far as
+                        // it goes, and so never matches.
+                        for (int i = 1; i < orgPrjPath.Length && i < orgMachinePath.Length; i++)
                         {
                             prologActualPath = Path.Combine(prologActualPath, orgMachinePath[i]);
                         }
@@ -531,10 +531,9 @@ namespace Jalvatia.Utils
 
             //All nodes of machine are added.
             XmlElement machinesNode = AddXmlElementMachine(xmlDoc, machineModel);
-            // The new Machine element is appended first. The loop below then fills the first
-            // Machine with this GUID in document order. After SaveProject clears Items, that is
-            // the element just added. Called on its own, an older element with the same GUID would
-            // be the one filled.
+            // Any older Machine element with this GUID is removed before the new one is appended,
+            // so the first Machine with this GUID that the loop below fills is the one just added.
+            RemoveMachine(xmlDoc, machineModel.GUID);
             pjNode.AppendChild(machinesNode);
 
             foreach (XmlNode item in pjNode.SelectNodes("Machine"))
