@@ -91,14 +91,8 @@ namespace Jalvatia.Fendaza
                     }
                     this.Enabled = false; // SplashScreenManager 떠있는동안에는 어떤 버튼도 누르지 못하도록(cf: 로딩도중 연결끊기 버튼 클릭 시 오류날 수 있음).
 
-                    if (tabbedView.Documents.Exists(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())))
-                    {
-                        (tabbedView.Documents.First(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())).Control as ucCollectSchedule).DoTotalStop();
-                        (tabbedView.Documents.First(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())).Control as ucCollectSchedule).Dispose();
-                    }
-
-                    DataMart.Project = XmlUtil.LoadProject(dlg.FileName);
-                    if (DataMart.Project == null)
+                    var loadedProject = XmlUtil.LoadProject(dlg.FileName);
+                    if (loadedProject == null)
                     {
                         if (SplashScreenManager.Default.IsSplashFormVisible)
                         {
@@ -108,6 +102,14 @@ namespace Jalvatia.Fendaza
                         FlyoutDialog.Show(Instance, new FOAInfo(LanguageUtil.GetStringLanguage("Warn"),LanguageUtil.GetStringLanguage("strNotProjectFile")));
                         return;
                     }
+
+                    if (tabbedView.Documents.Exists(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())))
+                    {
+                        (tabbedView.Documents.First(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())).Control as ucCollectSchedule).DoTotalStop();
+                        (tabbedView.Documents.First(x => x.Caption.Equals(DOCUMENT_TYPE.수집스케쥴.ToString())).Control as ucCollectSchedule).Dispose();
+                    }
+
+                    DataMart.Project = loadedProject;
 
                     // Project 저장
                     XmlUtil.SaveProject(DataMart.Project);
