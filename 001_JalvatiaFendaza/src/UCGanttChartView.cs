@@ -534,9 +534,10 @@ namespace Jalvatia.Fendaza
         /// </summary>
         public void StopUserSignal()
         {
-            // Dropping every link and resetting the action stops any drag in progress.
+            // Rebuilding the visible links from the model drops any drafted link, and resetting the
+            // action stops any drag in progress.
             m_cViewLinkS.Clear();
-            m_ucTreeView.LinkS.Clear();
+            UpdateViewLinkS();
 
             RefreshView();
 
@@ -580,6 +581,7 @@ namespace Jalvatia.Fendaza
             m_ucTimeView.UEventViewRefreshed -= new UEventHandlerViewRefreshed(m_ucTimeView_UEventViewRefreshed);
             m_ucTreeView.UEventViewRefreshed -= new UEventHandlerViewRefreshed(m_ucTreeView_UEventViewRefreshed);
             System.GC.Collect();
+            base.OnHandleDestroyed(e);
         }
 
         /// <summary>
@@ -1666,13 +1668,11 @@ namespace Jalvatia.Fendaza
         }
 
         /// <summary>
-        /// A hover only reports the bar under the pointer. It leaves m_cSelectedBar alone but
-        /// clears the selected link.
+        /// A hover only reports the bar under the pointer. It leaves m_cSelectedBar and the
+        /// selected link alone.
         /// </summary>
         private CGanttBar HoverTestBy(Point pntPos)
         {
-            m_cSelectedLink = null;
-
             CGanttItem cItem = (CGanttItem)CalcItem(pntPos);
             if (cItem != null)
             {
@@ -2268,11 +2268,11 @@ namespace Jalvatia.Fendaza
             float nNexPosY = CCaptureDrawPropertyHelper.TimeLineHeight;
             if (m_sMultiChartMode == "P")
             {
-                nNexPosY = m_iGapStartPointForPart;
+                nNexPosY += m_iGapStartPointForPart;
             }
             else if (m_sMultiChartMode == "I")
             {
-                nNexPosY = m_iGapStartPointForIntegrate;
+                nNexPosY += m_iGapStartPointForIntegrate;
             }
 
             float nCenterY = m_ucTreeView.RowHeight / 2f;
@@ -3092,7 +3092,10 @@ namespace Jalvatia.Fendaza
 
                 case EMGanttChartViewActionType.AddLink:
                     EndToCreateLinkBy(m_cSelectedLink, e.Location);
-                    GenerateLinkCreatedEvent(m_cSelectedLink);
+                    if (m_cSelectedLink != null && m_cViewLinkS.ContainsKey(m_cSelectedLink))
+                    {
+                        GenerateLinkCreatedEvent(m_cSelectedLink);
+                    }
                     break;
 
                 case EMGanttChartViewActionType.MoveBar:
