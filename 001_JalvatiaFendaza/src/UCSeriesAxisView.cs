@@ -186,8 +186,8 @@ namespace Jalvatia.Fendaza
             // A remainder of at most a tenth of nMinUnit is dropped, while a larger one moves the
             // bound out to the next multiple. With unit 100, 4570 becomes 4600.
             m_nMaxValue = m_nMaxValue - (m_nMaxValue % nMinUnit) + ((m_nMaxValue % nMinUnit) > (nMinUnit / 10) ? nMinUnit : 0);
-            // % keeps the dividend's sign, hence Math.Abs for negative minimums.
-            m_nMinValue = m_nMinValue - (m_nMinValue % nMinUnit) - (Math.Abs(m_nMinValue % nMinUnit) > (nMinUnit / 10) ? nMinUnit : 0);
+            // % keeps the dividend's sign, so only a negative remainder needs the extra step down.
+            m_nMinValue = m_nMinValue - (m_nMinValue % nMinUnit) - ((m_nMinValue % nMinUnit) < -(nMinUnit / 10) ? nMinUnit : 0);
 
             UpdateRange();
         }
@@ -564,6 +564,8 @@ namespace Jalvatia.Fendaza
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
+
             if (m_emActionType == EMSeriesChartViewActionType.MoveAxisViewPosition)
             {
                 // Previous minus current, so dragging upward gives a positive delta and shows
