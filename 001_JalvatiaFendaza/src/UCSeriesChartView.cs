@@ -381,6 +381,9 @@ namespace Jalvatia.Fendaza
 
             UCSeriesAxisView ucAxisView = cItem.ReferenceAxis == EMReferenceAxis.LeftAxis ? m_ucAxisLView : m_ucAxisRView;
 
+            if (ucAxisView == null)
+                return;
+
             // A single point has no time span, so it is drawn as a flat line across the whole
             // control width at its value.
             if (cItem.PointS.Count == 1)
