@@ -297,6 +297,7 @@ namespace Jalvatia.Fendaza
             }
 
             CNodeItem cParentNode = null;
+            CGanttItem cParentItem = null;
             foreach (CGanttItem cItem in cItems)
             {
                 CNodeItem cNodeItem = new CNodeItem();
@@ -307,13 +308,14 @@ namespace Jalvatia.Fendaza
                 cNodeItem.GanttItem.Data = ((CTag)cItem.Data).Clone();
                 cNodeItem.TimeLogS = cNodeItem.GanttItem.TimeLogs;
 
-                if (cParentNode != null && cParentNode.GanttItem == cNodeItem.GanttItem.Parent)
+                if (cParentNode != null && cParentItem == cItem.Parent)
                 {
                     cParentNode.ChildS.Add(cNodeItem);
                 }
                 else
                 {
                     cParentNode = cNodeItem;
+                    cParentItem = cItem;
                     m_lstCopyNodeItem.Add(cNodeItem);
                 }
             }
