@@ -186,7 +186,7 @@ namespace Jalvatia.Fendaza
                 }
                 else
                 {
-                    cItem[6] = 0;
+                    cItem[4] = 0;
                 }
 
                 string address = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
@@ -213,7 +213,7 @@ namespace Jalvatia.Fendaza
                 }
                 else
                 {
-                    cItem[6] = 0;
+                    cItem[4] = 0;
                 }
                 return;
             }
@@ -288,6 +288,10 @@ namespace Jalvatia.Fendaza
             if (m_emPLCMaker.Equals(EMPLCMaker.PLC_JX))
             {
                 cItem[7] = cNodeS.VisiblePointCount;
+            }
+            else
+            {
+                cItem[4] = cNodeS.VisiblePointCount;
             }
             // Cleared after use, because the bars hold their own copies of the times and values.
             cNodeS.Clear();
@@ -484,7 +488,7 @@ namespace Jalvatia.Fendaza
                 }
                 else
                 {
-                    cItem[6] = 0;
+                    cItem[4] = 0;
                 }
                 return;
             }
@@ -560,7 +564,7 @@ namespace Jalvatia.Fendaza
             else
             {
                 // The count cell shows the number of visible points.
-                cItem[6] = cNodeS.VisiblePointCount;
+                cItem[4] = cNodeS.VisiblePointCount;
             }
         }
         #endregion
