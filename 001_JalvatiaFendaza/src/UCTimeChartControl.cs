@@ -2112,10 +2112,20 @@ namespace Jalvatia.Fendaza
                     // On a fresh row, max, min and count are taken from the passed point set.
                     item.PointS.AddRange(cLogS);
 
-                    item[7] = cLogS.MaxValue;
-                    item[8] = cLogS.MinValue;
+                    if (this.m_emPLCMaker == EMPLCMaker.PLC_JX)
+                    {
+                        item[8] = cLogS.MaxValue;
+                        item[9] = cLogS.MinValue;
 
-                    item[11] = cLogS.Count;
+                        item[12] = cLogS.Count;
+                    }
+                    else
+                    {
+                        item[7] = cLogS.MaxValue;
+                        item[8] = cLogS.MinValue;
+
+                        item[11] = cLogS.Count;
+                    }
                 }
                 ucSeriesChart.AutoUpdateSeriesAxisRange();
 
@@ -3376,7 +3386,7 @@ namespace Jalvatia.Fendaza
             {
                // Rows whose comment is "group tag", in any letter case, count as groups. Their
                // explanation cell gives the group name, and each name is listed once.
-               foreach (CGanttItem item in GetArrayGanttItems().ToList().FindAll(x => (x.Data as CTag).Comment.ToLower().Equals("group tag")))
+               foreach (CGanttItem item in GetArrayGanttItems().ToList().FindAll(x => "group tag".Equals((x.Data as CTag)?.Comment?.ToLower())))
                 {
                     if (lstGroup.Exists(x => x.Equals(item.Values[2])) == false)
                     {
