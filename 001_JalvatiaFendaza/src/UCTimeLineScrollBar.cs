@@ -157,6 +157,7 @@ namespace Jalvatia.Fendaza
         /// </summary>
         protected override void OnCreateControl()
         {
+            this.RemoveManualEvent();
             this.AddManualEvent();
         }
 
