@@ -720,11 +720,10 @@ namespace Jalvatia.Fendaza
 
         public TimeSpan CalcTimeSpan(float nWidth)
         {
-            // The width and the pixels per second are both cut to whole numbers before dividing,
-            // so a drag of 30.7 px at 20.5 px per second gives 30 * 10,000,000 / 20 ticks, which
-            // is 1.5 seconds. A visible unit width below 1 becomes 0 here, and the division
-            // throws.
-            return TimeSpan.FromTicks( 10000000L * (long)nWidth / (long)(m_nVisibleUnitWidth) );
+            // The width is divided by the pixels per second without rounding either of them, so
+            // a drag of 30.7 px at 20.5 px per second gives about 1.4976 seconds, and visible unit
+            // widths below 1 work as well.
+            return TimeSpan.FromTicks( (long)(10000000.0 * nWidth / m_nVisibleUnitWidth) );
         }
 
 
