@@ -243,6 +243,8 @@ namespace Jalvatia.Fendaza
                 int iIndex = exTreeView.GetNodeIndex(node);
                 if (iIndex != nOffset)
                     exTreeView.SetNodeIndex(node, iIndex - 1);
+                else
+                    nOffset++;
             }
             this.exTreeView.EndUpdate();
         }
@@ -498,7 +500,7 @@ namespace Jalvatia.Fendaza
                 ++iCount;
                 if (node.Tag != null)
                 {
-                    CTag t_tag = (CTag)node.Tag;
+                    CTag t_tag = (node.Tag as CRowItem).Data as CTag;
                     if (t_tag != null)
                     {
                         if (t_tag.IsCutting)
@@ -522,7 +524,7 @@ namespace Jalvatia.Fendaza
                 node.Visible = true;
                 if (node.Tag != null)
                 {
-                    CTag t_tag = (CTag)node.Tag;
+                    CTag t_tag = (node.Tag as CRowItem).Data as CTag;
                     if (t_tag != null)
                     {
                         if (t_tag.IsCutting)
@@ -593,11 +595,13 @@ namespace Jalvatia.Fendaza
         private void SaveVisibleNodeIndex()
         {
             List<TreeListNode> lstVisualNodes = exTreeView.GetNodeList();
-            m_arrNodes = new TreeListNode[lstVisualNodes.Count];
+            m_arrNodes = new TreeListNode[exTreeView.VisibleNodesCount];
             for (int i = 0; i < lstVisualNodes.Count; i++)
             {
                 TreeListNode node = lstVisualNodes[i];
                 int visualOrder = exTreeView.GetVisibleIndexByNode(node);
+                if (visualOrder < 0)
+                    continue;
                 m_arrNodes[visualOrder] = node;
                 node.SetValue("Hidden", visualOrder);
             }
@@ -773,6 +777,7 @@ namespace Jalvatia.Fendaza
             this.exTreeView.PopupMenuShowing -= new PopupMenuShowingEventHandler(ExTreeView_PopupMenuShowing);
             this.exTreeView.DragObjectStart -= new DragObjectStartEventHandler(ExTreeView_DragObjectStart);
             GC.Collect();
+            base.OnHandleDestroyed(e);
         }
         protected void RemoveManualTreeEvent()
         {
