@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Jalvatia.PLC.DataModel;
 using System.Data;
@@ -126,9 +127,9 @@ namespace Jalvatia.Fendaza
                 {
                     string strTime1 = row["Time"].ToString().Split('.')[0];
                     string strTime2 = row["Time"].ToString().Split('.')[1];
-                    // In this path a time part that DateTime cannot parse skips the row; otherwise
+                    // In this path a time part not in the compact digit layout skips the row; otherwise
                     // the compact digits below are parsed.
-                    if(DateTime.TryParse(strTime1, out dtTime) == false)
+                    if(DateTime.TryParseExact(strTime1, "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out dtTime) == false)
                     {
                         continue;
                     }
