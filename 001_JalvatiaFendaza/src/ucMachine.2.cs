@@ -111,7 +111,7 @@ namespace Jalvatia.Fendaza
             // Invoke.
             if (this.gridBlockContact.InvokeRequired)
             {
-                this.gridBlockContact.Invoke((DevExpress.XtraGrid.Views.Base.MethodIntInvoker)((e) => {
+                this.gridBlockContact.Invoke((MethodInvoker)(() => {
                     // Close any open editor first so a pending edit is committed. The empty
                     // BeginUpdate/EndUpdate pair then forces a full redraw.
                     this.gridViewBlockContact.CloseEditor();
@@ -204,6 +204,7 @@ namespace Jalvatia.Fendaza
 
             // Only the digits 0-9 are accepted, with no sign or separators. An empty string also
             // matches.
+            if (!e.Column.FieldName.Equals("Size")) return;
             System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
             if (!r.IsMatch(e.Value.ToString()))
             {
