@@ -286,7 +286,7 @@ namespace Jalvatia.Fendaza
 
 			if (tagContact != null)
 			{
-				string remark = gridViewTagContact.GetRowCellValue(gridViewTagContact.FocusedRowHandle, gridViewTagContact.FocusedColumn).ToString();
+				string remark = gridViewTagContact.GetRowCellValue(gridViewTagContact.FocusedRowHandle, "Remark").ToString();
 
 				tagContact.Remark = remark;
 				// Only the first Gantt item's remark is updated, and its Data must be a CTag.
