@@ -63,6 +63,7 @@ namespace Jalvatia.Fendaza {
 
             gridViewBlockContact.OptionsSelection.CheckBoxSelectorField = column.FieldName;
 
+            gridViewBlockContact.CustomUnboundColumnData -= new CustomColumnDataEventHandler(gridViewBlockContact_CustomUnboundColumnData);
             gridViewBlockContact.CustomUnboundColumnData += new CustomColumnDataEventHandler(gridViewBlockContact_CustomUnboundColumnData);
             this.gridViewBlockContact.Columns.Insert(0, column);
         }
