@@ -85,8 +85,9 @@ namespace Jalvatia.Common
 
         public void UpdateTimeRange()
         {
-            // An empty list resets both ends to MinValue rather than failing in Min/Max.
-            if (this.Count == 0)
+            // An empty list, or one where no log has a time, resets both ends to MinValue rather
+            // than failing in Min/Max.
+            if (this.Count == 0 || !this.Any(x => x.Time != DateTime.MinValue))
             {
                 m_dtFirst = DateTime.MinValue;
                 m_dtLast = DateTime.MinValue;
@@ -94,8 +95,7 @@ namespace Jalvatia.Common
             }
             
 
-            // Logs with no time are ignored; if every log has MinValue time, Min throws on the
-            // empty sequence.
+            // Logs with no time are ignored.
             m_dtFirst = this.Where(x => x.Time != DateTime.MinValue).Min(m => m.Time);
             m_dtLast = this.Where(x => x.Time != DateTime.MinValue).Max(m => m.Time);
             
