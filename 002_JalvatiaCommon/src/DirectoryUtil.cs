@@ -58,9 +58,9 @@ namespace Jalvatia.Common
             DirectoryInfo di = new DirectoryInfo(destPath);
             foreach(FileInfo fi in di.GetFiles())
             {
-                // Contains is case-sensitive, so a name with ".csv" in lower case is not excluded
-                // here.
-                if (!fi.Name.Contains(".CSV") && !fi.Name.Contains(".xgwx"))
+                // The ".CSV" check ignores case, so a name with ".csv" in lower case is excluded
+                // here too.
+                if (fi.Name.IndexOf(".CSV", StringComparison.OrdinalIgnoreCase) < 0 && !fi.Name.Contains(".xgwx"))
                 {
                     // Only the first file that passes the check gets ".IL" appended; the break
                     // leaves every later file unchanged.
