@@ -525,10 +525,10 @@ namespace Jalvatia.PLC.Collector
 
                         dataScanTime += swTest.ElapsedMilliseconds;
 
-                        // Sample time is the loop's start time plus the stopwatch's elapsed ticks,
+                        // Sample time is the loop's start time plus the stopwatch's elapsed time,
                         // so every sample in a run is stamped from one clock reading taken at
                         // start rather than from DateTime.Now per scan.
-                        DateTime curTime = timeStamp.AddTicks(swTimeStamp.ElapsedTicks);
+                        DateTime curTime = timeStamp.Add(swTimeStamp.Elapsed);
 
                         swParallel.Restart();
                         PLCMng.PostProcessingAlgorithm(lstContacts, curTime, lstBatchContacts);
@@ -539,20 +539,19 @@ namespace Jalvatia.PLC.Collector
                         //저장 시간 계산법 조건 : 5초 주기
                         if ((swSave.ElapsedMilliseconds / 1000) >= 5)
                         {
-                            // The lists are copied and then cleared, so the save thread works on
-                            // its own snapshot while new samples keep being added to the cleared
-                            // lists.
-                            var logs = LstLogSaveModels.ToList<LogSaveModel>();
-                            LstLogSaveModels.Clear();
-
-                            var BatchLogs = LstLogBatchSaveModels.ToList<LogSaveModel>();
-                            LstLogBatchSaveModels.Clear();
-
                             // At most one save thread runs at a time. swSave restarts only when a
                             // thread is started, so while a save is still running this check fires
                             // again on the next scan.
                             if (threadSave == null || !threadSave.IsAlive)
                             {
+                                // The lists are copied and then cleared, so the save thread works on
+                                // its own snapshot while new samples keep being added to the cleared
+                                // lists.
+                                var logs = LstLogSaveModels.ToList<LogSaveModel>();
+                                LstLogSaveModels.Clear();
+
+                                var BatchLogs = LstLogBatchSaveModels.ToList<LogSaveModel>();
+                                LstLogBatchSaveModels.Clear();
                                 // logs and BatchLogs are declared inside this block, so each
                                 // lambda captures the lists of its own save.
                                 threadSave = new Thread(() => SaveCollectData(logs, BatchLogs));
