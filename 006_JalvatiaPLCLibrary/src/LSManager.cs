@@ -264,7 +264,10 @@ namespace Jalvatia.PLC.Library
                         IPacket packet = _packets[index];
                         CommObject commObj = (_plcDriver as LSPlc).GetCommObjectByIndex(index);
 
-                        readOk &= commObj.ReadRandomDevice(packet.BufRead) == 1 ? true : false;
+                        if (commObj.ReadRandomDevice(packet.BufRead) != 1)
+                        {
+                            readOk = false;
+                        }
                     });
                 }
                 else
