@@ -197,12 +197,12 @@ namespace Jalvatia.PLC.Library
 
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this;
+            return ((IEnumerable)_items).GetEnumerator();
         }
 
         /// <summary>
-        /// Passing the last item resets to -1, so the next foreach starts again. All loops share
-        /// this one position.
+        /// Passing the last item resets to -1, so the next pass starts again. All direct callers of
+        /// MoveNext share this one position.
         /// </summary>
         public bool MoveNext()
         {
