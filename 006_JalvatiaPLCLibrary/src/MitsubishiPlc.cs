@@ -115,7 +115,8 @@ namespace Jalvatia.PLC.Library
         /// <returns>Success:true Fail:false</returns>
         public bool Connect(string bstrConnection = "")
         {
-            this.Connected = false;
+            this.Connected = (this.TCPClient != null && this.TCPClient.Client != null && this.TCPClient.Connected)
+                || (this.UDPClient != null && this.UDPClient.Client != null && this.UDPClient.Client.Connected);
             if (this.ConnectionType == CONNECT_TYPE.GXDEV)
             {
                 if (_plcUSBDriver != null)
@@ -161,6 +162,7 @@ namespace Jalvatia.PLC.Library
                             {
                                 TCPClient.Close();
                                 TCPClient.Dispose();
+                                TCPClient = new TcpClient();
                             }
                             else
                             {
@@ -242,6 +244,7 @@ namespace Jalvatia.PLC.Library
                         //실제 연결 시도 안한거니까 다시 TCPClient로 시작함
                         TCPClient = new TcpClient();
                     }
+                    this.Connected = false;
                     return true;
                 }
             }
@@ -427,6 +430,7 @@ namespace Jalvatia.PLC.Library
         public void Dispose()
         {
             this.DisConnect();
+            if (this.UDPClient != null) this.UDPClient.Close();
         }
 
         /// <summary>
