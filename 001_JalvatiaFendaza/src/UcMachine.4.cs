@@ -449,7 +449,7 @@ namespace Jalvatia.Fendaza
         {
             if (gridContact.InvokeRequired)
             {
-                gridContact.Invoke(new MethodIntInvoker((e) =>
+                gridContact.Invoke((MethodInvoker)(() =>
                 {
                     gridViewContact.CloseEditor();
                     gridViewContact.BeginUpdate();

@@ -166,8 +166,6 @@ namespace DevExpress.XtraGrid.Views.Base
     public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
 
-    public delegate void MethodIntInvoker(int value);
-
     public abstract class BaseView : Component, ISupportInitialize
     {
         private GridControl grid;
