@@ -152,14 +152,13 @@ namespace Jalvatia.PLC.Library
 
         public IEnumerator GetEnumerator()
         {
-            // Returns this same object, so nested or parallel foreach loops share one position.
-            return (IEnumerator)this;
+            return ((IEnumerable)_items).GetEnumerator();
         }
 
         public bool MoveNext()
         {
-            // Passing the last item resets to -1, so the next foreach starts over. Leaving a loop
-            // early keeps the position where it stopped.
+            // Passing the last item resets to -1, so the next pass starts over. All direct callers
+            // of MoveNext share this one position.
             if (position == _items.Count - 1)
             {
                 Reset();
