@@ -2887,6 +2887,7 @@ namespace Jalvatia.Fendaza
             this.ucSeriesTree.UEventCellValueChagned -= new UEventHandlerItemTreeViewCellValueChanged(ucTimeChart_UEventSeriesItemCellValueChanged);
 
             GC.Collect();
+            base.OnHandleDestroyed(e);
         }
 
         private void UcGanttTree_UEventGanttChartDeleteGanttItem()

@@ -142,13 +142,14 @@ namespace Jalvatia.Fendaza
         }
 
         /// <summary>
-        /// The base OnHandleDestroyed is not called here. Clearing the dictionary keeps later sync
-        /// handlers from walking charts whose handles are gone.
+        /// Clearing the dictionary keeps later sync handlers from walking charts whose handles are
+        /// gone.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
             ///이유 :그렸던 정보 리스트가 꽉차서 발생
             dicTimingChart.Clear();
+            base.OnHandleDestroyed(e);
         }
 
         public void ShowTimeIndicator(bool bVisible, int setIdx)
