@@ -2948,6 +2948,8 @@ namespace Jalvatia.Fendaza
         /// <param name="e">MouseEventArgs</param>
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
+
             bool value = false;
             switch (m_emActionType)
             {

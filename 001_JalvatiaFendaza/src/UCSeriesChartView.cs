@@ -869,6 +869,8 @@ namespace Jalvatia.Fendaza
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
+
             if (m_EMSeriesChartActionType == EMSeriesChartViewActionType.MoveTime)
             {
                 // The sign is old minus new, so dragging right moves the view back in time.

@@ -1240,6 +1240,8 @@ namespace Jalvatia.Fendaza
 
         protected override void OnMouseMove(MouseEventArgs e)
         {            
+            base.OnMouseMove(e);
+
             switch ( m_emActionType )
             {
                 case EMTimeLineViewActionType.MoveTime:
