@@ -46,10 +46,15 @@ namespace Fendaza.Tests
         #region Helpers
         private void WriteLog(string name, DateTime start, params (string addr, int[] ms, int[] values)[] rows)
         {
+            WriteLog(name, start, "yyyy-MM-dd HH:mm:ss.fff", rows);
+        }
+
+        private void WriteLog(string name, DateTime start, string timeFormat, params (string addr, int[] ms, int[] values)[] rows)
+        {
             Directory.CreateDirectory(logs);
             var lines = rows.SelectMany(r => r.ms.Select((ms, i) => (time: start.AddMilliseconds(ms), text: "[CH.DV]" + r.addr + "[1]," + r.values[i])));
             File.WriteAllLines(Path.Combine(logs, name), new[] { "Time,Key,Value" }
-                .Concat(lines.OrderBy(x => x.time).Select(x => x.time.ToString("yyyy-MM-dd HH:mm:ss.fff") + "," + x.text)));
+                .Concat(lines.OrderBy(x => x.time).Select(x => x.time.ToString(timeFormat) + "," + x.text)));
         }
 
         /// <summary>Runs the steps on one UI thread, with the main window open on a project with machine M1.</summary>
@@ -92,9 +97,9 @@ namespace Fendaza.Tests
         }
 
         /// <summary>bbiLoadData on the first log, then bbiTrendChart by collected log.</summary>
-        private ucTimingChart OpenTimingChart()
+        private ucTimingChart OpenTimingChart(string file = null)
         {
-            OpenFile(Directory.GetFiles(logs).OrderBy(x => x).First());
+            OpenFile(file ?? Directory.GetFiles(logs).OrderBy(x => x).First());
             Click(form, "bbiLoadData");
             Answer<FormSelectLogType>(f => f.DialogResult = DialogResult.OK);
             Click(form, "bbiTrendChart");
@@ -128,6 +133,18 @@ namespace Fendaza.Tests
                 Assert.Equal("M0:3 M1:1 D100:3", Rows(chart));
                 Assert.Equal("Bit", chart.LogicChart.GetListGanttItems()[0].Values[3]);
                 Assert.Equal("Word", chart.LogicChart.GetListGanttItems()[2].Values[3]);
+            });
+        }
+
+        [Fact]
+        public void LogWithCompactTimesLoadsItsValues()
+        {
+            WriteLog("compact.csv", t0, "yyyyMMddHHmmss.fff", ("D100", new[] { 0, 1500 }, new[] { 5, 7 }));
+            OnMainForm(() =>
+            {
+                OpenTimingChart(Path.Combine(logs, "compact.csv"));
+
+                Assert.Equal(new int?[] { 5, 7 }, ViewModels.dicLogData["D100"].Values);
             });
         }
 

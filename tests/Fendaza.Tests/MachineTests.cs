@@ -160,6 +160,12 @@ namespace Fendaza.Tests
                     BlockContactModel block = ((IList)((GridControl)Find(tab, "gridBlockContact")).DataSource).Cast<BlockContactModel>().Single();
                     Assert.Equal(new[] { "D100", "WORD", "Speed", "10" }, new[] { block.Address, block.DataType, block.Comment, block.Size });
                     Assert.Equal(shown + 1, messages.Count);
+
+                    // Ticking the block's check box is no Size edit: no warning, and the block is selected.
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(tab, "gridViewBlockContact");
+                    view.SetRowCellValue(0, view.Columns["Selection"], true);
+                    Assert.True(block.IsChecked);
+                    Assert.Equal(shown + 1, messages.Count);
                 }
             });
         }

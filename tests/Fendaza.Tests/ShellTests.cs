@@ -133,6 +133,34 @@ namespace Fendaza.Tests
         }
 
         [Fact]
+        public void ProjectMovedDeeperLoadsUnderItsNewFolderAndAFileThatIsNoProjectKeepsIt()
+        {
+            OnUiThread(() =>
+            {
+                using (MainForm form = new MainForm(APPLICATION_TYPE.ALL))
+                {
+                    form.Show();
+                    NewProject(form, "P1");
+                    AddMachine(form, "M1");
+                    DataMart.Project.MachineList[0].PathLog = Path.Combine(root, "P1", "M1", "CollectLogs");
+                    Click(form, "bbiSaveProject");
+                    string moved = Path.Combine(root, "a", "b", "c", "P1");
+                    Directory.CreateDirectory(Path.GetDirectoryName(moved));
+                    Directory.Move(Path.Combine(root, "P1"), moved);
+
+                    OpenFile(Path.Combine(moved, "P1.xml"));
+                    Click(form, "bbiLoadProject");
+                    Assert.Equal(Path.Combine(moved, "M1", "CollectLogs"), DataMart.Project.MachineList.Single().PathLog);
+
+                    File.WriteAllText(Path.Combine(root, "other.xml"), "<Settings/>");
+                    OpenFile(Path.Combine(root, "other.xml"));
+                    Click(form, "bbiLoadProject");
+                    Assert.Equal(moved, DataMart.Project.Path);
+                }
+            });
+        }
+
+        [Fact]
         public void SaveAsCopiesTheProjectUnderTheNewName()
         {
             OnUiThread(() =>
