@@ -1,6 +1,0 @@
-namespace Jalvatia.Fendaza
-{
-    public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
-    {
-    }
-}
