@@ -1,7 +1,7 @@
 // STAND-IN: this program is not the licence server. It stands in for it so that
-// JalvatiaServerAuth.LicenseCheck -> ClientSocket.Connect (003) has a server to talk to on this
-// machine, and it ALWAYS REFUSES: it issues no licence, keeps no client list and never answers
-// "Already" or "Confirm". For each client it accepts, reads until '=' (the client sends
+// JalvatiaServerAuth.LicenseCheck -> ClientSocket.Connect (Jalvatia.License) has a server to
+// talk to on this machine, and it ALWAYS REFUSES: it issues no licence, keeps no client list and
+// never answers "Already" or "Confirm". For each client it accepts, reads until '=' (the client sends
 // "<MAC>="), answers "Expired Date" at once (no '/', so the client sees a refusal) and closes.
 // It listens on 127.0.0.1 only.
 //

@@ -1,5 +1,6 @@
 // STAND-IN: this program is not LS's engineering tool. It stands in for the one job the program
-// asks of it (ConvertUtil.ConvertLSLogic in 001): "XG5000.exe /convert:il <dir>\<name>.xgwx"
+// asks of it (ConvertUtil.ConvertLSLogic in Jalvatia.Fendaza):
+// "XG5000.exe /convert:il <dir>\<name>.xgwx"
 // exports a project to an IL text file "<dir>\<name>_NewPLC" (no extension) and a variable /
 // comment file "<dir>\<name>_NewPLC.CSV", beside the project. It writes nothing else there: the
 // caller renames the first other file it finds to ".IL". It reads a plain-text stand-in project:
