@@ -1465,19 +1465,19 @@ namespace Jalvatia.Common
                                 int groupSize = 1;
                                 int wordGroupSize = 1;
                                 int bitGroupSize = 1;
-                                int isAbnormalCase = 0;
+                                int lineKind = 0;
                                 int caseNum = 0;
 
                                 line = lstRows[i];
                                 nextLine = i + 1 < lstRows.Length ? lstRows[i + 1] : string.Empty;
-                                isAbnormalCase = IsAbnormalLine(ref line, ref nextLine, ref cmd, ref device);
+                                lineKind = IsAbnormalLine(ref line, ref nextLine, ref cmd, ref device);
 
-                                if (!SetCommandBlock(isAbnormalCase, ref CommandBlock, ref cmd, device, ref line)) continue;
+                                if (!SetCommandBlock(lineKind, ref CommandBlock, ref cmd, device, ref line)) continue;
 
                                 char[] cDelimiter = { '\t' };
-                                string[] lineLength = line.Split(cDelimiter);
+                                string[] lineFields = line.Split(cDelimiter);
 
-                                groupSize = HexRegex.Matches(lineLength[lineLength.Length - 1]).Count != 0 ? int.Parse(lineLength[lineLength.Length - 1].Substring(1)) : 1;
+                                groupSize = HexRegex.Matches(lineFields[lineFields.Length - 1]).Count != 0 ? int.Parse(lineFields[lineFields.Length - 1].Substring(1)) : 1;
 
                                 CheckSourceDestinationCase(ref caseNum, line, convBitRegex, convCommaRegex, BlockBitRegex, ZIndexRegex);
                                 MovLogic(ref wordGroupSize, ref bitGroupSize, groupSize, BlockBitRegex, caseNum, cmd, ref line);
@@ -1687,11 +1687,11 @@ namespace Jalvatia.Common
         /// block: the first command becomes cmd and the rest of the joined fields become the
         /// operand line. Returns false when there is still nothing to process.
         /// </summary>
-        private static bool SetCommandBlock(int isAbnormalCase, ref string CommandBlock, ref string cmd, string device, ref string line)
+        private static bool SetCommandBlock(int lineKind, ref string CommandBlock, ref string cmd, string device, ref string line)
         {
-            if (isAbnormalCase.Equals(0)) return false;
+            if (lineKind.Equals(0)) return false;
 
-            if (isAbnormalCase.Equals(2))
+            if (lineKind.Equals(2))
             {
                 CommandBlock += "\t" + cmd + "\t" + device;
                 return false;
@@ -1742,9 +1742,9 @@ namespace Jalvatia.Common
 
             int bitGroupSize = integerArr[0];
             int wordGroupSize = integerArr[1];
-            // Despite its name, this holds the word width, and ResizeLogic uses it as the original
+            // The word width before any operand is resized; ResizeLogic uses it as the original
             // word count.
-            int orgBitGroupSize = integerArr[1];
+            int orgWordGroupSize = integerArr[1];
 
             foreach (var mResult in mCollection)
             {
@@ -1762,9 +1762,9 @@ namespace Jalvatia.Common
                 }
                 int length = val.Length;
 
-                bool convertHexToDec = HexRegex.Matches(val).Count != 0 ? true : false;
+                bool convertHexToDec = HexRegex.Matches(val).Count != 0;
                 bool isDestination = (countOfResult == countOfIteration++);
-                ResizeLogic(cmd, countOfIteration, orgBitGroupSize, caseNum, ref wordGroupSize, ref bitGroupSize, ref isDestination);
+                ResizeLogic(cmd, countOfIteration, orgWordGroupSize, caseNum, ref wordGroupSize, ref bitGroupSize, ref isDestination);
 
                 if (deviceType.Equals("WORD"))
                 {

@@ -37,7 +37,7 @@ namespace Jalvatia.Common
             {
                 // Indexer assignment means a repeated key keeps the last value instead of
                 // throwing.
-                dic[(TKey)e.Key] = (TValue)e.Value;
+                dic[e.Key] = e.Value;
             }
             return dic;
         }

@@ -69,7 +69,7 @@ namespace Jalvatia.PLC.Collector
         private Stopwatch swSaveNewFile = new Stopwatch();
         private Stopwatch swSaveBatchNewFile = new Stopwatch();
         private Stopwatch swViewCollect = new Stopwatch();
-        private MicroStopwatch swParallel = new MicroStopwatch();
+        private MicroStopwatch swPostProcess = new MicroStopwatch();
         private double dataScanTime = 0;
         private double ParcingTime = 0;
         private double FuncCycleTime = 0;
@@ -193,15 +193,15 @@ namespace Jalvatia.PLC.Collector
             {
                 // The list is copied and cleared before the copy is handed over. The last argument
                 // tells the batch adapter from the normal one.
-                LogSaveModel[] abc = new LogSaveModel[LstLogSaveModels.Count];
-                LstLogSaveModels.CopyTo(abc);
+                LogSaveModel[] pendingLogs = new LogSaveModel[LstLogSaveModels.Count];
+                LstLogSaveModels.CopyTo(pendingLogs);
                 LstLogSaveModels.Clear();
-                m_Adapter.CloseDataAdapter(mchModel, abc.ToList<LogSaveModel>(), false);
+                m_Adapter.CloseDataAdapter(mchModel, pendingLogs.ToList<LogSaveModel>(), false);
 
-                LogSaveModel[] abc2 = new LogSaveModel[LstLogBatchSaveModels.Count];
-                LstLogBatchSaveModels.CopyTo(abc2);
+                LogSaveModel[] pendingBatchLogs = new LogSaveModel[LstLogBatchSaveModels.Count];
+                LstLogBatchSaveModels.CopyTo(pendingBatchLogs);
                 LstLogBatchSaveModels.Clear();
-                m_BatchAdapter.CloseDataAdapter(mchModel, abc2.ToList<LogSaveModel>(), true);
+                m_BatchAdapter.CloseDataAdapter(mchModel, pendingBatchLogs.ToList<LogSaveModel>(), true);
             }
         }
 
@@ -530,11 +530,11 @@ namespace Jalvatia.PLC.Collector
                         // start rather than from DateTime.Now per scan.
                         DateTime curTime = timeStamp.Add(swTimeStamp.Elapsed);
 
-                        swParallel.Restart();
+                        swPostProcess.Restart();
                         PLCMng.PostProcessingAlgorithm(lstContacts, curTime, lstBatchContacts);
 
-                        swParallel.Stop();
-                        ParcingTime += swParallel.ElapsedMicroseconds;
+                        swPostProcess.Stop();
+                        ParcingTime += swPostProcess.ElapsedMicroseconds;
 
                         //저장 시간 계산법 조건 : 5초 주기
                         if ((swSave.ElapsedMilliseconds / 1000) >= 5)
@@ -569,7 +569,7 @@ namespace Jalvatia.PLC.Collector
                         {
                             if (_parent != null)
                                 //퍼포먼스 평균 속도 표시-2019.09.27
-                                _parent.UpdateCurrentSpeed(_mchModel, (Math.Round((double)FuncCycleTime / scanCount, 2)).ToString() + "ms");
+                                _parent.UpdateCurrentSpeed(_mchModel, (Math.Round(FuncCycleTime / scanCount, 2)).ToString() + "ms");
 
                             // A virtual run pushes the unsaved samples to the test screen and ends
                             // the test once after 5 s. Stopping swVirtual keeps this from
@@ -608,16 +608,16 @@ namespace Jalvatia.PLC.Collector
                                 log.Info($"==========={testCount}회 테스트 완료=============");
                                 log.Info($"설비 : {_mchModel.Name}");
 
-                                log.Info($"Data Scan 평균 : {Math.Round((double)dataScanTime / scanCount, 3)}ms");
+                                log.Info($"Data Scan 평균 : {Math.Round(dataScanTime / scanCount, 3)}ms");
                                 // ParcingTime, SleepTime and SaveTime are in microseconds and are
                                 // divided by 1000 for ms. dataScanTime and FuncCycleTime are
                                 // already in ms.
-                                log.Info($"PostProcess 평균 : {Math.Round((double)ParcingTime / scanCount / 1000, 3)}ms");
-                                log.Info($"Sleep 시간 : {Math.Round((double)SleepTime / scanCount / 1000, 3)}ms");
+                                log.Info($"PostProcess 평균 : {Math.Round(ParcingTime / scanCount / 1000, 3)}ms");
+                                log.Info($"Sleep 시간 : {Math.Round(SleepTime / scanCount / 1000, 3)}ms");
                                 // With no save in the window, saveCount is 0 and the double
                                 // division prints NaN or Infinity instead of throwing.
-                                log.Info($"Save 평균 : {Math.Round((double)SaveTime / saveCount / 1000, 3)}ms");
-                                log.Info($"Cycle 평균 : {Math.Round((double)FuncCycleTime / scanCount, 3)}ms");
+                                log.Info($"Save 평균 : {Math.Round(SaveTime / saveCount / 1000, 3)}ms");
+                                log.Info($"Cycle 평균 : {Math.Round(FuncCycleTime / scanCount, 3)}ms");
                             }
                             swEvalCyle.Restart();
 

@@ -341,8 +341,8 @@ namespace Jalvatia.PLC.DataModel
 
                 var addr = blockContactModel.Address.Substring(deviceArea.Length);
                 var datatype = blockContactModel.DataType;
-                var isHex = regHex.Match(blockContactModel.Address).Success ? true : false;
-                var isShort = regShort.Match(blockContactModel.Address).Success ? true : false;
+                var isHex = regHex.Match(blockContactModel.Address).Success;
+                var isShort = regShort.Match(blockContactModel.Address).Success;
                 // Size must be an integer string or int.Parse throws; zero or negative yields no
                 // signals.
                 int size = int.Parse(blockContactModel.Size);

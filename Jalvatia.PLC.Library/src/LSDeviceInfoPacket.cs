@@ -11,7 +11,7 @@ namespace Jalvatia.PLC.Library
     {
         public LSManager _owner;
         private List<XGCommLib.DeviceInfo> _deviceBlocks;
-        private int _MaxBlockSize;
+        private int _maxBlockCount;
 
         public List<XGCommLib.DeviceInfo> DeviceBlocks
         {
@@ -42,9 +42,9 @@ namespace Jalvatia.PLC.Library
                 // _owner must be set before this runs. An old CPU caps blocks at 20, and that
                 // value stays in place of the link limit until Initialize runs again.
                 if (_owner.IsOldVerCPU)
-                    return _MaxBlockSize = 20;
+                    return _maxBlockCount = 20;
                 else
-                    return _MaxBlockSize;
+                    return _maxBlockCount;
             }
         }
 
@@ -72,12 +72,12 @@ namespace Jalvatia.PLC.Library
             // so AddDevice then refuses every device.
             if (conType.Equals(CONNECT_TYPE.SERIAL))
             {
-                this._MaxBlockSize = 64;
+                this._maxBlockCount = 64;
                 this.MaxDataSize = 1024;
             }
             else if (conType.Equals(CONNECT_TYPE.ETHERNET))
             {
-                this._MaxBlockSize = 50;
+                this._maxBlockCount = 50;
                 this.MaxDataSize = 1020;
             }
         }

@@ -74,18 +74,18 @@ namespace Jalvatia.PLC.Library
                     string logMessage = "Connection failed.";
                     // The last argument marks the message as a repeat when the previous attempt
                     // ended in the same state (1 means connected, 2 means failed).
-                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2 ? true : false);
+                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2);
                 }
                 else
                 {
                     string logMessage = "Connected.";
-                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 1 ? true : false);
+                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 1);
 
                     isDataAccess = CheckDataAccess();
                 }
 
                 // The connection counts as up only when the data access test also succeeds.
-                IsConnected = isConnected && isDataAccess ? true : false;
+                IsConnected = isConnected && isDataAccess;
 
                 oldConnectionStatus = IsConnected ? 1 : 2;
 
@@ -250,7 +250,7 @@ namespace Jalvatia.PLC.Library
                 {
                     byte[] readBuf = new byte[_packets[0].BufRead.Length];
 
-                    readOk &= _plcDriver.TestReadData(ref readBuf) == 1 ? true : false;
+                    readOk &= _plcDriver.TestReadData(ref readBuf) == 1;
                    
                     _packets[0].BufRead = readBuf;
                 }
@@ -284,7 +284,7 @@ namespace Jalvatia.PLC.Library
 
                             IPacket packet = _packets[index];
 
-                            readOk &= commObj.ReadRandomDevice(packet.BufRead) == 1 ? true : false;
+                            readOk &= commObj.ReadRandomDevice(packet.BufRead) == 1;
 
                             commObj.Disconnect();
                         }
@@ -301,7 +301,7 @@ namespace Jalvatia.PLC.Library
                     }
 
                     string logMessage = string.Format("Read Failed. : Retry({0})", retryCount);
-                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2 ? true : false);
+                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2);
 
                     for (int index = 0; index < _packets.Count; index++)
                     {
@@ -500,19 +500,19 @@ namespace Jalvatia.PLC.Library
 
                 byte[] readBuf = new byte[_packets[0].BufRead.Length];
 
-                isSuccess = _plcDriver.TestReadData(ref readBuf) == 1 ? true : false;
+                isSuccess = _plcDriver.TestReadData(ref readBuf) == 1;
               
                 _packets[0].BufRead = readBuf;
 
                 if (!isSuccess)
                 {
                     string logMessage = "Data accese failed.";
-                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2 ? true : false);
+                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 2);
                 }
                 else
                 {
                     string logMessage = "Data access success.";
-                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 1 ? true : false);
+                    ExceptionManager.Instance.Add(className, methodName, _mchName, logMessage, oldConnectionStatus == 1);
                 }
             }
 
@@ -561,17 +561,17 @@ namespace Jalvatia.PLC.Library
         /// </summary>
         private void PreProcess4FType(List<ContactModel> dataGrpList, ref string[] arrAddress, ref int[] arrOffset, ref int[] arrSize, ref string[] arrValue, ref int index)
         {
-            var fList = dataGrpList.FindAll(x => x.Address.Length > 5).ToList();
-            var f4List = dataGrpList.FindAll(x => x.Address.Length <= 5).ToList();
+            var fBitList = dataGrpList.FindAll(x => x.Address.Length > 5).ToList();
+            var fWordList = dataGrpList.FindAll(x => x.Address.Length <= 5).ToList();
 
-            if (fList.Count != 0)
+            if (fBitList.Count != 0)
             {
-                PreProcess4BitType(fList, ref arrAddress, ref arrOffset, ref arrSize, ref arrValue, ref index);
+                PreProcess4BitType(fBitList, ref arrAddress, ref arrOffset, ref arrSize, ref arrValue, ref index);
             }
 
-            if (f4List.Count != 0)
+            if (fWordList.Count != 0)
             {
-                PreProcess4WordType(f4List, ref arrAddress, ref arrOffset, ref arrSize, ref arrValue, ref index);
+                PreProcess4WordType(fWordList, ref arrAddress, ref arrOffset, ref arrSize, ref arrValue, ref index);
             }
         }
 
@@ -1140,11 +1140,11 @@ namespace Jalvatia.PLC.Library
         /// Reads the hex digit at index 5 of the address as the bit number, counted from the least
         /// significant bit; for example "M0010A" picks bit 10.
         /// </summary>
-        public string CalcAddressName(string address, string str16Data)
+        public string CalcAddressName(string address, string binaryDigits)
         {
             string tmp = address.Substring(5, 1);
 
-            char[] chars = str16Data.ToCharArray().Reverse().ToArray();
+            char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
             int num = (int)long.Parse(tmp, System.Globalization.NumberStyles.HexNumber);
 
@@ -1160,7 +1160,7 @@ namespace Jalvatia.PLC.Library
         /// Pads the word part to 7 characters and compares it against bit names 0 to F, so "D12.B"
         /// returns bit 11; a bit name that does not match gives "0".
         /// </summary>
-        public string CalcAddressNameD(string address, string str16Data)
+        public string CalcAddressNameD(string address, string binaryDigits)
         {
             string dStr = address.Split('.')[1];
             address = address.Split('.')[0];
@@ -1181,7 +1181,7 @@ namespace Jalvatia.PLC.Library
 
             string refAddress = address + "." + dStr;
 
-            char[] chars = str16Data.ToCharArray().Reverse().ToArray();
+            char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
             string addressName = string.Empty;
 
@@ -1230,9 +1230,9 @@ namespace Jalvatia.PLC.Library
         /// <summary>
         /// The bit number is the third dot-separated part, read as hex.
         /// </summary>
-        public string CalcAddressNameU(string address, string str16Data)
+        public string CalcAddressNameU(string address, string binaryDigits)
         {
-            char[] chars = str16Data.ToCharArray().Reverse().ToArray();
+            char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
             if (address.Split('.').Length > 2)
             {
@@ -1249,11 +1249,11 @@ namespace Jalvatia.PLC.Library
             return "0";
         }
 
-        public string CalcAddressNameR(string address, string str16Data)
+        public string CalcAddressNameR(string address, string binaryDigits)
         {
             string dStr = address.Split('.')[1];
 
-            char[] chars = str16Data.ToCharArray().Reverse().ToArray();
+            char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
             int num = (int)long.Parse(dStr, System.Globalization.NumberStyles.HexNumber);
 
@@ -1265,11 +1265,11 @@ namespace Jalvatia.PLC.Library
             return chars[num].ToString();
         }
 
-        public string CalcAddressNameZR(string address, string str16Data)
+        public string CalcAddressNameZR(string address, string binaryDigits)
         {
             string dStr = address.Split('.')[1];
 
-            char[] chars = str16Data.ToCharArray().Reverse().ToArray();
+            char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
             int num = (int)long.Parse(dStr, System.Globalization.NumberStyles.HexNumber);
 

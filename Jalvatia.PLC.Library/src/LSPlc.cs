@@ -205,9 +205,9 @@ namespace Jalvatia.PLC.Library
         public bool DisConnect()
         {
             bool result = true;
-            foreach (CommObject command in this.oCommDrivers)
+            foreach (CommObject commObject in this.oCommDrivers)
             {
-                result &= DisConnectPLC_Real(command);
+                result &= DisConnectPLC_Real(commObject);
             }
 
             return result;
@@ -228,8 +228,8 @@ namespace Jalvatia.PLC.Library
 
             // Reads only through the first object, using the device blocks loaded into it;
             // commandFrame is ignored.
-            CommObject Command = this.oCommDrivers[0];
-            nRet = Command.ReadRandomDevice(bufRead);
+            CommObject commObject = this.oCommDrivers[0];
+            nRet = commObject.ReadRandomDevice(bufRead);
 
             return nRet;
         }
@@ -244,7 +244,7 @@ namespace Jalvatia.PLC.Library
             }
 
             DeviceInfo devInfo = factory.CreateDevice();
-            devInfo.ucDataType = 66;
+            devInfo.ucDataType = DATA_TYPE.Bytes;
             // deviceName must be exactly one character, for example "M" gives its character code;
             // any other length throws a FormatException.
             devInfo.ucDeviceType = (byte)char.Parse(deviceName);

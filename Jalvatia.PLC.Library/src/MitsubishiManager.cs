@@ -604,7 +604,7 @@ namespace Jalvatia.PLC.Library
                         int standardValue = targetOffset - tempOffset;
                         tempOffset = targetOffset;
 
-                        writeWordOffset += (int)(standardValue / 16);
+                        writeWordOffset += standardValue / 16;
                         oldWordOffset = writeWordOffset;
                     }
                 }
@@ -695,7 +695,7 @@ namespace Jalvatia.PLC.Library
 
             // 31 is the largest distance within one word for bits. For words, any gap above 1
             // moves the buffer offset.
-            int greedyAlgo = isBitDevice ? 31 : 1;
+            int gapLimit = isBitDevice ? 31 : 1;
             
             foreach (var contact in exceedMaxContacts)
             {
@@ -705,12 +705,12 @@ namespace Jalvatia.PLC.Library
                 {
                     offSet -= ((offSet / 2) % 16) * 2;
 
-                    if (Math.Abs(offSet - oldOffSet) > greedyAlgo)
+                    if (Math.Abs(offSet - oldOffSet) > gapLimit)
                         bufOffset = bufOldOffset + (Math.Abs(offSet - oldOffSet) / 16);
                 }
                 else
                 {
-                    if (Math.Abs(offSet - oldOffSet) > greedyAlgo)
+                    if (Math.Abs(offSet - oldOffSet) > gapLimit)
                     {
                         bufOffset += Math.Abs(offSet - oldOffSet);
                         oldOffSet = offSet;
@@ -739,7 +739,7 @@ namespace Jalvatia.PLC.Library
             List<List<ContactModel>> targetDataGrpList = new List<List<ContactModel>>();
             List<ContactModel> tempDataGrpList = new List<ContactModel>();
 
-            List<string> tamSectionOfAddress = new List<string>();
+            List<string> sectionEdges = new List<string>();
 
             if(dataGrpList.Count > 0)
             {
@@ -791,14 +791,14 @@ namespace Jalvatia.PLC.Library
 
                     if (idx.Equals(0))
                     {
-                        tamSectionOfAddress.Add(dataGrp.Address);
+                        sectionEdges.Add(dataGrp.Address);
                     }
                     else
                     {
                         if (tgtAddressIndex - oldAddr > 1)
                         {
-                            tamSectionOfAddress.Add(targetDataGrpList[j][idx - 1].Address);
-                            tamSectionOfAddress.Add(dataGrp.Address);                            
+                            sectionEdges.Add(targetDataGrpList[j][idx - 1].Address);
+                            sectionEdges.Add(dataGrp.Address);                            
                         }
                     }
 
@@ -807,13 +807,13 @@ namespace Jalvatia.PLC.Library
                     // 마지막 인덱스
                     if (targetDataGrpList[j].Count.Equals(idx))
                     {
-                        tamSectionOfAddress.Add(dataGrp.Address);
+                        sectionEdges.Add(dataGrp.Address);
 
                         // Sections are keyed by the group's first address, which is the same key
                         // used in dicBatchRead. PreProcess4BatchRead relies on this to look them
                         // up.
-                        dicBatchSection.Add(tamSectionOfAddress[0], tamSectionOfAddress.ToList<string>());
-                        tamSectionOfAddress.Clear();
+                        dicBatchSection.Add(sectionEdges[0], sectionEdges.ToList<string>());
+                        sectionEdges.Clear();
                     }
                 }
             }
@@ -1095,20 +1095,20 @@ namespace Jalvatia.PLC.Library
                 FindSerialAddressOffSetNSize(pairKey, ref offSet, ref sizeWord);
 
                 offSet = (isBitDevice) ? offSet - ((offSet / 2) % 16)*2 : offSet;
-                int greedyAlgo = isBitDevice ? ((CPUTypeNumber * 16) - 1) : CPUTypeNumber - 1;
+                int gapLimit = isBitDevice ? ((CPUTypeNumber * 16) - 1) : CPUTypeNumber - 1;
                 // A contact is an overflow when it would start a new block whose fixed span would
                 // pass the device maximum. Example for words with CPUTypeNumber 4 and max 1000:
                 // offset greater than 1000 * 2 - 4 = 1996, where the overflow block starts.
                 int exceedMaxConfirm = isBitDevice ? ((targetMaxNum - (CPUTypeNumber * 8)) * 2) : (targetMaxNum * 2 - CPUTypeNumber);
                 var tempAddress = (isBitDevice) ? GetAddress(name, (offSet / 2)) : pairKey;
 
-                if (targetMaxNum != 0 && Math.Abs(offSet - oldOffSet) > greedyAlgo && offSet > exceedMaxConfirm)
+                if (targetMaxNum != 0 && Math.Abs(offSet - oldOffSet) > gapLimit && offSet > exceedMaxConfirm)
                 {
                     exceedMaxContacts.Add(pairKey);
                 }
                 else
                 {
-                    if (oldOffSet == -1 || Math.Abs(offSet - oldOffSet) > greedyAlgo)
+                    if (oldOffSet == -1 || Math.Abs(offSet - oldOffSet) > gapLimit)
                     {
                         // Batch frames come first in the batch device list, so subtracting
                         // dicBatchRead.Count counts only the random blocks added before this one.
@@ -1129,7 +1129,7 @@ namespace Jalvatia.PLC.Library
                                 int standardValue = offSet - tempOffset;
                                 tempOffset = offSet;
 
-                                writeOffset += (int)(standardValue / 16);
+                                writeOffset += standardValue / 16;
                                 writeWordOffset = writeOffset;
                             }
                         }

@@ -216,7 +216,7 @@ namespace Jalvatia.PLC.Library
                 if (_plcUSBDriver != null)
                 {
                     // Close returns 0 on success.
-                    return this._plcUSBDriver.Close() == 0 ? true : false;
+                    return this._plcUSBDriver.Close() == 0;
                 }
                 else
                 {
@@ -288,11 +288,11 @@ namespace Jalvatia.PLC.Library
             {
                 short[] ary = new short[arrDevice.Length];
                 // Device names are joined with newlines, the separator ReadDeviceRandom2 takes.
-                string sCon = string.Join("\n", arrDevice);
+                string deviceNames = string.Join("\n", arrDevice);
                 // out ary[0] hands the driver the first element, and it writes one 16-bit value
                 // per device from there, so the array must be as long as the count passed. An
                 // empty device list throws on ary[0] and returns -1.
-                int iRes = _plcUSBDriver.ReadDeviceRandom2(sCon, arrDevice.Length, out ary[0]);
+                int iRes = _plcUSBDriver.ReadDeviceRandom2(deviceNames, arrDevice.Length, out ary[0]);
                 newResponse = new byte[ary.Length * 2];
                 // Two bytes per device in host order, so five devices give a 10-byte response.
                 Buffer.BlockCopy(ary, 0, newResponse, 0, newResponse.Length);
