@@ -46,7 +46,7 @@ namespace Jalvatia.Fendaza
 			CGanttBar cBar = null;
 			for (int i = 0; i < this.Count; i++)
 			{
-				CGanttBar cGanttBar = (CGanttBar)this[i];
+				CGanttBar cGanttBar = this[i];
 				if (dtTime >= cGanttBar.StartTime && dtTime <= cGanttBar.EndTime)
 				{
 					cBar = cGanttBar;
@@ -67,7 +67,7 @@ namespace Jalvatia.Fendaza
 			CGanttBar cBar = null;
 			for (int i = iIndexFrom; i < iIndexTo + 1; i++)
 			{
-				CGanttBar cGanttBar = (CGanttBar)this[i];
+				CGanttBar cGanttBar = this[i];
 				if (dtTime >= cGanttBar.StartTime && dtTime <= cGanttBar.EndTime)
 				{
 					cBar = cGanttBar;
@@ -84,7 +84,7 @@ namespace Jalvatia.Fendaza
 			CGanttBar cBar = null;
 			for (int i = 0; i < this.Count; i++)
 			{
-				CGanttBar cGanttBar = (CGanttBar)this[i];
+				CGanttBar cGanttBar = this[i];
 				if (cGanttBar.Data == oData)
 				{
 					cBar = cGanttBar;

@@ -45,7 +45,7 @@ namespace Jalvatia.Fendaza
                 return 1;
             }
 
-            DateTime x1, y1;
+            DateTime firstActiveTimeX, firstActiveTimeY;
 
             // With a criteria item, only active bars starting at or after its second active start
             // count. If that item has fewer than two active bars, the first active bar is used
@@ -54,30 +54,30 @@ namespace Jalvatia.Fendaza
             {
                 if (dtCriteria == DateTime.MinValue)
                 {
-                    x1 = GetFirstActiveTime(x);
-                    y1 = GetFirstActiveTime(y);
+                    firstActiveTimeX = GetFirstActiveTime(x);
+                    firstActiveTimeY = GetFirstActiveTime(y);
                 }
                 else
                 {
-                    x1 = GetFirstActiveTime(x, dtCriteria);
-                    y1 = GetFirstActiveTime(y, dtCriteria);
+                    firstActiveTimeX = GetFirstActiveTime(x, dtCriteria);
+                    firstActiveTimeY = GetFirstActiveTime(y, dtCriteria);
                 }
             }
             else
             {
-                x1 = GetFirstActiveTime(x);
-                y1 = GetFirstActiveTime(y);
+                firstActiveTimeX = GetFirstActiveTime(x);
+                firstActiveTimeY = GetFirstActiveTime(y);
             }
             // Bar가 dtCriteria 이후에 시작하지 않은 바 이다.
-            if (x1 == DateTime.MinValue && y1 == DateTime.MinValue) return 0;
-            if (x1 == DateTime.MinValue) return 1;
+            if (firstActiveTimeX == DateTime.MinValue && firstActiveTimeY == DateTime.MinValue) return 0;
+            if (firstActiveTimeX == DateTime.MinValue) return 1;
             // An item with an active time sorts before one without. Bool type outranks time, so a
             // later bool item still comes before an earlier non-bool item.
-            if (y1 == DateTime.MinValue || x.IsBoolType && !y.IsBoolType) return -1;
+            if (firstActiveTimeY == DateTime.MinValue || x.IsBoolType && !y.IsBoolType) return -1;
             if (!x.IsBoolType && y.IsBoolType) return 1;
 
-            if (x1 == y1) return 0;
-            if (x1 > y1) return 1;
+            if (firstActiveTimeX == firstActiveTimeY) return 0;
+            if (firstActiveTimeX > firstActiveTimeY) return 1;
             else return -1;
         }
 

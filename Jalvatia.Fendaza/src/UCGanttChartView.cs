@@ -1676,11 +1676,11 @@ namespace Jalvatia.Fendaza
             CGanttItem cItem = (CGanttItem)CalcItem(pntPos);
             if (cItem != null)
             {
-                CGanttBar cSelectedBar = CalcBar(cItem, pntPos);
+                CGanttBar cHoveredBar = CalcBar(cItem, pntPos);
                 
                 RefreshView();
 
-                return cSelectedBar;               
+                return cHoveredBar;               
             }
             return null;
         }
@@ -2142,7 +2142,7 @@ namespace Jalvatia.Fendaza
             sfText.Alignment = StringAlignment.Center;
             CGanttItem cItemFocused = (CGanttItem)m_ucTreeView.FocusedRow;
 
-            int num1 = 0;
+            int barSkip = 0;
             for (int i = 0; i < m_cViewItemS.Count; i++)
             {
                 CGanttItem cItem = m_cViewItemS.ElementAt(i).Key;
@@ -2180,7 +2180,7 @@ namespace Jalvatia.Fendaza
 
                     // Text is turned off for bit-type addresses, overriding the row-height check
                     // above.
-                    canDrawText = (GetDataType(((CTag)cItem.Data).Address) == EMDataType.Bit) ? false : true;
+                    canDrawText = GetDataType(((CTag)cItem.Data).Address) != EMDataType.Bit;
                     if (canDrawBar == true)
                     {
                         for (int j = cItemInfo.BarIndexFrom; j < cItemInfo.BarIndexTo + 1; j++)
@@ -2190,7 +2190,7 @@ namespace Jalvatia.Fendaza
                             // value is hatched.
                             if (addrHeader.ToUpper().Equals("T"))
                             {
-                                solidBrush = (cBar.Value == "0") ? true : false;
+                                solidBrush = cBar.Value == "0";
                             }
                             DrawBar(g, penBorder, cBar, nNexPosY + nCenterY, sfText, canDrawText, cItem.Color, solidBrush);
                         }
@@ -2198,21 +2198,21 @@ namespace Jalvatia.Fendaza
                     else
                     {
                         // When more than 1000 bars are in range, only every (n / 1000 + 1)th bar
-                        // is drawn. For example, a range of 5000 gives num1 = 5, so every 6th bar
+                        // is drawn. For example, a range of 5000 gives barSkip = 5, so every 6th bar
                         // is drawn.
                         if (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom > 1000)
                         {
-                            num1 = (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom) / 1000;
+                            barSkip = (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom) / 1000;
 
-                            if (num1 < 1)
-                                num1 = 0;
+                            if (barSkip < 1)
+                                barSkip = 0;
                         }
                         else
                         {
-                            num1 = 0;
+                            barSkip = 0;
                         }
 
-                        for (int j = cItemInfo.BarIndexFrom; j < cItemInfo.BarIndexTo + 1; j = j + num1 + 1)
+                        for (int j = cItemInfo.BarIndexFrom; j < cItemInfo.BarIndexTo + 1; j = j + barSkip + 1)
                         {
                             CGanttBar cBar = cItem.BarS[j];
                             DrawBar(g, penBorder, cBar, nNexPosY + nCenterY, sfText, canDrawText, cItem.Color, solidBrush);
@@ -2320,7 +2320,7 @@ namespace Jalvatia.Fendaza
                 cItem = kvpItem.Key;
                 bool canDrawText = true;
                 bool canDrawBar = true;
-                int inNextIndex = 0;
+                int barSkip = 0;
 
                 if (cItem.Data == null && cItem.BarS.Count == 0)
                 {
@@ -2355,7 +2355,7 @@ namespace Jalvatia.Fendaza
                             CGanttBar cBar = cItem.BarS[j];
                             if (addrHeader.ToUpper().Equals("T"))
                             {
-                                solidBrush = (cBar.Value == "0") ? true : false;
+                                solidBrush = cBar.Value == "0";
                             }
                             DrawCaptureBar(g, penBorder, cBar, nNexPosY + nCenterY, sfText, canDrawText, cItem.Color, solidBrush);
                         }
@@ -2364,13 +2364,13 @@ namespace Jalvatia.Fendaza
                     {
                         if (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom > 1000)
                         {
-                            inNextIndex = (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom) / 1000;
+                            barSkip = (cItemInfo.BarIndexTo - cItemInfo.BarIndexFrom) / 1000;
 
-                            if (inNextIndex < 1)
-                                inNextIndex = 0;
+                            if (barSkip < 1)
+                                barSkip = 0;
                         }
 
-                        for (int j = cItemInfo.BarIndexFrom; j < cItemInfo.BarIndexTo + 1; j = j + inNextIndex + 1)
+                        for (int j = cItemInfo.BarIndexFrom; j < cItemInfo.BarIndexTo + 1; j = j + barSkip + 1)
                         {
                             CGanttBar cBar = cItem.BarS[j];
                             DrawCaptureBar(g, penBorder, cBar, nNexPosY + nCenterY, sfText, canDrawText, cItem.Color, solidBrush);
@@ -2950,7 +2950,7 @@ namespace Jalvatia.Fendaza
         {
             base.OnMouseMove(e);
 
-            bool value = false;
+            bool bBarEdited = false;
             switch (m_emActionType)
             {
                 case EMGanttChartViewActionType.AddBar:
@@ -2959,34 +2959,34 @@ namespace Jalvatia.Fendaza
                     float nDelta = e.Location.X - m_pntMousePos.X;
                     m_pntMousePos = e.Location;
                     UpdateToCreateBarBy(m_cSelectedBar, nDelta);
-                    value = true;
+                    bBarEdited = true;
                     break;
 
                 case EMGanttChartViewActionType.AddLink:
                     m_pntMousePos = e.Location;
                     UpdateToCreateLinkBy(m_cSelectedLink, e.Location);
-                    value = true;
+                    bBarEdited = true;
                     break;
 
                 case EMGanttChartViewActionType.MoveBar:
                     nDelta = e.Location.X - m_pntMousePos.X;
                     m_pntMousePos = e.Location;
                     MoveBarBy(m_cSelectedItem, m_cSelectedBar, nDelta);
-                    value = true;
+                    bBarEdited = true;
                     break;
 
                 case EMGanttChartViewActionType.ResizeBarStart:
                     nDelta = e.Location.X - m_pntMousePos.X;
                     m_pntMousePos = e.Location;
                     ResizeBarOnStartPointBy(m_cSelectedBar, nDelta);
-                    value = true;
+                    bBarEdited = true;
                     break;
 
                 case EMGanttChartViewActionType.ResizeBarEnd:
                     nDelta = e.Location.X - m_pntMousePos.X;
                     m_pntMousePos = e.Location;
                     ResizeBarOnEndPointBy(m_cSelectedBar, nDelta);
-                    value = true;
+                    bBarEdited = true;
                     break;
 
                 case EMGanttChartViewActionType.MoveTime:
@@ -3034,10 +3034,10 @@ namespace Jalvatia.Fendaza
             }
 
             // mouse is located on the bar hover
-            if (false == value || m_cSelectedBar == null || UEventBarCheckEdited == null)
+            if (false == bBarEdited || m_cSelectedBar == null || UEventBarCheckEdited == null)
             {
-                CGanttBar cSelectedBar = HoverTestBy(e.Location);
-                if (cSelectedBar == null)
+                CGanttBar cHoveredBar = HoverTestBy(e.Location);
+                if (cHoveredBar == null)
                 {
                     toolTip1.Active = false;
                     return;
@@ -3050,7 +3050,7 @@ namespace Jalvatia.Fendaza
                     return;
                 }
 
-                CTag cTagItem = cSelectedBar.Data as CTag;
+                CTag cTagItem = cHoveredBar.Data as CTag;
                 if (cTagItem != null)
                 {
                     Point pt = e.Location;
@@ -3061,8 +3061,8 @@ namespace Jalvatia.Fendaza
                     // re-showing it on every event.
                     if (prevLoaction.X != pt.X || prevLoaction.Y != pt.Y)
                     {
-                        TimeSpan tsTerm = cSelectedBar.EndTime.Subtract(cSelectedBar.StartTime);
-                        string strMessage = '[' + cTagItem.Address + "] " + cTagItem.Comment + "\r\nV: " + cSelectedBar.Value + " T: " + tsTerm.TotalMilliseconds.ToString() + " (ms)";
+                        TimeSpan tsTerm = cHoveredBar.EndTime.Subtract(cHoveredBar.StartTime);
+                        string strMessage = '[' + cTagItem.Address + "] " + cTagItem.Comment + "\r\nV: " + cHoveredBar.Value + " T: " + tsTerm.TotalMilliseconds.ToString() + " (ms)";
                         this.toolTip1.Show(strMessage, this, pt);
                         toolTip1.Active = true;
                         prevLoaction = pt;
@@ -3071,7 +3071,7 @@ namespace Jalvatia.Fendaza
             }
 
             // After an edit step, listeners are told that the selected row's bars changed.
-            if (value && m_cSelectedBar != null && UEventBarCheckEdited != null)
+            if (bBarEdited && m_cSelectedBar != null && UEventBarCheckEdited != null)
             {
                 UEventBarCheckEdited(m_cSelectedItem);
             }

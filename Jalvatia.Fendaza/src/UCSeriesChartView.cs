@@ -17,7 +17,7 @@ namespace Jalvatia.Fendaza
     /// </summary>
     public class UCSeriesChartView : UCCanvas, ISeriesChartView
     {
-        #region fdlfdDefinition
+        #region Definition
 
         #region Variables
 

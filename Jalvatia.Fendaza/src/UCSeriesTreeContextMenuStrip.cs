@@ -28,8 +28,8 @@ namespace Jalvatia.Fendaza {
         private void AssignEvent() {
             // Delete and clear reuse the Gantt tree delegate types, so one host method can serve
             // both menus.
-            this.mnuDeleteSeriesItem.Click += new EventHandler(mnuDeleteGanttItem_Click);
-            this.mnuClearSeriesItems.Click += new EventHandler(mnuClearGanttItems_Click);
+            this.mnuDeleteSeriesItem.Click += new EventHandler(mnuDeleteSeriesItem_Click);
+            this.mnuClearSeriesItems.Click += new EventHandler(mnuClearSeriesItems_Click);
 
             this.mnuShowAxisEditor.Click += new EventHandler(mnuShowAxisEditor_Click);
             this.mnuAutoUpdateSeriesAxis.Click += new EventHandler(mnuAutoUpdateSeriesAxis_Click);
@@ -39,14 +39,14 @@ namespace Jalvatia.Fendaza {
         /// Does nothing when no subscriber is attached. Otherwise sender is the clicked menu item,
         /// not the series tree.
         /// </summary>
-        private void mnuDeleteGanttItem_Click(object sender, EventArgs e) {
+        private void mnuDeleteSeriesItem_Click(object sender, EventArgs e) {
             if(this.UEventGanttTreeDeleteGanttItem == null) {
                 return;
             }
 
             this.UEventGanttTreeDeleteGanttItem(sender, e);
         }
-        private void mnuClearGanttItems_Click(object sender, EventArgs e) {
+        private void mnuClearSeriesItems_Click(object sender, EventArgs e) {
             if(this.UEventGanttTreeClearGanttItems == null) {
                 return;
             }

@@ -82,7 +82,7 @@ namespace Jalvatia.Fendaza
                 .ForEach(n =>
                 {
                     // Nodes whose data is not a CTag keep their current Program cell.
-                    var seriesItem = ((TreeListNode)n).Tag as CRowItem;
+                    var seriesItem = n.Tag as CRowItem;
                     var tag = seriesItem.Data as CTag;
                     if (tag == null) return;
 

@@ -189,13 +189,13 @@ namespace Jalvatia.Fendaza
                     cItem[4] = 0;
                 }
 
-                string address = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
+                string addrHeader = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
 
-                if (bUseUserColor && m_dictUserDefineColor.ContainsKey(address))
+                if (bUseUserColor && m_dictUserDefineColor.ContainsKey(addrHeader))
                 {
                     // The dictionary value is an ARGB integer in decimal text. Int32.Parse throws
                     // on anything else.
-                    Color userColor = Color.FromArgb(Int32.Parse(m_dictUserDefineColor[address]));
+                    Color userColor = Color.FromArgb(Int32.Parse(m_dictUserDefineColor[addrHeader]));
                     cItem.Color = userColor;
                 }
 
@@ -316,11 +316,11 @@ namespace Jalvatia.Fendaza
                     cItem[4] = 0;
                 }
 
-                string address = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
+                string addrHeader = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
 
-                if (bUseUserColor && m_dictUserDefineColor.ContainsKey(address))
+                if (bUseUserColor && m_dictUserDefineColor.ContainsKey(addrHeader))
                 {
-                    Color userColor = Color.FromArgb(Int32.Parse(m_dictUserDefineColor[address]));
+                    Color userColor = Color.FromArgb(Int32.Parse(m_dictUserDefineColor[addrHeader]));
                     cItem.Color = userColor;
                 }
 
@@ -498,7 +498,7 @@ namespace Jalvatia.Fendaza
                 cItem.Color = Color.GreenYellow;
             }
 
-            string address = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
+            string addrHeader = CTimeChartHelper.GetAddressHeader(((CTag)cItem.Data).Address);
 
             DateTime dtPrevEndTime = DateTime.MinValue;
 
@@ -510,8 +510,8 @@ namespace Jalvatia.Fendaza
                     // For LS, nodes that start with value zero are skipped, except on T, D and S
                     // headers. Unlike the other overloads, C is not exempt here.
                     if (cNodeS[j].Value == 0 &&
-                        !address.ToUpper().Equals("T") && !address.ToUpper().Equals("D") &&
-                        !address.ToUpper().Equals("S") &&
+                        !addrHeader.ToUpper().Equals("T") && !addrHeader.ToUpper().Equals("D") &&
+                        !addrHeader.ToUpper().Equals("S") &&
                         ((CTag)cItem.Data).PLCMaker.Equals(EMPLCMaker.LS))
                     {
                         continue;

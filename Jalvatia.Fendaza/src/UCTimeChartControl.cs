@@ -499,12 +499,12 @@ namespace Jalvatia.Fendaza
         {
             // Only the first letter decides, after upper-casing. An empty address makes Substring
             // throw, and a null one throws NullReferenceException.
-            string temp = address.ToUpper().Substring(0, 1);
-            if (temp.Equals("M") || temp.Equals("P") || temp.Equals("F") || temp.Equals("K"))
+            string addrHeader = address.ToUpper().Substring(0, 1);
+            if (addrHeader.Equals("M") || addrHeader.Equals("P") || addrHeader.Equals("F") || addrHeader.Equals("K"))
             {
                 return EMDataType.BIT;
             }
-            else if (temp.Equals("D") || temp.Equals("R"))
+            else if (addrHeader.Equals("D") || addrHeader.Equals("R"))
             {
                 // A dotted D or R address, such as D100.3, names one bit inside a word.
                 if (address.Split('.').Length > 1)
@@ -1581,9 +1581,9 @@ namespace Jalvatia.Fendaza
                 // back-reference to the row, and the row's data, tag and node links are dropped.
                 foreach (var item in GetListGanttItems())
                 {
-                    foreach (var barS in item.BarS)
+                    foreach (var bar in item.BarS)
                     {
-                        barS.Item = null;
+                        bar.Item = null;
                     }
                     item.BarS.Clear();
 
@@ -2268,8 +2268,8 @@ namespace Jalvatia.Fendaza
                 double dblMax = cItem.PointS.MaxValue * cItem.Scale;
                 double dblMin = cItem.PointS.MinValue * cItem.Scale;
 
-                double dblF = Math.Max(dblMax, dblMin);
-                double dblS = Math.Min(dblMax, dblMin);
+                double dblHigh = Math.Max(dblMax, dblMin);
+                double dblLow = Math.Min(dblMax, dblMin);
 
                 if (cItem.ReferenceAxis == EMReferenceAxis.Left)
                 {
@@ -2277,36 +2277,36 @@ namespace Jalvatia.Fendaza
                     // widen it.
                     if (bLeftFirst)
                     {
-                        dblLeftMax = dblF;
-                        dblLeftMin = dblS;
+                        dblLeftMax = dblHigh;
+                        dblLeftMin = dblLow;
                         bLeftFirst = false;
                         continue;
                     }
-                    if (dblF > dblLeftMax)
+                    if (dblHigh > dblLeftMax)
                     {
-                        dblLeftMax = dblF;
+                        dblLeftMax = dblHigh;
                     }
-                    if (dblLeftMin > dblS)
+                    if (dblLeftMin > dblLow)
                     {
-                        dblLeftMin = dblS;
+                        dblLeftMin = dblLow;
                     }
                 }
                 else // EMReferenceAxis.Right
                 {
                     if (bRightFirst)
                     {
-                        dblRightMax = dblF;
-                        dblRightMin = dblS;
+                        dblRightMax = dblHigh;
+                        dblRightMin = dblLow;
                         bRightFirst = false;
                         continue;
                     }
-                    if (dblF > dblRightMax)
+                    if (dblHigh > dblRightMax)
                     {
-                        dblRightMax = dblF;
+                        dblRightMax = dblHigh;
                     }
-                    if (dblRightMin > dblS)
+                    if (dblRightMin > dblLow)
                     {
-                        dblRightMin = dblS;
+                        dblRightMin = dblLow;
                     }
                 }
 
@@ -2621,13 +2621,13 @@ namespace Jalvatia.Fendaza
                 this.ucGanttTree.Tree.Columns[i].OptionsColumn.AllowEdit = false;
                 this.ucGanttTree.Tree.Columns[i].OptionsColumn.ReadOnly = true;
             }
-            TreeListColumn col1 = this.ucGanttTree.Tree.Columns.ColumnByFieldName(LanguageUtil.GetStringLanguage("UCTimeChartControl_Explanation"));
-            col1.OptionsColumn.AllowEdit = bEditable;
-            col1.OptionsColumn.ReadOnly = !bEditable;
+            TreeListColumn colExplanation = this.ucGanttTree.Tree.Columns.ColumnByFieldName(LanguageUtil.GetStringLanguage("UCTimeChartControl_Explanation"));
+            colExplanation.OptionsColumn.AllowEdit = bEditable;
+            colExplanation.OptionsColumn.ReadOnly = !bEditable;
 
-            TreeListColumn col2 = this.ucGanttTree.Tree.Columns.ColumnByFieldName(LanguageUtil.GetStringLanguage("UCTimeChartControl_Program"));
-            col2.OptionsColumn.AllowEdit = bEditable;
-            col2.OptionsColumn.ReadOnly = !bEditable;
+            TreeListColumn colProgram = this.ucGanttTree.Tree.Columns.ColumnByFieldName(LanguageUtil.GetStringLanguage("UCTimeChartControl_Program"));
+            colProgram.OptionsColumn.AllowEdit = bEditable;
+            colProgram.OptionsColumn.ReadOnly = !bEditable;
         }
 
         // TimeChart베이스
@@ -2818,7 +2818,7 @@ namespace Jalvatia.Fendaza
             this.TimeView.UEventTimeLineViewTimeDoublClicked += new UEventHandlerTimeLineViewTimeDoublClicked(this.GenerateTimeLineViewTimeDoublClickedEvent);
 
             // 스케치 화면
-            this.ucGanttTree.UEventColumnSortValues += new UEventHandlerItemTreeViewColumnSortValues(ucGanttTree_UEventColumnSortValues);
+            this.ucGanttTree.UEventColumnSortValues += new UEventHandlerItemTreeViewColumnSortValues(ItemTree_UEventColumnSortValues);
             this.ucGanttTree.UEventViewRefreshed += new UEventHandlerViewRefreshed(this.GenerateGanttTreeRefreshedEvent);
             this.ucGanttChart.UEventBarClicked += new UEventHandlerGanttChartBarClicked(this.GenerateGanttBarClickedEvent);
             
@@ -2828,7 +2828,7 @@ namespace Jalvatia.Fendaza
             this.ucGanttChart.UEventGanttChartMoveOnKey += new UEventHandlerGanttChartMoveOnKey(ucGanttChart_UEventGanttChartMoveOnKey);
             this.ucGanttTree.UEventTextEditing += new UEventHandlerItemTreeViewTextEditing(ucGanttTree_UEventTextEditing);
             this.ucGanttTree.UEventTextEditComplete += new UEventHandlerItemTreeViewTextEditComplete(ucGanttTree_UEventTextEditComplete);
-            this.ucSeriesTree.UEventColumnSortValues += new UEventHandlerItemTreeViewColumnSortValues(ucGanttTree_UEventColumnSortValues);
+            this.ucSeriesTree.UEventColumnSortValues += new UEventHandlerItemTreeViewColumnSortValues(ItemTree_UEventColumnSortValues);
             this.ucGanttChart.UEventGanttChartZoom += new UEventHandlerGanttChartZoom(ucGanttChart_UEventGanttChartZoom);
             this.ucGanttChart.UEventBarSelected += new UEventHandlerGanttChartSelectGanttItem(UcGanttChart_UEventBarSelected);
             this.ucGanttTree.UEventTreeSelected += new UEventHandlerGanttChartSelectGanttItem(UcGanttTree_UEventTreeSelected);
@@ -2854,7 +2854,7 @@ namespace Jalvatia.Fendaza
             this.TimeView.UEventTimeCriteriaChanged -= new UEventHandlerTimeLineViewTimeCriteriachanged(this.GenerateTimeCriteriaChangeEvent);
             this.TimeView.UEventTimeLineViewTimeDoublClicked -= new UEventHandlerTimeLineViewTimeDoublClicked(this.GenerateTimeLineViewTimeDoublClickedEvent);
 
-            this.ucGanttTree.UEventColumnSortValues -= new UEventHandlerItemTreeViewColumnSortValues(ucGanttTree_UEventColumnSortValues);
+            this.ucGanttTree.UEventColumnSortValues -= new UEventHandlerItemTreeViewColumnSortValues(ItemTree_UEventColumnSortValues);
             this.ucGanttTree.UEventViewRefreshed -= new UEventHandlerViewRefreshed(this.GenerateGanttTreeRefreshedEvent);
             this.ucGanttChart.UEventBarClicked -= new UEventHandlerGanttChartBarClicked(this.GenerateGanttBarClickedEvent);
             
@@ -2865,7 +2865,7 @@ namespace Jalvatia.Fendaza
             this.ucGanttTree.UEventTextEditing -= new UEventHandlerItemTreeViewTextEditing(ucGanttTree_UEventTextEditing);
             this.ucGanttTree.UEventTextEditComplete -= new UEventHandlerItemTreeViewTextEditComplete(ucGanttTree_UEventTextEditComplete);
 
-            this.ucSeriesTree.UEventColumnSortValues -= new UEventHandlerItemTreeViewColumnSortValues(ucGanttTree_UEventColumnSortValues);
+            this.ucSeriesTree.UEventColumnSortValues -= new UEventHandlerItemTreeViewColumnSortValues(ItemTree_UEventColumnSortValues);
             
             this.ucGanttChart.UEventGanttChartZoom -= new UEventHandlerGanttChartZoom(ucGanttChart_UEventGanttChartZoom);
             this.ucGanttChart.UEventBarSelected -= new UEventHandlerGanttChartSelectGanttItem(UcGanttChart_UEventBarSelected);
@@ -3303,7 +3303,7 @@ namespace Jalvatia.Fendaza
         /// <summary>
         /// 시리즈차트 관련 컬럼 정렬 메소드
         /// </summary>
-        private void ucGanttTree_UEventColumnSortValues(object sender, UEventTreeViewSortValuesEventArgs e)
+        private void ItemTree_UEventColumnSortValues(object sender, UEventTreeViewSortValuesEventArgs e)
         {
             // Shared by both trees. Null values and the Name column keep the default ordering;
             // everything else is ordered by CTimeChartHelper.SortAddress.

@@ -202,12 +202,12 @@ namespace Jalvatia.Fendaza
             return false;
         }
 
-        public void Zoom(float width)
+        public void Zoom(float zoomFactor)
         {
             // Factors that would make a second 1 px or narrower are ignored. The zoom in event is
             // raised even when the new factor is smaller than the old one.
-            if ( m_nUnitWidth * width <= 1.0 ) return;
-            m_nZoomFactor = width;
+            if ( m_nUnitWidth * zoomFactor <= 1.0 ) return;
+            m_nZoomFactor = zoomFactor;
             m_nVisibleUnitWidth = m_nUnitWidth * m_nZoomFactor;
 
             GenerateZoomInEvent();
@@ -857,10 +857,10 @@ namespace Jalvatia.Fendaza
         {
             // The divider sits halfway down. Minute labels go above it and second ticks and labels
             // go below it.
-            int nThickness = (this.Height - 1) / 2;
+            int nMidY = (this.Height - 1) / 2;
 
             g.DrawLine(System.Drawing.Pens.Gray, 0, this.Height - 1, this.Width - 1, this.Height - 1);
-            g.DrawLine(System.Drawing.Pens.Gray, 0f, nThickness, this.Width - 1, nThickness);
+            g.DrawLine(System.Drawing.Pens.Gray, 0f, nMidY, this.Width - 1, nMidY);
             g.DrawLine(System.Drawing.Pens.Gray, 0, 0, 0, this.Height - 1);
         }
 
@@ -870,10 +870,10 @@ namespace Jalvatia.Fendaza
         {
             // In the capture layout, the divider and frame span the full capture width, not the
             // control width.
-            float nThickness = (this.Height - 1) / 2f;
+            float nMidY = (this.Height - 1) / 2f;
 
             g.DrawLine(System.Drawing.Pens.Black, 0f, this.Height - 1, CCaptureDrawPropertyHelper.TotalWidth, this.Height - 1);
-            g.DrawLine(System.Drawing.Pens.Black, 0f, nThickness, CCaptureDrawPropertyHelper.TotalWidth, nThickness);
+            g.DrawLine(System.Drawing.Pens.Black, 0f, nMidY, CCaptureDrawPropertyHelper.TotalWidth, nMidY);
             g.DrawLine(System.Drawing.Pens.Black, 0, 0, CCaptureDrawPropertyHelper.TotalWidth, 0);
             g.DrawLine(System.Drawing.Pens.Black, 0, 0, 0, this.Height - 1);
             g.DrawLine(System.Drawing.Pens.Black, CCaptureDrawPropertyHelper.TotalWidth, 0, CCaptureDrawPropertyHelper.TotalWidth, this.Height - 1);
@@ -894,7 +894,7 @@ namespace Jalvatia.Fendaza
             // 20 px per second starts at -8 px.
             float nNextPosX = (float)((-1.0) * m_nVisibleUnitWidth * ((double)(m_dtFirstVisible.Millisecond) / (double)1000));
 
-            float nHourWidth = m_nVisibleUnitWidth * (float)60; 
+            float nMinuteWidth = m_nVisibleUnitWidth * (float)60; 
             float nSecWidth = m_nVisibleUnitWidth;
 
             float nIgnoreCheckHourWidth = CTimeChartHelper.MeasureStringWidth(g, "00:00", m_fntFont) + 5;
@@ -916,7 +916,7 @@ namespace Jalvatia.Fendaza
                 // (clamped to the width). If it would run past the end of the minute, it is pushed
                 // left so it stays inside the minute.
                 float nBeforeTextPosX = (float)((-1.0) * ( (m_dtFirstVisible.Second * 1000.0 + m_dtFirstVisible.Millisecond) / (double)1000 )) * m_nVisibleUnitWidth;
-                float nNextChangePosX = nBeforeTextPosX + nHourWidth;
+                float nNextChangePosX = nBeforeTextPosX + nMinuteWidth;
 
                 if (nBeforeTextPosX < 0)
                     nBeforeTextPosX = 0;
@@ -938,7 +938,7 @@ namespace Jalvatia.Fendaza
                 {
                     string strText = nHour.ToString("00") + ":" + nMin.ToString("00");
                     float nBeforeTextPosX = nNextPosX;
-                    float nNextChangePosX = nBeforeTextPosX + nHourWidth;
+                    float nNextChangePosX = nBeforeTextPosX + nMinuteWidth;
 
                     if (nBeforeTextPosX < 0)
                         nBeforeTextPosX = 0;
@@ -1001,7 +1001,7 @@ namespace Jalvatia.Fendaza
 
             float nNextPosX = CCaptureDrawPropertyHelper.StartXPosition;
 
-            float nHourWidth = m_nVisibleUnitWidth * (float)60;
+            float nMinuteWidth = m_nVisibleUnitWidth * (float)60;
             float nSecWidth = m_nVisibleUnitWidth;
 
             float nIgnoreCheckHourWidth = CTimeChartHelper.MeasureStringWidth(g, "00:00", m_fntFont) + 5;
@@ -1025,7 +1025,7 @@ namespace Jalvatia.Fendaza
                 // Unlike the on-screen timeline, this ignores milliseconds and offsets from the
                 // capture start position.
                 float nBeforeTextPosX = (float)((-1.0) * ((double)(CCaptureDrawPropertyHelper.StartTime.Second) * m_nVisibleUnitWidth)) + CCaptureDrawPropertyHelper.StartXPosition;
-                float nNextChangePosX = nBeforeTextPosX + nHourWidth;
+                float nNextChangePosX = nBeforeTextPosX + nMinuteWidth;
 
                 if (nBeforeTextPosX < 0)
                     nBeforeTextPosX = CCaptureDrawPropertyHelper.StartXPosition;
@@ -1045,7 +1045,7 @@ namespace Jalvatia.Fendaza
                 {
                     string strText = nHour.ToString("00") + ":" + nMin.ToString("00");
                     float nBeforeTextPosX = nNextPosX;
-                    float nNextChangePosX = nBeforeTextPosX + nHourWidth;
+                    float nNextChangePosX = nBeforeTextPosX + nMinuteWidth;
 
                     if (nBeforeTextPosX < 0)
                         nBeforeTextPosX = CCaptureDrawPropertyHelper.StartXPosition;

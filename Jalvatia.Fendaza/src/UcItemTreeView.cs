@@ -737,7 +737,7 @@ namespace Jalvatia.Fendaza
             exTreeView.MouseUp += new System.Windows.Forms.MouseEventHandler(exTreeView_MouseUp);
             exTreeView.DragEnter += new DragEventHandler(exTreeView_DragEnter);
             exTreeView.MouseClick += new System.Windows.Forms.MouseEventHandler(exTreeView_MouseClick);
-            exTreeView.PopupMenuShowing += new PopupMenuShowingEventHandler(ExTreeView_PopupMenuShowing);
+            exTreeView.PopupMenuShowing += new PopupMenuShowingEventHandler(exTreeView_ResetHeaderClickOnMenu);
             exTreeView.DragObjectStart += new DragObjectStartEventHandler(ExTreeView_DragObjectStart);
             exTreeView.OptionsBehavior.Editable = true;
         }
@@ -774,7 +774,7 @@ namespace Jalvatia.Fendaza
             exTreeView.MouseUp -= new System.Windows.Forms.MouseEventHandler(exTreeView_MouseUp);
             exTreeView.DragEnter -= new DragEventHandler(exTreeView_DragEnter);
             exTreeView.MouseClick -= new System.Windows.Forms.MouseEventHandler(exTreeView_MouseClick);
-            this.exTreeView.PopupMenuShowing -= new PopupMenuShowingEventHandler(ExTreeView_PopupMenuShowing);
+            this.exTreeView.PopupMenuShowing -= new PopupMenuShowingEventHandler(exTreeView_ResetHeaderClickOnMenu);
             this.exTreeView.DragObjectStart -= new DragObjectStartEventHandler(ExTreeView_DragObjectStart);
             GC.Collect();
             base.OnHandleDestroyed(e);
@@ -945,11 +945,11 @@ namespace Jalvatia.Fendaza
                 return;
             if (m_bClickColumn == true)
                 return;
-            UEventTreeViewSortValuesEventArgs ex = new UEventTreeViewSortValuesEventArgs((CColumnItem)cColumn.Tag, e.NodeValue1, e.NodeValue2);
-            GenerateColumnSortValuesEvent(ex);
-            if (ex.Handled == false)
+            UEventTreeViewSortValuesEventArgs sortArgs = new UEventTreeViewSortValuesEventArgs((CColumnItem)cColumn.Tag, e.NodeValue1, e.NodeValue2);
+            GenerateColumnSortValuesEvent(sortArgs);
+            if (sortArgs.Handled == false)
                 return;
-            e.Result = ex.SortResult;
+            e.Result = sortArgs.SortResult;
         }
         /// <summary>
         /// Draws one-based row numbers right-aligned in the indicator column.
@@ -1011,18 +1011,18 @@ namespace Jalvatia.Fendaza
 
                 exTreeView.ClearSorting();
                 RestoreCuttingState();                    
-                bool bTarget = false;
+                bool bDropIntoGroup = false;
 
                 // Values[0] equal to "grp", ignoring case, marks a group row. A group row cannot
                 // be dropped inside another group; the first such row aborts the whole drop.
                 if (ParentNode != null)
                 {
                     if (((CRowItem)ParentNode.Tag).Values[0].ToString().ToLower().Equals("grp"))
-                        bTarget = true;
+                        bDropIntoGroup = true;
                 }
                 for (int i = 0; i < selections.Count; i++)
                 {
-                    if (bTarget == true)
+                    if (bDropIntoGroup == true)
                     {
                         if (((CRowItem)selections[i].Tag).Values[0].ToString().ToLower().Equals("grp"))
                         {
@@ -1038,20 +1038,20 @@ namespace Jalvatia.Fendaza
                 m_dictSelectedNodes = m_dictSelectedNodes.OrderBy(k => k.Key).ToDictionary(keyItem => keyItem.Key, valueItem => valueItem.Value);
                 // Same placement rule as PasteSelectedNodes, using the row under the cursor as the
                 // target.
-                int iFocusedNode = exTreeView.GetNodeIndex(hitInfo.Node);
+                int iTargetIndex = exTreeView.GetNodeIndex(hitInfo.Node);
                 int iCount = 0;
                 List<TreeListNode> t_lstDragDropNodes = m_dictSelectedNodes.Values.ToList();
                 for (int i = 0; i < t_lstDragDropNodes.Count; i++)
                 {
                     TreeListNode node = t_lstDragDropNodes[i];
                     exTreeView.MoveNode(node, hitInfo.Node.ParentNode);
-                    if (iFocusedNode <= exTreeView.GetNodeIndex(node))
+                    if (iTargetIndex <= exTreeView.GetNodeIndex(node))
                     {
-                        exTreeView.SetNodeIndex(node, iFocusedNode + iCount);
+                        exTreeView.SetNodeIndex(node, iTargetIndex + iCount);
                         iCount++;
                     }
-                    else if (iFocusedNode > exTreeView.GetNodeIndex(node))
-                        exTreeView.SetNodeIndex(node, iFocusedNode);
+                    else if (iTargetIndex > exTreeView.GetNodeIndex(node))
+                        exTreeView.SetNodeIndex(node, iTargetIndex);
                 }
                 exTreeView.MakeNodeVisible(exTreeView.FocusedNode);
             }
@@ -1346,7 +1346,7 @@ namespace Jalvatia.Fendaza
         /// <summary>
         /// Opening a menu can replace the mouse-up, so header-click state is reset here.
         /// </summary>
-        private void ExTreeView_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)
+        private void exTreeView_ResetHeaderClickOnMenu(object sender, PopupMenuShowingEventArgs e)
         {
             this.exTreeView_MouseUp(null, null);
         }

@@ -182,9 +182,9 @@ namespace Jalvatia.Fendaza
             }
         }
 
-        private void TimeLine_UEventTimeIndicatorChanged(object sender, CTimeIndicatorS cCriteria, int iTimeIndicatorSetIdx)
+        private void TimeLine_UEventTimeIndicatorChanged(object sender, CTimeIndicatorS cIndicators, int iTimeIndicatorSetIdx)
         {
-            if (cCriteria == null) return;
+            if (cIndicators == null) return;
             UCTimeLineView tlSender = (UCTimeLineView)sender;
 
             // The handlers are detached while the other timelines are updated. Without this,
@@ -197,11 +197,11 @@ namespace Jalvatia.Fendaza
 
             // The indicator pair is turned into X positions using the sender's scale. -1 means "no
             // indicator", so a real position of exactly -1 would be skipped.
-            if (cCriteria.Count > 0)
-                fNewStartX = tlSender.CalcPosX(cCriteria[0].Time);
+            if (cIndicators.Count > 0)
+                fNewStartX = tlSender.CalcPosX(cIndicators[0].Time);
 
-            if (cCriteria.Count > 1)
-                fNewEndX = tlSender.CalcPosX(cCriteria[1].Time);
+            if (cIndicators.Count > 1)
+                fNewEndX = tlSender.CalcPosX(cIndicators[1].Time);
 
             foreach (ucTimingChart uctiming in dicTimingChart.Values)
             {
@@ -409,7 +409,7 @@ namespace Jalvatia.Fendaza
             // If several charts share the moving timeline, the last match supplies the name.
             foreach (ucTimingChart uctiming in dicTimingChart.Values)
             {
-                if (uctiming.LogicChart.TimeView as UCTimeLineView == (UCTimeLineView)m_cNowMovingTimeLine)
+                if (uctiming.LogicChart.TimeView as UCTimeLineView == m_cNowMovingTimeLine)
                 {
                     movedChartName = uctiming.GetGroupContol().Text;
                 }
