@@ -112,7 +112,7 @@ namespace Jalvatia.Fendaza
             // The chart Series and ConstantLine are assigned by reference, so the copy draws
             // through the same chart objects as the source, while strings, colour and value fields
             // stay independent.
-            CTrendLineView newViews = new CTrendLineView()
+            return new CTrendLineView()
             {
                 IsChecked = this.IsChecked,
                 Name = this.Name,
@@ -127,8 +127,6 @@ namespace Jalvatia.Fendaza
                 AdditionalXYPanel = this.AdditionalXYPanel,
                 SecondaryAxisY = this.SecondaryAxisY,
             };
-
-            return newViews;
         }
     }
 

@@ -22,10 +22,10 @@ namespace Jalvatia.Fendaza
         private SimpleButton btnCancel;
         private EmptySpaceItem emptySpaceItem1;
         private LayoutControlItem layoutControlItem3;
-        private TextEdit textEdit1;
-        private TextEdit textEdit2;
-        private LayoutControlItem tbox_MinValue;
-        private LayoutControlItem tbox_MaxValue;
+        private TextEdit teMaxValue;
+        private TextEdit teMinValue;
+        private LayoutControlItem lciMaxValue;
+        private LayoutControlItem lciMinValue;
         /// <summary>
         /// The defaults are double.MaxValue and double.MinValue. A box left empty keeps the field's
         /// previous value.
@@ -49,42 +49,41 @@ namespace Jalvatia.Fendaza
         private void btnSelect_Click(object sender, EventArgs e)
         {
             string str = LanguageUtil.GetStringLanguage("strErrorAxisYRange");
-            bool flag = true;
-            bool flag2 = true;
-            bool flag3 = true;
+            bool hasMax = true;
+            bool hasMin = true;
+            bool isRangeValid = true;
             // Reset so that a corrected retry can close the form.
             this.isValueOK = true;
-            if (string.IsNullOrEmpty(this.textEdit1.Text))
+            if (string.IsNullOrEmpty(this.teMaxValue.Text))
             {
-                flag = false;
+                hasMax = false;
             }
             else
             {
-                // textEdit1 supplies the upper limit and textEdit2 the lower.
-                this.max = double.Parse(this.textEdit1.Text);
+                this.max = double.Parse(this.teMaxValue.Text);
             }
-            if (string.IsNullOrEmpty(this.textEdit2.Text))
+            if (string.IsNullOrEmpty(this.teMinValue.Text))
             {
-                flag2 = false;
+                hasMin = false;
             }
             else
             {
-                this.min = double.Parse(this.textEdit2.Text);
+                this.min = double.Parse(this.teMinValue.Text);
             }
             // Equal limits also fail, e.g. 5 and 5.
             if (this.min >= this.max)
             {
-                flag3 = false;
+                isRangeValid = false;
             }
-            if (!flag)
+            if (!hasMax)
             {
                 str = str + LanguageUtil.GetStringLanguage("strErrorMaxValueNotEnter");
             }
-            if (!flag2)
+            if (!hasMin)
             {
                 str = str + LanguageUtil.GetStringLanguage("strErrorMinValueNotEnter");
             }
-            if (!flag3)
+            if (!isRangeValid)
             {
                 str = str + "\nMaxValue <= MinValue";
             }
@@ -128,29 +127,29 @@ namespace Jalvatia.Fendaza
             this.layoutControl1 = new LayoutControl();
             this.btnCancel = new SimpleButton();
             this.btnSelect = new SimpleButton();
-            this.textEdit1 = new TextEdit();
-            this.textEdit2 = new TextEdit();
+            this.teMaxValue = new TextEdit();
+            this.teMinValue = new TextEdit();
             this.Root = new LayoutControlGroup();
             this.layoutControlItem2 = new LayoutControlItem();
             this.emptySpaceItem1 = new EmptySpaceItem();
             this.layoutControlItem3 = new LayoutControlItem();
-            this.tbox_MinValue = new LayoutControlItem();
-            this.tbox_MaxValue = new LayoutControlItem();
+            this.lciMaxValue = new LayoutControlItem();
+            this.lciMinValue = new LayoutControlItem();
             ((ISupportInitialize)this.layoutControl1).BeginInit();
             this.layoutControl1.SuspendLayout();
-            ((ISupportInitialize)this.textEdit1.Properties).BeginInit();
-            ((ISupportInitialize)this.textEdit2.Properties).BeginInit();
+            ((ISupportInitialize)this.teMaxValue.Properties).BeginInit();
+            ((ISupportInitialize)this.teMinValue.Properties).BeginInit();
             ((ISupportInitialize)this.Root).BeginInit();
             ((ISupportInitialize)this.layoutControlItem2).BeginInit();
             ((ISupportInitialize)this.emptySpaceItem1).BeginInit();
             ((ISupportInitialize)this.layoutControlItem3).BeginInit();
-            ((ISupportInitialize)this.tbox_MinValue).BeginInit();
-            ((ISupportInitialize)this.tbox_MaxValue).BeginInit();
+            ((ISupportInitialize)this.lciMaxValue).BeginInit();
+            ((ISupportInitialize)this.lciMinValue).BeginInit();
             base.SuspendLayout();
             this.layoutControl1.Controls.Add(this.btnCancel);
             this.layoutControl1.Controls.Add(this.btnSelect);
-            this.layoutControl1.Controls.Add(this.textEdit1);
-            this.layoutControl1.Controls.Add(this.textEdit2);
+            this.layoutControl1.Controls.Add(this.teMaxValue);
+            this.layoutControl1.Controls.Add(this.teMinValue);
             this.layoutControl1.Dock = DockStyle.Fill;
             this.layoutControl1.Location = new Point(0, 0);
             this.layoutControl1.Name = "layoutControl1";
@@ -178,21 +177,21 @@ namespace Jalvatia.Fendaza
             this.btnSelect.TabIndex = 7;
             this.btnSelect.Text = LanguageUtil.GetStringLanguage("btnConfirm");
             this.btnSelect.Click += new EventHandler(this.btnSelect_Click);
-            this.textEdit1.Location = new Point(66, 12);
-            this.textEdit1.Name = "textEdit1";
-            this.textEdit1.Properties.Mask.MaskType = MaskType.Numeric;
-            this.textEdit1.Size = new Size(92, 20);
-            this.textEdit1.StyleController = this.layoutControl1;
-            this.textEdit1.TabIndex = 12;
-            this.textEdit2.Location = new Point(216, 12);
-            this.textEdit2.Name = "textEdit2";
-            this.textEdit2.Properties.Mask.MaskType = MaskType.Numeric;
-            this.textEdit2.Size = new Size(92, 20);
-            this.textEdit2.StyleController = this.layoutControl1;
-            this.textEdit2.TabIndex = 13;
+            this.teMaxValue.Location = new Point(66, 12);
+            this.teMaxValue.Name = "teMaxValue";
+            this.teMaxValue.Properties.Mask.MaskType = MaskType.Numeric;
+            this.teMaxValue.Size = new Size(92, 20);
+            this.teMaxValue.StyleController = this.layoutControl1;
+            this.teMaxValue.TabIndex = 12;
+            this.teMinValue.Location = new Point(216, 12);
+            this.teMinValue.Name = "teMinValue";
+            this.teMinValue.Properties.Mask.MaskType = MaskType.Numeric;
+            this.teMinValue.Size = new Size(92, 20);
+            this.teMinValue.StyleController = this.layoutControl1;
+            this.teMinValue.TabIndex = 13;
             this.Root.EnableIndentsWithoutBorders = DefaultBoolean.False;
             this.Root.GroupBordersVisible = false;
-            this.Root.Items.AddRange(new BaseLayoutItem[] { this.layoutControlItem2, this.emptySpaceItem1, this.layoutControlItem3, this.tbox_MinValue, this.tbox_MaxValue });
+            this.Root.Items.AddRange(new BaseLayoutItem[] { this.layoutControlItem2, this.emptySpaceItem1, this.layoutControlItem3, this.lciMaxValue, this.lciMinValue });
             this.Root.Name = "Root";
             this.Root.Size = new Size(320, 70);
             this.Root.TextVisible = false;
@@ -213,18 +212,18 @@ namespace Jalvatia.Fendaza
             this.layoutControlItem3.Size = new Size(0x55, 0x1a);
             this.layoutControlItem3.TextSize = new Size(0, 0);
             this.layoutControlItem3.TextVisible = false;
-            this.tbox_MinValue.Control = this.textEdit1;
-            this.tbox_MinValue.Location = new Point(0, 0);
-            this.tbox_MinValue.Name = "tbox_MinValue";
-            this.tbox_MinValue.Size = new Size(150, 0x18);
-            this.tbox_MinValue.Text = "MaxValue";
-            this.tbox_MinValue.TextSize = new Size(0x33, 14);
-            this.tbox_MaxValue.Control = this.textEdit2;
-            this.tbox_MaxValue.Location = new Point(150, 0);
-            this.tbox_MaxValue.Name = "tbox_MaxValue";
-            this.tbox_MaxValue.Size = new Size(150, 0x18);
-            this.tbox_MaxValue.Text = "MinValue";
-            this.tbox_MaxValue.TextSize = new Size(0x33, 14);
+            this.lciMaxValue.Control = this.teMaxValue;
+            this.lciMaxValue.Location = new Point(0, 0);
+            this.lciMaxValue.Name = "lciMaxValue";
+            this.lciMaxValue.Size = new Size(150, 0x18);
+            this.lciMaxValue.Text = "MaxValue";
+            this.lciMaxValue.TextSize = new Size(0x33, 14);
+            this.lciMinValue.Control = this.teMinValue;
+            this.lciMinValue.Location = new Point(150, 0);
+            this.lciMinValue.Name = "lciMinValue";
+            this.lciMinValue.Size = new Size(150, 0x18);
+            this.lciMinValue.Text = "MinValue";
+            this.lciMinValue.TextSize = new Size(0x33, 14);
             base.Appearance.Options.UseFont = true;
             base.AutoScaleDimensions = new SizeF(7f, 15f);
             base.AutoScaleMode = AutoScaleMode.Font;
@@ -238,14 +237,14 @@ namespace Jalvatia.Fendaza
             this.FormClosing += new FormClosingEventHandler(this.FormCustumAxisY_FormClosing);
             ((ISupportInitialize)this.layoutControl1).EndInit();
             this.layoutControl1.ResumeLayout(false);
-            ((ISupportInitialize)this.textEdit1.Properties).EndInit();
-            ((ISupportInitialize)this.textEdit2.Properties).EndInit();
+            ((ISupportInitialize)this.teMaxValue.Properties).EndInit();
+            ((ISupportInitialize)this.teMinValue.Properties).EndInit();
             ((ISupportInitialize)this.Root).EndInit();
             ((ISupportInitialize)this.layoutControlItem2).EndInit();
             ((ISupportInitialize)this.emptySpaceItem1).EndInit();
             ((ISupportInitialize)this.layoutControlItem3).EndInit();
-            ((ISupportInitialize)this.tbox_MinValue).EndInit();
-            ((ISupportInitialize)this.tbox_MaxValue).EndInit();
+            ((ISupportInitialize)this.lciMaxValue).EndInit();
+            ((ISupportInitialize)this.lciMinValue).EndInit();
             base.ResumeLayout(false);
         }
     }

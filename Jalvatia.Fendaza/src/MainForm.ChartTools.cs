@@ -68,45 +68,45 @@ namespace Jalvatia.Fendaza
         {
             if (tabbedView.ActiveDocument != null && ViewModels.dicTimeIndicators.ContainsKey(tabbedView.ActiveDocument.Control.Text))
             {               
-                var tabName = ViewModels.dicTimeIndicators[tabbedView.ActiveDocument.Control.Text];
+                var indicatorModel = ViewModels.dicTimeIndicators[tabbedView.ActiveDocument.Control.Text];
 
-                teIndicatorStartSet1.EditValue = tabName.dicIndicators[0].Indicator1;
-                teIndicatorEndSet1.EditValue = tabName.dicIndicators[0].Indicator2;
-                teTimeDistanceSet1.EditValue = tabName.dicIndicators[0].TimeDistance;
-                toggleVisibleSet1.EditValue = tabName.dicIndicators[0].IsVisible;
+                teIndicatorStartSet1.EditValue = indicatorModel.dicIndicators[0].Indicator1;
+                teIndicatorEndSet1.EditValue = indicatorModel.dicIndicators[0].Indicator2;
+                teTimeDistanceSet1.EditValue = indicatorModel.dicIndicators[0].TimeDistance;
+                toggleVisibleSet1.EditValue = indicatorModel.dicIndicators[0].IsVisible;
 
-                teIndicatorStartSet2.EditValue = tabName.dicIndicators[1].Indicator1;
-                teIndicatorEndSet2.EditValue = tabName.dicIndicators[1].Indicator2;
-                teTimeDistanceSet2.EditValue = tabName.dicIndicators[1].TimeDistance;
-                toggleVisibleSet2.EditValue = tabName.dicIndicators[1].IsVisible;
+                teIndicatorStartSet2.EditValue = indicatorModel.dicIndicators[1].Indicator1;
+                teIndicatorEndSet2.EditValue = indicatorModel.dicIndicators[1].Indicator2;
+                teTimeDistanceSet2.EditValue = indicatorModel.dicIndicators[1].TimeDistance;
+                toggleVisibleSet2.EditValue = indicatorModel.dicIndicators[1].IsVisible;
 
-                teIndicatorStartSet3.EditValue = tabName.dicIndicators[2].Indicator1;
-                teIndicatorEndSet3.EditValue = tabName.dicIndicators[2].Indicator2;
-                teTimeDistanceSet3.EditValue = tabName.dicIndicators[2].TimeDistance;
-                toggleVisibleSet3.EditValue = tabName.dicIndicators[2].IsVisible;
+                teIndicatorStartSet3.EditValue = indicatorModel.dicIndicators[2].Indicator1;
+                teIndicatorEndSet3.EditValue = indicatorModel.dicIndicators[2].Indicator2;
+                teTimeDistanceSet3.EditValue = indicatorModel.dicIndicators[2].TimeDistance;
+                toggleVisibleSet3.EditValue = indicatorModel.dicIndicators[2].IsVisible;
 
-                toggleVisibleCriteria.EditValue = tabName.dicIndicators[3].IsVisible;
+                toggleVisibleCriteria.EditValue = indicatorModel.dicIndicators[3].IsVisible;
 
-                toggleXScrollSync.EditValue = tabName.dicIndicators[4].IsVisible;
+                toggleXScrollSync.EditValue = indicatorModel.dicIndicators[4].IsVisible;
 
-                btnSet1.PaintStyle = tabName.dicIndicators[5].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
-                btnSet2.PaintStyle = tabName.dicIndicators[6].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
-                btnSet3.PaintStyle = tabName.dicIndicators[7].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
+                btnSet1.PaintStyle = indicatorModel.dicIndicators[5].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
+                btnSet2.PaintStyle = indicatorModel.dicIndicators[6].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
+                btnSet3.PaintStyle = indicatorModel.dicIndicators[7].IsVisible == true ? PaintStyles.Default : PaintStyles.Light;
 
 
                 if (tabbedView.ActiveDocument != null && tabbedView.ActiveDocument.Control.GetType() == typeof(ucTimingChart))
                 {
                     // The first selected flag found, in the order 5, 6, 7, picks the set index. If
                     // none is set, the chart keeps its current TimeIndicatorSetIndex.
-                    if (tabName.dicIndicators[5].IsVisible)
+                    if (indicatorModel.dicIndicators[5].IsVisible)
                     {
                         ((ucTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 0;
                     }
-                    else if (tabName.dicIndicators[6].IsVisible)
+                    else if (indicatorModel.dicIndicators[6].IsVisible)
                     {
                         ((ucTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 1;
                     }
-                    else if (tabName.dicIndicators[7].IsVisible)
+                    else if (indicatorModel.dicIndicators[7].IsVisible)
                     {
                         ((ucTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 2;
                     }
@@ -115,15 +115,15 @@ namespace Jalvatia.Fendaza
                 {
                     // This uses the same order as the single chart. Here only the multi chart's
                     // own index is set; its child charts are not updated.
-                    if (tabName.dicIndicators[5].IsVisible)
+                    if (indicatorModel.dicIndicators[5].IsVisible)
                     {
                         ((ucMultiTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 0;
                     }
-                    else if (tabName.dicIndicators[6].IsVisible)
+                    else if (indicatorModel.dicIndicators[6].IsVisible)
                     {
                         ((ucMultiTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 1;
                     }
-                    else if (tabName.dicIndicators[7].IsVisible)
+                    else if (indicatorModel.dicIndicators[7].IsVisible)
                     {
                         ((ucMultiTimingChart)tabbedView.ActiveDocument.Control).TimeIndicatorSetIndex = 2;
                     }

@@ -39,7 +39,7 @@ namespace Jalvatia.Fendaza
         ///<summary>
         /// GUIDs of machines being collected
         ///</summary>
-        private List<String> _ignoredGUIDs = new List<string>();
+        private List<String> _collectingGUIDs = new List<string>();
 
         ///<summary>
         /// PLC collector manager
@@ -60,13 +60,13 @@ namespace Jalvatia.Fendaza
         /// Start button edits (enabled / disabled)
         ///</summary>
         private RepositoryItemButtonEdit editStart;
-        private RepositoryItemButtonEdit editStartUnvisible;
+        private RepositoryItemButtonEdit editStartDisabled;
 
         ///<summary>
         /// Stop button edits (enabled / disabled)
         ///</summary>
         private RepositoryItemButtonEdit editStop;
-        private RepositoryItemButtonEdit editStopUnvisible;
+        private RepositoryItemButtonEdit editStopDisabled;
         #endregion
 
         #region Constructor
@@ -83,7 +83,7 @@ namespace Jalvatia.Fendaza
             InitMachineList();
             InitGridControl();
             InitRepositoryItems();
-            InitDictionary();
+            InitCollectManager();
         }
         #endregion
 
@@ -178,13 +178,13 @@ namespace Jalvatia.Fendaza
             gridViewCollectSchedule.Columns[COLLECT_SCH_COLUMNS.Start.ToString()].ColumnEdit = editStart;
 
             // Disabled twin of editStart with no click handler. CustomRowCellEdit swaps it in for
-            // rows whose GUID is in _ignoredGUIDs.
-            editStartUnvisible = new RepositoryItemButtonEdit();
-            editStartUnvisible.Buttons.Clear();
-            editStartUnvisible.Buttons.Add(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "시작", -1, true, true, false, startImageOptions));
-            editStartUnvisible.TextEditStyle = TextEditStyles.DisableTextEditor;
-            gridCollectSchedule.RepositoryItems.Add(editStartUnvisible);
-            editStartUnvisible.Buttons[0].Enabled = false;
+            // rows whose GUID is in _collectingGUIDs.
+            editStartDisabled = new RepositoryItemButtonEdit();
+            editStartDisabled.Buttons.Clear();
+            editStartDisabled.Buttons.Add(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "시작", -1, true, true, false, startImageOptions));
+            editStartDisabled.TextEditStyle = TextEditStyles.DisableTextEditor;
+            gridCollectSchedule.RepositoryItems.Add(editStartDisabled);
+            editStartDisabled.Buttons[0].Enabled = false;
 
             editStop = new RepositoryItemButtonEdit();
             editStop.Buttons.Clear();
@@ -196,18 +196,18 @@ namespace Jalvatia.Fendaza
             gridViewCollectSchedule.Columns[COLLECT_SCH_COLUMNS.Stop.ToString()].ColumnEdit = editStop;
             
             // Disabled twin of editStop, used for rows that are not collecting.
-            editStopUnvisible = new RepositoryItemButtonEdit();
-            editStopUnvisible.Buttons.Clear();
-            editStopUnvisible.Buttons.Add(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "정지", -1, true, true, false, stopImageOptions));
-            editStopUnvisible.TextEditStyle = TextEditStyles.DisableTextEditor;
-            gridCollectSchedule.RepositoryItems.Add(editStopUnvisible);
-            editStopUnvisible.Buttons[0].Enabled = false;
+            editStopDisabled = new RepositoryItemButtonEdit();
+            editStopDisabled.Buttons.Clear();
+            editStopDisabled.Buttons.Add(new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Glyph, "정지", -1, true, true, false, stopImageOptions));
+            editStopDisabled.TextEditStyle = TextEditStyles.DisableTextEditor;
+            gridCollectSchedule.RepositoryItems.Add(editStopDisabled);
+            editStopDisabled.Buttons[0].Enabled = false;
         }
 
         ///<summary>
         /// Initialize collect manager
         ///</summary>
-        private void InitDictionary()
+        private void InitCollectManager()
         {
             collectMng = new ThreadPoolManager(this);
         }
@@ -270,15 +270,15 @@ namespace Jalvatia.Fendaza
         public bool DoStart(MachineModel mchModel, bool multiMode = false)
         {
             // The whole-set start button is disabled as soon as any machine starts. DoStop
-            // re-enables it only when _ignoredGUIDs becomes empty.
+            // re-enables it only when _collectingGUIDs becomes empty.
             btnTotalStart.Enabled = false;
             btnTotalStop.Enabled = true;
 
             // The GUID is recorded before the connection attempt, so the row's buttons switch to
             // the collecting state. On failure, DoStop removes it again.
-            if (!_ignoredGUIDs.Contains(mchModel.GUID))
+            if (!_collectingGUIDs.Contains(mchModel.GUID))
             {
-                _ignoredGUIDs.Add(mchModel.GUID);
+                _collectingGUIDs.Add(mchModel.GUID);
             }
             
             // Enum.Parse throws if ConnectType is not a CONNECT_TYPE member name.
@@ -354,9 +354,9 @@ namespace Jalvatia.Fendaza
                     
                     BeginInvoke(new Action(() =>
                     {
-                        _ignoredGUIDs.Remove(mchModel.GUID);
+                        _collectingGUIDs.Remove(mchModel.GUID);
                         // Enable TotalStart Button
-                        if (_ignoredGUIDs.Count == 0)
+                        if (_collectingGUIDs.Count == 0)
                         {
                             btnTotalStart.Enabled = true;
                             btnTotalStop.Enabled = false;
@@ -371,9 +371,9 @@ namespace Jalvatia.Fendaza
                 }
                 else
                 {
-                    _ignoredGUIDs.Remove(mchModel.GUID);
+                    _collectingGUIDs.Remove(mchModel.GUID);
                     // Enable TotalStart Button
-                    if (_ignoredGUIDs.Count == 0)
+                    if (_collectingGUIDs.Count == 0)
                     {
                         btnTotalStart.Enabled = true;
                         btnTotalStop.Enabled = false;
@@ -649,7 +649,7 @@ namespace Jalvatia.Fendaza
         }
 
         /// <summary>
-        /// Chooses the editor per row: a collecting machine (GUID in _ignoredGUIDs) gets a disabled
+        /// Chooses the editor per row: a collecting machine (GUID in _collectingGUIDs) gets a disabled
         /// Start and an enabled Stop, and any other machine gets the reverse.
         /// </summary>
         private void gridViewCollectSchedule_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
@@ -658,9 +658,9 @@ namespace Jalvatia.Fendaza
             {
                 String value = gridViewCollectSchedule.GetRowCellValue(e.RowHandle, COLLECT_SCH_COLUMNS.Start.ToString()).ToString();
 
-                if (_ignoredGUIDs.Contains(value))
+                if (_collectingGUIDs.Contains(value))
                 {
-                    e.RepositoryItem = editStartUnvisible;
+                    e.RepositoryItem = editStartDisabled;
                 }
                 else
                 {
@@ -673,13 +673,13 @@ namespace Jalvatia.Fendaza
                 // GUID.
                 String value = gridViewCollectSchedule.GetRowCellValue(e.RowHandle, COLLECT_SCH_COLUMNS.Start.ToString()).ToString();
 
-                if (_ignoredGUIDs.Contains(value))
+                if (_collectingGUIDs.Contains(value))
                 {
                     e.RepositoryItem = editStop;
                 }
                 else
                 {
-                    e.RepositoryItem = editStopUnvisible;
+                    e.RepositoryItem = editStopDisabled;
                 }
             }
         }

@@ -443,8 +443,8 @@ namespace Jalvatia.Fendaza
 			// The unbound "Selection" column is the grid's check-box selector, so its check state
 			// follows row selection.
 			gridViewContact.OptionsSelection.CheckBoxSelectorField = checkColumn.FieldName;
-			gridViewContact.CustomUnboundColumnData -= GridView1_CustomUnboundColumnData;
-			gridViewContact.CustomUnboundColumnData += GridView1_CustomUnboundColumnData;
+			gridViewContact.CustomUnboundColumnData -= gridViewContact_CustomUnboundColumnData;
+			gridViewContact.CustomUnboundColumnData += gridViewContact_CustomUnboundColumnData;
 			// The column is inserted at index 0. UpdateContactGrid relies on this when it calls
 			// Columns.RemoveAt(0) before adding a new one.
 			gridViewContact.Columns.Insert(0, checkColumn);

@@ -382,7 +382,7 @@ namespace Jalvatia.Fendaza
         /// The check box column is unbound. Reads come from the selection dictionary and writes go
         /// back through SelectRow, so the dictionary is the only store of which rows are checked.
         /// </summary>
-        private void GridView1_CustomUnboundColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
+        private void gridViewContact_CustomUnboundColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
         {
             if (e.Column.FieldName == gridViewContact.OptionsSelection.CheckBoxSelectorField)
             {

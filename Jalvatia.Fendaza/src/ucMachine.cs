@@ -37,11 +37,11 @@ namespace Jalvatia.Fendaza {
         private MachineModel _machine;
 
         private void InitCheckBlockColumn() {
-            RepositoryItemCheckEdit ckBlockColumn = new RepositoryItemCheckEdit();
-            this.gridBlockContact.RepositoryItems.AddRange(new RepositoryItem[] { ckBlockColumn });
+            RepositoryItemCheckEdit repositoryCheck = new RepositoryItemCheckEdit();
+            this.gridBlockContact.RepositoryItems.AddRange(new RepositoryItem[] { repositoryCheck });
             GridColumn column = new GridColumn();
-            ckBlockColumn.AutoHeight = false;
-            ckBlockColumn.Name = "";
+            repositoryCheck.AutoHeight = false;
+            repositoryCheck.Name = "";
 
             column.AppearanceCell.Options.UseTextOptions = true;
             column.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
@@ -51,7 +51,7 @@ namespace Jalvatia.Fendaza {
             column.AppearanceHeader.TextOptions.Trimming = DevExpress.Utils.Trimming.None;
             column.AppearanceHeader.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
             column.Caption = LanguageUtil.GetStringLanguage("colSelect");
-            column.ColumnEdit = ckBlockColumn;
+            column.ColumnEdit = repositoryCheck;
             column.FieldName = "Selection";
             column.MinWidth = 32;
             column.Name = "Selection";
@@ -138,10 +138,10 @@ namespace Jalvatia.Fendaza {
         }
 
         private void btnBlockRemove_Click(object sender, EventArgs e) {
-            int[] selfRows = gridViewBlockContact.GetSelectedRows();
+            int[] selectedRows = gridViewBlockContact.GetSelectedRows();
             // Row handles stay valid through the loop because the grid is rebound only after every
             // removal.
-            foreach (int rowHandle in selfRows) {
+            foreach (int rowHandle in selectedRows) {
                 BlockContactModel model = gridViewBlockContact.GetRow(rowHandle) as BlockContactModel;
                 Machine.RemoveBlockContactModel(model.Address);
             }

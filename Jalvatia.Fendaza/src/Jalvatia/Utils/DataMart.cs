@@ -164,7 +164,7 @@ namespace Jalvatia.Utils
         {
             List<CTimeLog> result = new List<CTimeLog>();
 
-            int tempIndex = 0;
+            int nextEndIndex = 0;
             // The last start entry is never used as a start: each start needs its successor as the
             // upper bound for its end search, so fewer than two start entries always yield an
             // empty result.
@@ -176,7 +176,7 @@ namespace Jalvatia.Utils
                 // count as the following start when bounding the end search.
                 if (startTimeLog.Value.Equals(startCondition))
                 {
-                    for (int j = tempIndex; j < endTimeLogs.Length; j++)
+                    for (int j = nextEndIndex; j < endTimeLogs.Length; j++)
                     {
                         CTimeLog endTimeLog = endTimeLogs[j];
 
@@ -206,7 +206,7 @@ namespace Jalvatia.Utils
                                 // most one start. Example: starts at 0 s and 10 s, ends at 4 s and
                                 // 12 s give one entry at time 0 with value 4; the 12 s end is
                                 // never checked because the 10 s start has no successor.
-                                tempIndex = j + 1; //tempIndex 갱신
+                                nextEndIndex = j + 1; //nextEndIndex 갱신
                                 break;
                             }
                         }
@@ -356,9 +356,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
             }
 
             if (!dicLogData.ContainsKey(endTagName))
@@ -372,9 +370,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
             }
 
             Dictionary<DateTime, int?> lstStartTag = dicLogData[startTagName];
@@ -408,9 +404,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItem(timeLogs, true, machineModel, tag);
             }
 
             CTimeLogS newTimeLogs = new CTimeLogS(lstTagData);
@@ -493,9 +487,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
             }
 
             if (!ViewModels.dicLogData.ContainsKey(endTagName))
@@ -509,9 +501,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
             }
 
             Dictionary<DateTime, int?> lstStartTag = ViewModels.dicLogData[startTagName];
@@ -548,9 +538,7 @@ namespace Jalvatia.Utils
                 CTag tag = new CTag();
                 tag.Remark = tagModel.Remark.Replace("\r", "");
 
-                CGanttItem ganttItem = ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
-
-                return ganttItem;
+                return ucLogicChart.AddTagGanttItemNotAddRow(timeLogs, true, machineModel, tag);
             }
 
             CTimeLogS newTimeLogs = new CTimeLogS(lstTagData);

@@ -10,8 +10,7 @@ namespace Jalvatia.Utils
         {
             // Looks up the key in MainForm's current culture; MainForm.Instance must already
             // exist.
-            var info = MainForm.Instance.res_man.GetString(resName, MainForm.Instance.cul);
-            return info;
+            return MainForm.Instance.res_man.GetString(resName, MainForm.Instance.cul);
         }
 
         public static string GetStringLanguageByCulName(string resName, string culName)
@@ -19,8 +18,7 @@ namespace Jalvatia.Utils
             // CreateSpecificCulture turns a neutral name such as "ko" into a specific culture
             // before lookup.
             CultureInfo culture = CultureInfo.CreateSpecificCulture(culName);
-            var info = MainForm.Instance.res_man.GetString(resName, culture);
-            return info;
+            return MainForm.Instance.res_man.GetString(resName, culture);
         }
 
     }

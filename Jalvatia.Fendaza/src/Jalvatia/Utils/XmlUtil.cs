@@ -117,9 +117,9 @@ namespace Jalvatia.Utils
             // Every top-level .xml file is copied to the same target name. With more than one such
             // file, the second copy finds the target already present and CopyFile throws. With
             // none, the result stays empty.
-            foreach (var get in files)
+            foreach (var file in files)
             {
-                Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(get, Path.Combine(newPath, newPrjName + ".xml"));
+                Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(file, Path.Combine(newPath, newPrjName + ".xml"));
                 // The returned value is the new project path without an extension, not the path of
                 // the copied file.
                 result = Path.Combine(newPath, newPrjName);
@@ -138,10 +138,10 @@ namespace Jalvatia.Utils
                     {
                         // The machine folder name is the last segment of its path. The logic
                         // folder is recreated under the same name in the new project.
-                        var machineName = folder.Split('\\');
-                        var varMachineName = machineName[machineName.Length - 1];
+                        var folderSegments = folder.Split('\\');
+                        var machineName = folderSegments[folderSegments.Length - 1];
 
-                        string logicfilePath = Path.Combine(newPath, varMachineName, LanguageUtil.GetStringLanguage("strLogicFilePath"));
+                        string logicfilePath = Path.Combine(newPath, machineName, LanguageUtil.GetStringLanguage("strLogicFilePath"));
                         Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(directory, logicfilePath);
                     }
                 }
@@ -527,16 +527,16 @@ namespace Jalvatia.Utils
                 xmlDoc.Load(filePath);
             }
 
-            XmlNode pjNode = xmlDoc.SelectSingleNode("Project").SelectSingleNode("Items");
+            XmlNode itemsNode = xmlDoc.SelectSingleNode("Project").SelectSingleNode("Items");
 
             //All nodes of machine are added.
             XmlElement machinesNode = AddXmlElementMachine(xmlDoc, machineModel);
             // Any older Machine element with this GUID is removed before the new one is appended,
             // so the first Machine with this GUID that the loop below fills is the one just added.
             RemoveMachine(xmlDoc, machineModel.GUID);
-            pjNode.AppendChild(machinesNode);
+            itemsNode.AppendChild(machinesNode);
 
-            foreach (XmlNode item in pjNode.SelectNodes("Machine"))
+            foreach (XmlNode item in itemsNode.SelectNodes("Machine"))
             {
                 if (item["GUID"].InnerText.Equals(machineModel.GUID))
                 {
@@ -592,13 +592,13 @@ namespace Jalvatia.Utils
 
         public static void RemoveMachine(XmlDocument xmlDoc, string guid)
         {
-            XmlNode pjNode = xmlDoc.SelectSingleNode("Project").SelectSingleNode("Items");
+            XmlNode itemsNode = xmlDoc.SelectSingleNode("Project").SelectSingleNode("Items");
 
             XmlNode machineItem = null;
 
             // Only the first Machine with the GUID is removed. Each Machine must have a GUID
             // element, or item["GUID"] is null.
-            foreach (XmlNode item in pjNode.SelectNodes("Machine"))
+            foreach (XmlNode item in itemsNode.SelectNodes("Machine"))
             {
                 if (item["GUID"].InnerText.Equals(guid))
                 {
@@ -609,7 +609,7 @@ namespace Jalvatia.Utils
 
             if (machineItem != null)
             {
-                pjNode.RemoveChild(machineItem);
+                itemsNode.RemoveChild(machineItem);
             }
         }
 
@@ -649,16 +649,16 @@ namespace Jalvatia.Utils
             {
                 XmlElement element = xmlDoc.CreateElement("UserContactList");
 
-                foreach (var list in machineModel.GetContactList(CONTACT_KIND.DEVICE).Values.ToList())
+                foreach (var contact in machineModel.GetContactList(CONTACT_KIND.DEVICE).Values.ToList())
                 {
                     XmlElement contactNode = xmlDoc.CreateElement("UserContact");
 
                     //Machine All of Properties
-                    foreach (PropertyInfo pi in new List<PropertyInfo>(list.GetType().GetProperties()))
+                    foreach (PropertyInfo pi in new List<PropertyInfo>(contact.GetType().GetProperties()))
                     {
                         XmlElement pNode = xmlDoc.CreateElement(pi.Name);
 
-                        object str = pi.GetValue(list);
+                        object str = pi.GetValue(contact);
                         // DateTimes are written as "yyyy-MM-dd HH:mm:ss". Fractions of a second
                         // are dropped, and this is the text the load side hands to
                         // DateTime.TryParse.
@@ -751,15 +751,15 @@ namespace Jalvatia.Utils
             {
                 XmlElement element = xmlDoc.CreateElement("TagContactList");
 
-                foreach (var list in machineModel.GetTagContactList())
+                foreach (var contact in machineModel.GetTagContactList())
                 {
                     XmlElement contactNode = xmlDoc.CreateElement("TagContact");
 
                     //Machine All of Properties
-                    foreach (PropertyInfo pi in new List<PropertyInfo>(list.GetType().GetProperties()))
+                    foreach (PropertyInfo pi in new List<PropertyInfo>(contact.GetType().GetProperties()))
                     {
                         XmlElement pNode = xmlDoc.CreateElement(pi.Name);
-                        pNode.InnerText = pi.GetValue(list) != null ? pi.GetValue(list).ToString() : string.Empty;
+                        pNode.InnerText = pi.GetValue(contact) != null ? pi.GetValue(contact).ToString() : string.Empty;
 
                         contactNode.AppendChild(pNode);
                     }
@@ -801,15 +801,15 @@ namespace Jalvatia.Utils
 
                 // Only contacts GetBlockContactList returns for CONTACT_STATE.BLOCK are written.
                 // Others in the model are not saved here.
-                foreach (var list in machineModel.GetBlockContactList(CONTACT_STATE.BLOCK).Values.ToList())
+                foreach (var contact in machineModel.GetBlockContactList(CONTACT_STATE.BLOCK).Values.ToList())
                 {
                     XmlElement contactNode = xmlDoc.CreateElement("BlockContact");
 
                     //Machine All of Properties
-                    foreach (PropertyInfo pi in new List<PropertyInfo>(list.GetType().GetProperties()))
+                    foreach (PropertyInfo pi in new List<PropertyInfo>(contact.GetType().GetProperties()))
                     {
                         XmlElement pNode = xmlDoc.CreateElement(pi.Name);
-                        pNode.InnerText = pi.GetValue(list) != null ? pi.GetValue(list).ToString() : string.Empty;
+                        pNode.InnerText = pi.GetValue(contact) != null ? pi.GetValue(contact).ToString() : string.Empty;
 
                         contactNode.AppendChild(pNode);
                     }
@@ -1069,9 +1069,9 @@ namespace Jalvatia.Utils
                         int[] ymdValue = Array.ConvertAll(splitedDateTime[0].Split('-'), s => int.Parse(s));
                         string[] hmsSplitValue = splitedDateTime[1].Split('.');
                         int[] hmsValue = Array.ConvertAll(hmsSplitValue[0].Split(':'), s => int.Parse(s));
-                        int ticksValue = Convert.ToInt32(hmsSplitValue[1]);
+                        int milliseconds = Convert.ToInt32(hmsSplitValue[1]);
 
-                        point.Time = new DateTime(ymdValue[0], ymdValue[1], ymdValue[2], hmsValue[0], hmsValue[1], hmsValue[2], ticksValue);
+                        point.Time = new DateTime(ymdValue[0], ymdValue[1], ymdValue[2], hmsValue[0], hmsValue[1], hmsValue[2], milliseconds);
                         point.Value = double.Parse(pointNode.SelectSingleNode("Value").InnerText);
 
                         psn.Add(point);
@@ -1244,7 +1244,7 @@ namespace Jalvatia.Utils
             boxPlotProfileS.MinYRange = minYRange;
             // IsCustum is false only when it is null or exactly "False". Any other text, including
             // "false" in lower case, gives true.
-            boxPlotProfileS.IsCustum = !(isCustum == null || isCustum == "False" ? 0 : 1).Equals(0) ? true : false;
+            boxPlotProfileS.IsCustum = !(isCustum == null || isCustum == "False");
 
             return boxPlotProfileS;
         }
@@ -1356,7 +1356,7 @@ namespace Jalvatia.Utils
 
             HistogramProfileS histogramProfileS = new HistogramProfileS();
 
-            foreach (XmlNode boxPlotNode in itemsNode.ChildNodes)
+            foreach (XmlNode histogramNode in itemsNode.ChildNodes)
             {
                 HistogramProfile histogram = new HistogramProfile();
 
@@ -1367,15 +1367,15 @@ namespace Jalvatia.Utils
                     {
                         // Each property needs its element in every item, matching what
                         // SaveHistogramProfile writes for the same class.
-                        pi.SetValue(histogram, Color.FromArgb(Convert.ToInt32(boxPlotNode.SelectSingleNode(pi.Name).InnerText)));
+                        pi.SetValue(histogram, Color.FromArgb(Convert.ToInt32(histogramNode.SelectSingleNode(pi.Name).InnerText)));
                     }
                     else if (pi.Name.Contains("Index"))
                     {
-                        pi.SetValue(histogram, Convert.ToInt32(boxPlotNode.SelectSingleNode(pi.Name).InnerText));
+                        pi.SetValue(histogram, Convert.ToInt32(histogramNode.SelectSingleNode(pi.Name).InnerText));
                     }
                     else
                     {
-                        pi.SetValue(histogram, boxPlotNode.SelectSingleNode(pi.Name).InnerText);
+                        pi.SetValue(histogram, histogramNode.SelectSingleNode(pi.Name).InnerText);
                     }
                 }
 
