@@ -939,8 +939,8 @@ namespace Jalvatia.Common
                 tempBuffer.Add(tempORBlock.First());
                 for (int i = 1; i < tempORBlock.Count; i++)
                 {
-                    string temp = tempORBlock[i];
-                    if (temp.Contains("LD") || temp.Equals("OR") || temp.Equals("ORI"))
+                    string blockCmd = tempORBlock[i];
+                    if (blockCmd.Contains("LD") || blockCmd.Equals("OR") || blockCmd.Equals("ORI"))
                     {
                         if (tempBuffer.Count.Equals(1) && !tempBuffer[0].Equals("OR") && !tempBuffer[0].Equals("ORI"))
                         {
@@ -985,9 +985,9 @@ namespace Jalvatia.Common
                         return false;
                     }
 
-                    if (!temp.Equals(tempORBlock.Last()))
+                    if (!blockCmd.Equals(tempORBlock.Last()))
                     {
-                        tempBuffer.Add(temp);
+                        tempBuffer.Add(blockCmd);
                     }
                 }
             }
@@ -1154,18 +1154,18 @@ namespace Jalvatia.Common
                         }
 
                         #region Logic Decision
-                        int caseNum = 1;
+                        int repeatCount = 1;
 
                         // The last number on the line is taken as the repeat count, for example
-                        // "FMOV D0 D10 5" gives 5. caseNum stays 1 when there is none.
+                        // "FMOV D0 D10 5" gives 5. repeatCount stays 1 when there is none.
                         Regex ResizeRegex = new Regex(@"\s[0-9]+?\z");
                         var copyCountArr = ResizeRegex.Matches(line);
                         foreach (var copyCountResult in copyCountArr)
                         {
-                            caseNum = int.Parse(((Match)copyCountResult).Value.Trim());
+                            repeatCount = int.Parse(((Match)copyCountResult).Value.Trim());
                         }
 
-                        bool isType1 = true;
+                        bool isWidthExpanded = true;
                         int wordGroupSize = 1;
                         int bitGroupSize = 16;
                         bool isWidthContingent = false;
@@ -1175,7 +1175,7 @@ namespace Jalvatia.Common
                         // and the latter is width-expanded.
                         if (singleBitCmdList.Exists(x => x == cmd))
                         {
-                            isType1 = false;
+                            isWidthExpanded = false;
                         }
                         else if (cmd.StartsWith("DMOV"))
                         {
@@ -1184,12 +1184,12 @@ namespace Jalvatia.Common
                         }
                         else if (cmd.Contains("GMOV"))
                         {
-                            wordGroupSize = caseNum;
+                            wordGroupSize = repeatCount;
                             bitGroupSize = 16;
                         }
                         else if (cmd.StartsWith("FMOV"))
                         {
-                            wordGroupSize = caseNum;
+                            wordGroupSize = repeatCount;
                             bitGroupSize = 16;
                             isWidthContingent = true;
                             orgWordGroupSize = 1;
@@ -1243,7 +1243,7 @@ namespace Jalvatia.Common
                             // Operands with a hex part or a ".n" bit suffix, and all operands of
                             // single-bit commands, are recorded as written without width
                             // expansion.
-                            if (!isType1 || convertHexToDec || valResult.Contains("."))
+                            if (!isWidthExpanded || convertHexToDec || valResult.Contains("."))
                             {
                                 AddAddress(addressList, valResult, addressClassification);
                                 AddLogicTree(logicTree, valResult, isLogicStart, isLogicEnd, isDestination);
@@ -1278,10 +1278,10 @@ namespace Jalvatia.Common
                                 for (int k = 0; k < bitGroupSize; k++)
                                 {
                                     string bitForm = k.ToString("X");
-                                    string tempAddress2 = tempAddress + bitForm;
+                                    string bitAddress = tempAddress + bitForm;
 
-                                    AddAddress(addressList, tempAddress2, addressClassification);
-                                    AddLogicTree(logicTree, tempAddress2, isLogicStart, isLogicEnd, isDestination);
+                                    AddAddress(addressList, bitAddress, addressClassification);
+                                    AddLogicTree(logicTree, bitAddress, isLogicStart, isLogicEnd, isDestination);
                                     isLogicStart = false;
                                 }
                             }
@@ -1432,25 +1432,25 @@ namespace Jalvatia.Common
                         string CommandBlock = string.Empty;
 
                         #region Regex Pattern
-                        string removeCommaPattern = @"\b(SB|SD|SM|ST|SW|ZR|[BCDFLMRTWXYZ])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
-                        string convCommaPattern = @"\b(SD|ST|SW|ZR|[CDRTWZ])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
-                        string convBitPattern = @"\b(SB|SM|[BFLMXY])[0-9A-F]{1,}\b";
-                        string removeConvPattern = @"\b(SB|SW|[BWXY])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
+                        string devicePattern = @"\b(SB|SD|SM|ST|SW|ZR|[BCDFLMRTWXYZ])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
+                        string wordDevicePattern = @"\b(SD|ST|SW|ZR|[CDRTWZ])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
+                        string bitDevicePattern = @"\b(SB|SM|[BFLMXY])[0-9A-F]{1,}\b";
+                        string hexDevicePattern = @"\b(SB|SW|[BWXY])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
                         string deviceHeaderPattern = @"\b(SB|SD|SM|ST|SW|ZR|[BCDFLMRTWXYZ])";
                         string BlockBitPattern = @"\bK+[1-8]+(SB|SM|[BFLMXY])+[0-9A-F]{1,}\b";
-                        // Matches constants such as K10 or H1F. Its last field is taken as the
-                        // repeat count by groupSize below; "H" counts are parsed as decimal here.
-                        string hexPattern = @"\b[HKEU][0-9]{1,}\b";
+                        // Matches constants such as K10 or H10 (digits only). Its last field is taken as
+                        // the repeat count by groupSize below; "H" counts are parsed as decimal here.
+                        string constantPattern = @"\b[HKEU][0-9]{1,}\b";
                         string ZIndexPattern = @"\b(SB|SD|SM|ST|SW|ZR|[BCDFLMRTWXYZ])[0-9A-F]{1,}(\.[0-9A-F]){0,}Z|ZZ[0-9]{1,}\b";
                         #endregion
 
-                        Regex removeCommaRegex = new Regex(removeCommaPattern);
-                        Regex convCommaRegex = new Regex(convCommaPattern);
-                        Regex convBitRegex = new Regex(convBitPattern);
-                        Regex removeConvRegex = new Regex(removeConvPattern);
-                        Regex DeviceRegex = new Regex(deviceHeaderPattern);
+                        Regex deviceRegex = new Regex(devicePattern);
+                        Regex wordDeviceRegex = new Regex(wordDevicePattern);
+                        Regex bitDeviceRegex = new Regex(bitDevicePattern);
+                        Regex hexDeviceRegex = new Regex(hexDevicePattern);
+                        Regex deviceHeaderRegex = new Regex(deviceHeaderPattern);
                         Regex BlockBitRegex = new Regex(BlockBitPattern);
-                        Regex HexRegex = new Regex(hexPattern);
+                        Regex constantRegex = new Regex(constantPattern);
                         Regex ZIndexRegex = new Regex(ZIndexPattern);
 
 
@@ -1477,17 +1477,17 @@ namespace Jalvatia.Common
                                 char[] cDelimiter = { '\t' };
                                 string[] lineFields = line.Split(cDelimiter);
 
-                                groupSize = HexRegex.Matches(lineFields[lineFields.Length - 1]).Count != 0 ? int.Parse(lineFields[lineFields.Length - 1].Substring(1)) : 1;
+                                groupSize = constantRegex.Matches(lineFields[lineFields.Length - 1]).Count != 0 ? int.Parse(lineFields[lineFields.Length - 1].Substring(1)) : 1;
 
-                                CheckSourceDestinationCase(ref caseNum, line, convBitRegex, convCommaRegex, BlockBitRegex, ZIndexRegex);
+                                CheckSourceDestinationCase(ref caseNum, line, bitDeviceRegex, wordDeviceRegex, BlockBitRegex, ZIndexRegex);
                                 MovLogic(ref wordGroupSize, ref bitGroupSize, groupSize, BlockBitRegex, caseNum, cmd, ref line);
                                 SizeDecisionLogic(ref wordGroupSize, ref bitGroupSize, groupSize, cmd);
-                                // The regex passed in here is removeConvRegex, which becomes the
+                                // The regex passed in here is hexDeviceRegex, which becomes the
                                 // HexRegex parameter.
-                                SeperateBitConstant(BlockBitRegex, removeConvRegex, ref line);
+                                SeperateBitConstant(BlockBitRegex, hexDeviceRegex, ref line);
                                 ZIndexLogic(ZIndexRegex, ref line);
                                 // Passed as DeviceRegex; StringLogic does not use that parameter.
-                                StringLogic(ref wordGroupSize, removeCommaRegex, cmd, ref line);
+                                StringLogic(ref wordGroupSize, deviceRegex, cmd, ref line);
                                 JumpLogic(cmd, device, line);
                                 StartEndLogic(ref isLogicStart, ref isLogicEnd, ref isPush, ref isPop, ref isPeak, ref isPrevEnd, cmd, line);
                                 HiddenPushPopLogic(isLogicStart, isLogicEnd, ref prevcmd, cmd);
@@ -1496,10 +1496,10 @@ namespace Jalvatia.Common
                                 bool[] booleanArr = { isLogicStart, isLogicEnd };
                                 int[] integerArr = { bitGroupSize, wordGroupSize };
 
-                                // removeCommaRegex and DeviceRegex are passed in as SetLogicTree's
-                                // DeviceRegex and HeaderRegex. removeConvRegex (B/W/X/Y/SB/SW)
+                                // deviceRegex and deviceHeaderRegex are passed in as SetLogicTree's
+                                // DeviceRegex and HeaderRegex. hexDeviceRegex (B/W/X/Y/SB/SW)
                                 // decides which devices have hexadecimal numbering.
-                                SetLogicTree(removeCommaRegex, DeviceRegex, removeConvRegex, line, cmd, addressList, logicTree, booleanArr, integerArr, caseNum);
+                                SetLogicTree(deviceRegex, deviceHeaderRegex, hexDeviceRegex, line, cmd, addressList, logicTree, booleanArr, integerArr, caseNum);
                             }
                             catch(Exception ex)
                             {

@@ -325,10 +325,10 @@ namespace Jalvatia.PLC.DataModel
             // Longer two-letter prefixes come first so "SB" is not taken as "S"+"B" or "B".
             string regexSDeviceArea = @"\b(SB|SD|SM|ST|SW|ZR|[BCDFLMRTWXYZ])";
             string regexSHexDeviceArea = @"\b(SB|SW|[BWXY])[0-9A-F]{1,}(\.[0-9A-F]){0,}\b";
-            string regexLShortDeviceArea = @"\b(SB|SM|[BFLMXY])[0-9A-F]{1,}\b";
+            string regexBitDeviceArea = @"\b(SB|SM|[BFLMXY])[0-9A-F]{1,}\b";
             var regSD = new Regex(regexSDeviceArea);
             var regHex = new Regex(regexSHexDeviceArea);
-            var regShort = new Regex(regexLShortDeviceArea);
+            var regBit = new Regex(regexBitDeviceArea);
 
             foreach (var blockContactModel in blockContactModels)
             {
@@ -342,14 +342,14 @@ namespace Jalvatia.PLC.DataModel
                 var addr = blockContactModel.Address.Substring(deviceArea.Length);
                 var datatype = blockContactModel.DataType;
                 var isHex = regHex.Match(blockContactModel.Address).Success;
-                var isShort = regShort.Match(blockContactModel.Address).Success;
+                var isBitDevice = regBit.Match(blockContactModel.Address).Success;
                 // Size must be an integer string or int.Parse throws; zero or negative yields no
                 // signals.
                 int size = int.Parse(blockContactModel.Size);
 
                 // For bit areas the start address is first turned into decimal, so the loop below
                 // parses it without the hex style and formats back to hex.
-                if (isShort)
+                if (isBitDevice)
                 {
                     var temp = isHex ? int.Parse(addr, System.Globalization.NumberStyles.HexNumber) % 16 : int.Parse(addr) % 16;
 

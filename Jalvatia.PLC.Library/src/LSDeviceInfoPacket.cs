@@ -91,13 +91,13 @@ namespace Jalvatia.PLC.Library
             XGCommLib.DeviceInfo deviceInfo = (XGCommLib.DeviceInfo)obj;
             int returnValue = 0;
 
-            bool flag = (_deviceBlocks.Count < MaxBlockCount);
+            bool hasFreeBlock = (_deviceBlocks.Count < MaxBlockCount);
             // The strict less-than keeps data below MaxDataSize. On serial, 1000 bytes plus a
             // 24-byte device gives 1024, which is refused with 2.
-            bool sizeFlag = (DataSize + deviceInfo.lSize < MaxDataSize);
+            bool fitsDataSize = (DataSize + deviceInfo.lSize < MaxDataSize);
 
-            if (!flag) returnValue = 1;
-            else if (!sizeFlag) returnValue = 2;
+            if (!hasFreeBlock) returnValue = 1;
+            else if (!fitsDataSize) returnValue = 2;
             else
             {
                 _deviceBlocks.Add(deviceInfo);

@@ -132,14 +132,14 @@ namespace Jalvatia.PLC.Library
         {
             if (infos != null)
             {
-                int m = 0;
+                int packetIndex = 0;
                 foreach (LSDeviceInfo info in infos)
                 {
-                    if (_items[m].AddDevice(info.DevcInfo) != 0)
+                    if (_items[packetIndex].AddDevice(info.DevcInfo) != 0)
                     {
-                        m++;
+                        packetIndex++;
                         _items.Add(new LSDeviceInfoPacket(_connectionType) { _owner = _owner });
-                        _items[m].AddDevice(info.DevcInfo);
+                        _items[packetIndex].AddDevice(info.DevcInfo);
                     }
                 }
 

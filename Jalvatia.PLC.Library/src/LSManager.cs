@@ -625,25 +625,25 @@ namespace Jalvatia.PLC.Library
             int serialOffSet = 0;
             int checkOffSet = 0;
 
-            string parameter = string.Empty;
+            string deviceLetter = string.Empty;
 
             // In modem mode T and C addresses are requested under the device letters A and B;
             // every other letter is used unchanged.
             if (!_connectionType.Equals(CONNECT_TYPE.Modem))
             {
-                parameter = dataGrpList[0].Address.Substring(0, 1);
+                deviceLetter = dataGrpList[0].Address.Substring(0, 1);
             }
             else if (dataGrpList[0].Address.StartsWith("T"))
             {
-                parameter = "A";
+                deviceLetter = "A";
             }
             else if (dataGrpList[0].Address.StartsWith("C"))
             {
-                parameter = "B";
+                deviceLetter = "B";
             }
             else
             {
-                parameter = dataGrpList[0].Address.Substring(0, 1);
+                deviceLetter = dataGrpList[0].Address.Substring(0, 1);
             }
 
             for (int i = 0; i < dataGrpList.Count; i++)
@@ -655,7 +655,7 @@ namespace Jalvatia.PLC.Library
                 if (oldAddress == int.MinValue || Math.Abs(checkAddress - oldAddress) > 7)
                 {
                     serialOffSet = (_plcDriver as LSPlc).LSDeviceList.Count * 8;
-                    DeviceInfo device = (_plcDriver as LSPlc).CreateDevice(parameter, checkAddress, newSize);
+                    DeviceInfo device = (_plcDriver as LSPlc).CreateDevice(deviceLetter, checkAddress, newSize);
                     AddDevice(device, cModel.Address, checkAddress, newSize);
                     oldAddress = checkAddress;
                     checkOffSet = checkAddress;
@@ -1142,11 +1142,11 @@ namespace Jalvatia.PLC.Library
         /// </summary>
         public string CalcAddressName(string address, string binaryDigits)
         {
-            string tmp = address.Substring(5, 1);
+            string bitDigit = address.Substring(5, 1);
 
             char[] chars = binaryDigits.ToCharArray().Reverse().ToArray();
 
-            int num = (int)long.Parse(tmp, System.Globalization.NumberStyles.HexNumber);
+            int num = (int)long.Parse(bitDigit, System.Globalization.NumberStyles.HexNumber);
 
             if ((chars.Length - 1) < num)
             {

@@ -101,13 +101,13 @@ namespace Jalvatia.PLC.Library
             MitsubishiDeviceInfo deviceInfo = (MitsubishiDeviceInfo)obj;
             int returnValue = 0;
 
-            bool flag = (_deviceBlocks.Count < MaxBlockCount);
+            bool hasFreeBlock = (_deviceBlocks.Count < MaxBlockCount);
             // Unlike the LS packet, this allows exactly filling the limit: 760 plus 8 equals 768,
             // which is accepted.
-            bool sizeFlag = (DataSize + deviceInfo.nSize <= MaxDataSize);
+            bool fitsDataSize = (DataSize + deviceInfo.nSize <= MaxDataSize);
 
-            if (!flag) returnValue = 1;
-            else if (!sizeFlag) returnValue = 2;
+            if (!hasFreeBlock) returnValue = 1;
+            else if (!fitsDataSize) returnValue = 2;
             else
             {
                 _deviceBlocks.Add(deviceInfo);
@@ -121,13 +121,13 @@ namespace Jalvatia.PLC.Library
             MitsubishiDeviceInfo deviceInfo = (MitsubishiDeviceInfo)obj;
             int returnValue = 0;
 
-            bool flag = (_deviceBlocks.Count < MaxBlockCount);
+            bool hasFreeBlock = (_deviceBlocks.Count < MaxBlockCount);
             // A batch read measures against MaxDataSize4Batch, so 1000 bytes fits a serial batch
             // packet but not the 768 random limit.
-            bool sizeFlag = isRandomCase ? DataSize + deviceInfo.nSize <= MaxDataSize : DataSize + deviceInfo.nSize <= MaxDataSize4Batch;
+            bool fitsDataSize = isRandomCase ? DataSize + deviceInfo.nSize <= MaxDataSize : DataSize + deviceInfo.nSize <= MaxDataSize4Batch;
 
-            if (!flag) returnValue = 1;
-            else if (!sizeFlag) returnValue = 2;
+            if (!hasFreeBlock) returnValue = 1;
+            else if (!fitsDataSize) returnValue = 2;
             else
             {
                 _deviceBlocks.Add(deviceInfo);

@@ -777,11 +777,11 @@ namespace Jalvatia.PLC.Library
             {
                 startAddressIndex = GetAddressIndex(targetDataGrpList[j][0].Address);
                 int endAddressIndex = GetAddressIndex(targetDataGrpList[j][targetDataGrpList[j].Count - 1].Address);
-                int temp = endAddressIndex - startAddressIndex + 1;
+                int batchLength = endAddressIndex - startAddressIndex + 1;
 
                 // The key is the first address of the group. Dictionary.Add throws if the same
                 // start address is added twice.
-                dicBatchRead.Add(targetDataGrpList[j][0].Address, temp);
+                dicBatchRead.Add(targetDataGrpList[j][0].Address, batchLength);
 
                 int idx = 0;
                 foreach (var dataGrp in targetDataGrpList[j])
@@ -936,8 +936,8 @@ namespace Jalvatia.PLC.Library
                         // word of the next real address.
                         if (sizeSection.Equals(i + 1) == false)
                         {                            
-                            string tamAddressName = GetAddress(header, startIndex + i);
-                            FindStandardPriorOffset(tamAddressName, ref offSet);
+                            string skippedAddress = GetAddress(header, startIndex + i);
+                            FindStandardPriorOffset(skippedAddress, ref offSet);
 
                             if (IsNextOffsetWord(offSet, oldOffSet))
                             {
@@ -1259,7 +1259,7 @@ namespace Jalvatia.PLC.Library
         {
             string headerAddress    = GetAddressName(dataGrpList[0].Address);
             int adjustedStartIndex  = GetAddressIndex(dataGrpList[0].Address);
-            int tempIndex           = 0;
+            int runStartIndex       = 0;
 
             for (int i = 0; i < dataGrpList.Count; ++i)
             {
@@ -1272,7 +1272,7 @@ namespace Jalvatia.PLC.Library
                 if (Math.Abs(adjustedEndIndex - adjustedPreIndex) > 1 
                     || i + 1 == dataGrpList.Count) // 초과 분기점 설정
                 {
-                    int batchSize = Math.Abs(i-tempIndex);
+                    int batchSize = Math.Abs(i-runStartIndex);
                     batchSize = (batchSize > 0 && i < dataGrpList.Count - 1) ? batchSize : (batchSize + 1);
 
                     string pairAddress = GetAddress(headerAddress, adjustedStartIndex);
@@ -1282,7 +1282,7 @@ namespace Jalvatia.PLC.Library
                     dicBatchRead.Add(pairAddress, batchSize);
 
                     adjustedStartIndex = adjustedEndIndex;
-                    tempIndex = i;
+                    runStartIndex = i;
                 }
             }
         }
@@ -1298,11 +1298,11 @@ namespace Jalvatia.PLC.Library
             string pairAddressName  = GetAddressName(pair.Key);
             int pairAddressIndex    = GetAddressIndex(pairKey);
             bool isBitDevice        = IsBitDevice(pair.Key);
-            int element             = (int)(Math.Ceiling((double)(GetAddressIndex(pair.Key) + pair.Value) / 16) - Math.Truncate((double)GetAddressIndex(pair.Key) / 16));
+            int wordCount           = (int)(Math.Ceiling((double)(GetAddressIndex(pair.Key) + pair.Value) / 16) - Math.Truncate((double)GetAddressIndex(pair.Key) / 16));
             
             // For bits, the block size in bytes is the number of whole words covering the range;
             // for words it is pairValue * 2.
-            AddBatchDevice(pairKey, pairAddressIndex*2, isBitDevice ? element * 2 : pairValue * 2);
+            AddBatchDevice(pairKey, pairAddressIndex*2, isBitDevice ? wordCount * 2 : pairValue * 2);
             
             for (int i = 0; i < pairValue; i++)
             {
@@ -1513,9 +1513,9 @@ namespace Jalvatia.PLC.Library
             int bitDeviceCount = 0;
             int wordDeviceCount = 0;
 
-            foreach (MitsubishiDeviceInfo temp in infos)
+            foreach (MitsubishiDeviceInfo info in infos)
             {
-                string address = temp.Address;
+                string address = info.Address;
                 Int64 devNum = GetAddressIndex64(address);
                 
                 // The device number is sent as 3 little-endian bytes, then the device type code.
@@ -1553,9 +1553,9 @@ namespace Jalvatia.PLC.Library
             // The count is a single byte, so more than 255 devices would wrap.
             commandFrame.Add((byte)infos.Count);
 
-            foreach (MitsubishiDeviceInfo temp in infos)
+            foreach (MitsubishiDeviceInfo info in infos)
             {
-                string address = temp.Address;
+                string address = info.Address;
                 Int64 devNum = GetAddressIndex64(address);
                 
                 commandFrame.Add((byte)devNum);
@@ -1602,7 +1602,7 @@ namespace Jalvatia.PLC.Library
             string MemberName = ToString();
             string methodName = MethodInfo.GetCurrentMethod().Name;
             bool result = false;
-            bool result2 = false;
+            bool batchResult = false;
             recovered = false;
 
             try
@@ -1613,27 +1613,27 @@ namespace Jalvatia.PLC.Library
                     return false;
                 }
 
-                result = result2 = true;
+                result = batchResult = true;
                 
                 if (_plcDriver.ConnectionType.Equals(CONNECT_TYPE.ENTHENET))
                 {
                     if (_packets[0].BufRead.Length != 0)
                         result = result & ReadPLC_Ethernet(ref _packets);
                     if (_batchPackets[0].BufRead.Length != 0)
-                        result2 = result2 & ReadPLC_Ethernet(ref _batchPackets);
+                        batchResult = batchResult & ReadPLC_Ethernet(ref _batchPackets);
                 }
                 else
                 {
                     if (arrAddress4USB.Length != 0)
                         result = result & ReadPLC_USB_Random(ref _packets, arrAddress4USB);
                     if (dicBatchRead.Count != 0)
-                        result2 = result2 & ReadPLC_USB_Batch(ref _batchPackets, dicBatchRead);
+                        batchResult = batchResult & ReadPLC_USB_Batch(ref _batchPackets, dicBatchRead);
                     if (arrAddress4RandomRead.Length != 0)
-                        result2 = result2 & ReadPLC_USB_Random(ref _batchPackets, arrAddress4RandomRead);
+                        batchResult = batchResult & ReadPLC_USB_Random(ref _batchPackets, arrAddress4RandomRead);
                 }
 
                 // retry 부분
-                if (result == false || result2 == false)
+                if (result == false || batchResult == false)
                 {
                     // retry
                     string message = string.Format("Read Failed. : Retry({0})", retryCount);
@@ -1645,12 +1645,12 @@ namespace Jalvatia.PLC.Library
                     // Short pause after reconnecting, before the next attempt.
                     Thread.Sleep(50);
 
-                    result = result2 = ReadPLC_Data(retryCount + 1);
+                    result = batchResult = ReadPLC_Data(retryCount + 1);
                 }
 
                 // Recovery is logged only by the call where the read succeeded; the outer calls
                 // see recovered set and skip it.
-                if (result == true && result2 == true && retryCount > 0 && recovered == false)
+                if (result == true && batchResult == true && retryCount > 0 && recovered == false)
                 {// 복구되면, 이력을 기록한다.
                     recovered = true;
                     string message = string.Format("Read Succeed. : Retry({0})", retryCount);
@@ -1662,7 +1662,7 @@ namespace Jalvatia.PLC.Library
                 ExceptionManager.Instance.Add(MemberName, methodName, _mchName, e, true);
             }
 
-            return result & result2;
+            return result & batchResult;
         } // ReadPLC_Data
 
         private bool ReadPLC_Ethernet(ref IPackets packets)
@@ -1934,14 +1934,14 @@ namespace Jalvatia.PLC.Library
             string methodName = MethodInfo.GetCurrentMethod().Name;
             byte[] bufRead    = new byte[11];
 
-            List<ContactModel> trfContact = MakeAliveCheckModel(_mchModel.IPAddress, _mchModel.PortNo, _mchModel.ConnectType, _mchModel.Maker)
+            List<ContactModel> aliveCheckContacts = MakeAliveCheckModel(_mchModel.IPAddress, _mchModel.PortNo, _mchModel.ConnectType, _mchModel.Maker)
                 .GetContactList(CONTACT_STATE.MONITORING)
                 .Values
                 .ToList();
 
             bool result = false;
 
-            if (PreProcessingAlgorithm(trfContact))
+            if (PreProcessingAlgorithm(aliveCheckContacts))
             {
                 if (_plcDriver.ConnectionType.Equals(CONNECT_TYPE.ENTHENET))
                 {
@@ -1979,11 +1979,11 @@ namespace Jalvatia.PLC.Library
             MachineModel newMachine = new MachineModel();
             for (int i = 260; i < 308; i++) { newMachine.AddContactModel(new ContactModel("Tag", "Flag\\System", "SD" + i.ToString(), "WORD", "", "")); }
             newMachine.ChangeContactState(CONTACT_STATE.MONITORING, newMachine.DicContact.Values.ToArray());
-            List<ContactModel> trfContact = newMachine.GetContactList(CONTACT_STATE.MONITORING).Values.ToList();
+            List<ContactModel> limitContacts = newMachine.GetContactList(CONTACT_STATE.MONITORING).Values.ToList();
 
             bool result = false;
 
-            if (PreProcessingAlgorithm(trfContact))
+            if (PreProcessingAlgorithm(limitContacts))
             {
                 CONNECT_TYPE type = _plcDriver.ConnectionType;
                 if(type.Equals(CONNECT_TYPE.ENTHENET))

@@ -982,13 +982,13 @@ namespace Jalvatia.Utils
             //Machine Node
             XmlNode mchNode = xmlDoc.SelectSingleNode("Machine");
             //Load GanttSeqProfile Node
-            XmlNode ganttSeqNode = mchNode.SelectSingleNode("Items");
+            XmlNode itemsNode = mchNode.SelectSingleNode("Items");
             // Both lists are cleared before reading. An exception partway through leaves only the
             // profiles loaded up to that point.
             ViewModels.lstGanttSeqProfiles.Clear();
             ViewModels.lstSrsSeqProfiles.Clear();
 
-            foreach (XmlNode seqProfileNode in ganttSeqNode.ChildNodes)
+            foreach (XmlNode seqProfileNode in itemsNode.ChildNodes)
             {
                 //SeriesSeqProfile Node
                 if (seqProfileNode.Name.Contains("Gantt"))
