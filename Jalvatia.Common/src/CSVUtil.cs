@@ -157,8 +157,7 @@ namespace Jalvatia.Common
 
                 for (int i = 0; i < keyValPair.Value.Count; i++)
                 {
-                    String tempAddress = keyValPair.Value[i].Trim();
-                    logicTreeStringBuilder.Append(tempAddress);
+                    logicTreeStringBuilder.Append(keyValPair.Value[i].Trim());
 
                     // A comma goes between entries only, so a destination with no sources is
                     // written as "key," and reads back as a key with one empty source.
@@ -252,8 +251,7 @@ namespace Jalvatia.Common
         {
             var fileInfo = new FileInfo(filePath);
     
-            if(!fileInfo.Exists) return false;
-            return true;
+            return fileInfo.Exists;
         }
         /// <summary>
         /// arrData must hold at least 8 fields laid out as Type, Scope, Label, Address, DataType,
@@ -382,8 +380,7 @@ namespace Jalvatia.Common
 
                         if (lstBuffer.Length >= 8)
                         {
-                            ContactModel tempModel = new ContactModel(lstBuffer);
-                            mchModel.AddContactModel(tempModel);
+                            mchModel.AddContactModel(new ContactModel(lstBuffer));
                         }
                     }
                 }
@@ -1021,8 +1018,7 @@ namespace Jalvatia.Common
         {
             if (isPush)
             {
-                Dictionary<string, bool> temp = (from x in logicLine where x.Value == false select x).ToDictionary(x => x.Key, x => x.Value);
-                pushPopBuffer.Push(temp);
+                pushPopBuffer.Push((from x in logicLine where x.Value == false select x).ToDictionary(x => x.Key, x => x.Value));
             }
             else if ((isPop | isPeek) && pushPopBuffer.Count >= 1)
             {
@@ -2031,8 +2027,7 @@ namespace Jalvatia.Common
                             arrData[7] = pair.Value.Remark.Replace("\r", "");
                         }
 
-                        string newRemark = string.Join(",", arrData);
-                        lstData[findIndex] = newRemark;
+                        lstData[findIndex] = string.Join(",", arrData);
                     }
                 }
                 csvStreamReader.Close();

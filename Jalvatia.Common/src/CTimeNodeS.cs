@@ -581,9 +581,7 @@ namespace Jalvatia.Common
 			{
 				CTimeLog cLog = timeLogS[i];
 
-				CTimeNode cNode = CreateTagNode(cLog);
-
-				Add(cNode);
+				Add(CreateTagNode(cLog));
 			}
 		}
 
@@ -683,9 +681,7 @@ namespace Jalvatia.Common
 				sNote = sNote.Replace("Standard", "").Replace("Cycle", "").Replace("Start", "").Replace("End", "").Trim();
 			}
 
-			string sTmp = (sNote == "") ? cLog.Value.ToString() : cLog.Value.ToString() + "(" + sNote + ")";
-
-			cTimeNode.Text = sTmp;
+			cTimeNode.Text = (sNote == "") ? cLog.Value.ToString() : cLog.Value.ToString() + "(" + sNote + ")";
 			cTimeNode.Value = cLog.Value;
 
 			return cTimeNode;
@@ -706,9 +702,7 @@ namespace Jalvatia.Common
 				sNote = sNote.Replace("Standard", "").Replace("Cycle", "").Replace("Start", "").Replace("End", "").Trim();
 			}
 
-			string sTmp = (sNote == "") ? cLog.Value.ToString() : cLog.Value.ToString() + "(" + sNote + ")";
-
-			cTimeNode.Text = sTmp;
+			cTimeNode.Text = (sNote == "") ? cLog.Value.ToString() : cLog.Value.ToString() + "(" + sNote + ")";
 			cTimeNode.Value = cLog.Value;
 
 			return cTimeNode;

@@ -29,9 +29,7 @@ namespace Jalvatia.Common
         public Dictionary<TKey, TValue> Deserialize(XmlReader reader)
         {
             XmlSerializer xmlser = new XmlSerializer(typeof(List<Entry<TKey, TValue>>));
-            object obj = xmlser.Deserialize(reader);
-            List<Entry<TKey, TValue>> list = new List<Entry<TKey, TValue>>();
-            list = obj as List<Entry<TKey, TValue>>;
+            List<Entry<TKey, TValue>> list = xmlser.Deserialize(reader) as List<Entry<TKey, TValue>>;
             Dictionary<TKey, TValue> dic = new Dictionary<TKey, TValue>();
             foreach (Entry<TKey, TValue> e in list)
             {

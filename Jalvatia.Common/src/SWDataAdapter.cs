@@ -37,11 +37,7 @@ namespace Jalvatia.Common
         {
             // Strictly greater: filling exactly to MaxCount is still allowed, e.g. 1048570 + 5 =
             // 1048575 is not over.
-            if(this.CurrentCount + newLogCount > this.MaxCount)
-            {
-                return true;
-            }
-            return false;
+            return this.CurrentCount + newLogCount > this.MaxCount;
         }
 
         public override void CloseDataAdapter(MachineModel mchModel, List<LogSaveModel> lstLogs, bool isBatch)

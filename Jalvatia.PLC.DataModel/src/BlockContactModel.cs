@@ -76,14 +76,7 @@ namespace Jalvatia.PLC.DataModel
         /// </summary>
         public bool SetChecked(string Ischecked)
         {
-            if (Ischecked.Equals("True"))
-            {
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return Ischecked.Equals("True");
         }
     }
 }

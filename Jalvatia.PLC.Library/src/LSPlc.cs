@@ -198,8 +198,7 @@ namespace Jalvatia.PLC.Library
         {
             // Only the first communication object is connected, and the argument is ignored; this
             // throws if InitPLC has not added an object.
-            bool ret = this.oCommDrivers[0].Connect("") != 0;
-            return ret;
+            return this.oCommDrivers[0].Connect("") != 0;
         }
 
         public bool DisConnect()
@@ -224,14 +223,10 @@ namespace Jalvatia.PLC.Library
         /// <returns>읽기 결과</returns>
         public int TestReadData(ref byte[] bufRead, byte[] commandFrame = null)
         {
-            int nRet;
-
             // Reads only through the first object, using the device blocks loaded into it;
             // commandFrame is ignored.
             CommObject commObject = this.oCommDrivers[0];
-            nRet = commObject.ReadRandomDevice(bufRead);
-
-            return nRet;
+            return commObject.ReadRandomDevice(bufRead);
         }
 
         //물리적 통신 위해 생성된 데이터 블록

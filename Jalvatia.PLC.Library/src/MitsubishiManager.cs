@@ -1985,8 +1985,7 @@ namespace Jalvatia.PLC.Library
 
             if (PreProcessingAlgorithm(limitContacts))
             {
-                CONNECT_TYPE type = _plcDriver.ConnectionType;
-                if(type.Equals(CONNECT_TYPE.ENTHENET))
+                if(_plcDriver.ConnectionType.Equals(CONNECT_TYPE.ENTHENET))
                 {
                     result = (((MitsubishiPlc)_plcDriver).TestReadData(ref bufRead, ((MitsubishiDeviceInfoPacket)_packets[0]).CommandPacketFrame)).Equals(0);
                     _packets[0].BufRead = bufRead;
