@@ -351,8 +351,6 @@ namespace Jalvatia.PLC.DataModel
                 // parses it without the hex style and formats back to hex.
                 if (isBitDevice)
                 {
-                    var temp = isHex ? int.Parse(addr, System.Globalization.NumberStyles.HexNumber) % 16 : int.Parse(addr) % 16;
-
                     // > 16 비트디바이스에 대한 증가 어드레스 보정
                     addr = isHex ? int.Parse(addr, System.Globalization.NumberStyles.HexNumber).ToString() : int.Parse(addr).ToString();
 
