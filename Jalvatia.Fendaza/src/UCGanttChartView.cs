@@ -391,8 +391,7 @@ namespace Jalvatia.Fendaza
         {
             // 18 is the row height ResetZoom uses, so a ratio of 1.5 gives 27. The value is
             // truncated, so 1.3 gives 23.
-            int value = (int)(18 * ratio);
-            m_ucTreeView.Zoom(value);
+            m_ucTreeView.Zoom((int)(18 * ratio));
         }
 
         /// <summary>
@@ -1280,9 +1279,7 @@ namespace Jalvatia.Fendaza
 
             // The path is passed as the fill path and the stroke path is null, so the cap is drawn
             // filled.
-            CustomLineCap custom = new CustomLineCap(p, null);
-
-            return custom;
+            return new CustomLineCap(p, null);
         }
 
         /// <summary>

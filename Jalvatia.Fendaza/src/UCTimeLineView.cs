@@ -664,8 +664,7 @@ namespace Jalvatia.Fendaza
         {
             if ( Math.Abs(nDelta) < 1.0 ) return;
 
-            TimeSpan tsSpan = CalcTimeSpan(nDelta);
-            MoveTimeIndicator(cIndicator, tsSpan);
+            MoveTimeIndicator(cIndicator, CalcTimeSpan(nDelta));
         }
 
         public void MoveTimeIndicator(CTimeIndicator cIndicator, TimeSpan tsSpan)
