@@ -1,6 +1,7 @@
 // STAND-IN: this program is not a PLC. It stands in for a Mitsubishi PLC on Ethernet so that
 // MitsubishiPlc/MitsubishiManager (Jalvatia.PLC.Library) have something to talk to on this
-// machine. It listens on 127.0.0.1 only and answers MC protocol 3E binary frames from its own in-memory device image:
+// machine. It listens on 127.0.0.1 only and answers MC protocol 3E binary frames from its own
+// in-memory device image:
 // batch read 0x0401 (word units), random read 0x0403 (Q series) and block read 0x0406 (R series).
 // SD260-SD307 hold non-zero device limits, and a counter advances
 // X0-XF, Y0-YF, M0-M15 and D0-D9 every 100 ms so that a collection sees values change.
