@@ -183,10 +183,10 @@ namespace Jalvatia.Fendaza
                 programName,
                 ilCsvFileNames))
             {
+                SplashScreenManager.CloseForm(true, false);
                 FlyoutDialog.Show(
                     MainForm.Instance,
                     new FOAInfo(LanguageUtil.GetStringLanguage("Warn"), LanguageUtil.GetStringLanguage("strSelectedMachineName") + machineModel.Name + LanguageUtil.GetStringLanguage("strErrorRegisterLogic")));
-                SplashScreenManager.CloseForm(true, false);
                 return false;
             }
 
