@@ -144,9 +144,7 @@ namespace Jalvatia.Common
 			bool bWasOn = false;
 
 			CTimeNode cLastNode = null;
-			// Stops one entry short so that the next entry can be read when a rising edge is
-			// checked; the last log never makes a node.
-			for (int i = 0; i < timeLogS.Count - 1; i++)
+			for (int i = 0; i < timeLogS.Count; i++)
 			{
 				CTimeLog cLog = timeLogS[i];
 				if (m_bBoolType)
@@ -181,9 +179,9 @@ namespace Jalvatia.Common
 						{
 							if (cLog.Value.Value != 0)
 							{
-								// A rising edge opens a node only when the next value differs from
-								// this one.
-								if (!timeLogS[i + 1].Value.Equals(cLog.Value))
+								// A rising edge opens a node only when it is the last log or the next
+								// value differs from this one.
+								if (i + 1 == timeLogS.Count || !timeLogS[i + 1].Value.Equals(cLog.Value))
 								{
 									cLastNode = CreateNode(cLog, true, m_dtLast, null);
 									Add(cLastNode);
@@ -282,9 +280,7 @@ namespace Jalvatia.Common
 
 			if (timeLogS.Count == 1)
 			{
-				// Reads Value.Value, so a single log with a null value throws here instead of
-				// being skipped.
-				if (timeLogS[0].Value.Value == 0) return;
+				if (timeLogS[0].Value.HasValue == false || timeLogS[0].Value.Value == 0) return;
 
 				CTimeNode cTimeNode = new CTimeNode();
 				cTimeNode.Key = timeLogS[0].Key;
@@ -377,6 +373,7 @@ namespace Jalvatia.Common
 						}
 						else
 						{
+							cLastNode = null;
 							if (sAddHeader.ToUpper().Equals("T") || sAddHeader.ToUpper().Equals("D"))
 							{
 								cLastNode = CreateNode(cLog, true, m_dtLast, null);
@@ -521,6 +518,9 @@ namespace Jalvatia.Common
 						}
 						else
 						{
+							// The previous node ends here; only the branches below open a node
+							// for the 0, otherwise the gap stays empty.
+							cLastNode = null;
 							if (sAddHeader.ToUpper().Equals("T") || sAddHeader.ToUpper().Equals("D"))
 							{
 								cLastNode = CreateNode(cLog, true, m_dtLast, null);

@@ -137,6 +137,16 @@ namespace Fendaza.Tests
         }
 
         [Fact]
+        public void ContactLoggedOnThenOffShowsItsBar()
+        {
+            WriteLog("two.csv", t0, ("M2", new[] { 0, 1000 }, new[] { 1, 0 }));
+            OnMainForm(() =>
+            {
+                Assert.Equal("M2:1", Rows(OpenTimingChart(Path.Combine(logs, "two.csv"))));
+            });
+        }
+
+        [Fact]
         public void LogWithCompactTimesLoadsItsValues()
         {
             WriteLog("compact.csv", t0, "yyyyMMddHHmmss.fff", ("D100", new[] { 0, 1500 }, new[] { 5, 7 }));

@@ -54,6 +54,7 @@ namespace Fendaza.Tests
                 Log("[CH.DV]M100[1]", t0, 1), Log("[CH.DV]D100[1]", t0, 5), Log("[CH.DV]M100[1]", t0.AddSeconds(1), 0),
                 Log("[CH.DV]D100[1]", t0.AddSeconds(2), 7), Log("[CH.DV]M100[1]", t0.AddSeconds(3), 1),
                 Log("[CH.DV]D100[1]", t0.AddSeconds(4), 0), Log("[CH.DV]M100[1]", t0.AddSeconds(5), 0),
+                Log("[CH.DV]W10[1]", t0, 5), Log("[CH.DV]W10[1]", t0.AddSeconds(1), 0), Log("[CH.DV]W10[1]", t0.AddSeconds(2), 7),
             });
             logs.UpdateTimeRange();
 
@@ -65,6 +66,11 @@ namespace Fendaza.Tests
 
             Assert.Equal(new[] { "0-1", "3-5" }, bit.Select(n => (n.Start - t0).TotalSeconds + "-" + (n.End - t0).TotalSeconds));
             Assert.Equal(new[] { "5@0-2", "7@2-4", "0@4-5" }, word.Select(n => n.Value + "@" + (n.Start - t0).TotalSeconds + "-" + (n.End - t0).TotalSeconds));
+
+            // A 0 of a word other than T or D leaves a gap between the values.
+            var otherTag = new CTag { Key = "[CH.DV]W10[1]", Address = "W10", PLCMaker = EMPLCMaker.MITSUBISHI, DataType = EMDataType.WORD };
+            var other = new CTimeNodeS(otherTag, logs, logs.FirstTime, logs.LastTime);
+            Assert.Equal(new[] { "5@0-1", "7@2-5" }, other.Select(n => n.Value + "@" + (n.Start - t0).TotalSeconds + "-" + (n.End - t0).TotalSeconds));
         }
 
         [Fact]
