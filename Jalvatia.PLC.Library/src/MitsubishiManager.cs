@@ -529,6 +529,14 @@ namespace Jalvatia.PLC.Library
                     CheckBatchReadCollection();                                        
                 }
 
+                // USB reads bit runs from the start of their first word, so a bit run that starts
+                // in the same word as an earlier batch run is read at random instead.
+                foreach (var pair in dicBatchRead.Where(x => IsBitDevice(x.Key)).GroupBy(x => GetAddress(GetAddressName(x.Key), GetAddressIndex(x.Key) - GetBitNumber(x.Key))).SelectMany(x => x.Skip(1)).ToList())
+                {
+                    dicRandomRead.Add(pair.Key, pair.Value);
+                    dicBatchRead.Remove(pair.Key);
+                }
+
                 foreach (var pair in dicBatchRead)
                 {
                     PreProcess4BatchReadUSB(pair, ref wordOffset, ref arrBatchAddress, ref arrBatchOffset, ref arrBatchSize, ref arrBatchValue, ref index);
@@ -1268,12 +1276,12 @@ namespace Jalvatia.PLC.Library
 
                 // A run ends at a gap in indexes or at the last contact. Its length counts the
                 // contacts since the previous break; the final run adds one to include the last
-                // contact.
+                // contact, unless a gap parts that contact, which is then a run of its own.
                 if (Math.Abs(adjustedEndIndex - adjustedPreIndex) > 1 
                     || i + 1 == dataGrpList.Count) // 초과 분기점 설정
                 {
                     int batchSize = Math.Abs(i-runStartIndex);
-                    batchSize = (batchSize > 0 && i < dataGrpList.Count - 1) ? batchSize : (batchSize + 1);
+                    batchSize = (batchSize > 0 && (i < dataGrpList.Count - 1 || Math.Abs(adjustedEndIndex - adjustedPreIndex) > 1)) ? batchSize : (batchSize + 1);
 
                     string pairAddress = GetAddress(headerAddress, adjustedStartIndex);
 
@@ -1283,6 +1291,11 @@ namespace Jalvatia.PLC.Library
 
                     adjustedStartIndex = adjustedEndIndex;
                     runStartIndex = i;
+
+                    if (Math.Abs(adjustedEndIndex - adjustedPreIndex) > 1 && i + 1 == dataGrpList.Count)
+                    {
+                        dicBatchRead.Add(GetAddress(headerAddress, adjustedEndIndex), 1);
+                    }
                 }
             }
         }

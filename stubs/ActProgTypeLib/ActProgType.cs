@@ -61,10 +61,13 @@ namespace ActProgTypeLib
             number = int.Parse(name.Substring(i), hex ? NumberStyles.HexNumber : NumberStyles.Integer);
         }
 
+        /// <summary>A digit-specified bit device such as K4M0 gives the 16 bits from M0.</summary>
         private static ushort Word(string name)
         {
             string letters; int number;
-            Parse(name.Trim(), out letters, out number);
+            name = name.Trim();
+            if (name.Length > 2 && name[0] == 'K' && char.IsDigit(name[1])) name = name.Substring(2);
+            Parse(name, out letters, out number);
             return Word(letters, number);
         }
 

@@ -120,6 +120,30 @@ namespace Fendaza.Tests
         }
 
         [Fact]
+        public void UsbBlockRunsAreEachReadFromTheirOwnPlace()
+        {
+            // M0-M99 and M200 (a last contact apart from its run); L5-L2004 and L0-L3 (two runs
+            // that start in the word of L0).
+            foreach (string[] blocks in new[] { new[] { "M0", "100", "M200", "1" }, new[] { "L5", "2000", "L0", "4" } })
+            {
+                MachineModel model = Machine("MITSUBISHI", "0", "CPU_Q06UDEHCPU", "x.gxw", "D0");
+                model.ConnectType = "USB";
+                model.AddBlockContactModel(new BlockContactModel(blocks[0], "BIT", "", blocks[1]) { State = CONTACT_STATE.수집접점 });
+                model.AddBlockContactModel(new BlockContactModel(blocks[2], "BIT", "", blocks[3]) { State = CONTACT_STATE.수집접점 });
+                ThreadPoolManager pool = new ThreadPoolManager(new ScheduleUI());
+
+                Assert.Empty(Start(pool, model));
+                Thread.Sleep(300);
+                pool.DoStopThread(model.GUID);
+
+                List<string[]> rows = LogRows("[block]");
+                Directory.Delete(Path.Combine(_dir, "CollectLogs"), true);
+                Assert.Equal(int.Parse(blocks[1]) + int.Parse(blocks[3]), rows.Select(x => x[1]).Distinct().Count());
+                Assert.NotEmpty(Values(rows, blocks[0] == "M0" ? "M200" : "L3"));
+            }
+        }
+
+        [Fact]
         public void WordsNextToTheDeviceLimitAreReadFromTheirOwnPlace()
         {
             McPlcServer.McServer plc = new McPlcServer.McServer();
