@@ -365,8 +365,9 @@ namespace Jalvatia.PLC.Library
                     #region 46G67 수정 -  30240bytes 만큼 받아야 하는데 들어오는 만큼만 받으므로 반복 처리하도록 처리함.
                     byte[] buffer = new byte[256];
                     int bytesRead;
-                    // The loop ends once nothing more is buffered, so the reply holds whatever has
-                    // arrived by then. Replies over 256 bytes are gathered across several reads.
+                    // The loop ends once nothing more is buffered and the 9-byte header and the
+                    // length it gives have arrived. Replies over 256 bytes are gathered across
+                    // several reads.
                     do
                     {
                         // Each Read blocks up to 1000 ms and throws IOException on timeout. A
@@ -379,7 +380,7 @@ namespace Jalvatia.PLC.Library
                         }
 
                         ms.Write(buffer, 0, bytesRead);
-                    } while (networkStream.DataAvailable);
+                    } while (networkStream.DataAvailable || ms.Length < 9 || ms.Length < 9 + BitConverter.ToUInt16(ms.GetBuffer(), 7));
                     #endregion
                     iResponse = ms.ToArray();
                 }

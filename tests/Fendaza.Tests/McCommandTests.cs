@@ -1,3 +1,8 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Jalvatia.Common;
 using Jalvatia.PLC.Library;
 using Xunit;
 
@@ -25,6 +30,34 @@ namespace Fendaza.Tests
             Assert.False(command.IsIncorrectResponse(whole, 11));
             Assert.True(command.IsIncorrectResponse(cut, 11));
             Assert.False(command.IsIncorrectResponse(error, 11));
+        }
+
+        [Fact]
+        public void ReplyArrivingInTwoPartsIsReadWhole()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task plc = Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Read(new byte[256], 0, 256);
+                    byte[] reply = { 0xD0, 0, 0, 0xFF, 0xFF, 0x03, 0, 0x04, 0, 0, 0, 0x34, 0x12 };
+                    stream.Write(reply, 0, 11);
+                    Thread.Sleep(100);
+                    stream.Write(reply, 11, 2);
+                    Thread.Sleep(100);
+                }
+            });
+            MitsubishiPlc driver = new MitsubishiPlc(CONNECT_TYPE.ETHERNET, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, ETHERNET_TYPE.Tcp);
+            Assert.True(driver.Connect());
+
+            byte[] data = null;
+            Assert.Equal(0, driver.ReadData(ref data));
+            Assert.Equal(new byte[] { 0x34, 0x12 }, data);
+            plc.Wait();
+            listener.Stop();
         }
     }
 }
