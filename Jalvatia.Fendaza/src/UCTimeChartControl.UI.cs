@@ -182,7 +182,7 @@ namespace Jalvatia.Fendaza
             {
                 if (m_emPLCMaker == EMPLCMaker.PLC_JX)
                 {
-                    cItem[7] = 0;
+                    cItem[5] = 0;
                 }
                 else
                 {
@@ -209,7 +209,7 @@ namespace Jalvatia.Fendaza
             {
                 if (m_emPLCMaker == EMPLCMaker.PLC_JX)
                 {
-                    cItem[7] = 0;
+                    cItem[5] = 0;
                 }
                 else
                 {
@@ -287,7 +287,7 @@ namespace Jalvatia.Fendaza
 
             if (m_emPLCMaker.Equals(EMPLCMaker.PLC_JX))
             {
-                cItem[7] = cNodeS.VisiblePointCount;
+                cItem[5] = cNodeS.VisiblePointCount;
             }
             else
             {
@@ -309,7 +309,7 @@ namespace Jalvatia.Fendaza
             {
                 if (m_emPLCMaker == EMPLCMaker.PLC_JX)
                 {
-                    cItem[7] = 0;
+                    cItem[5] = 0;
                 }
                 else
                 {
@@ -465,7 +465,7 @@ namespace Jalvatia.Fendaza
 
             if (m_emPLCMaker.Equals(EMPLCMaker.PLC_JX))
             {
-                cItem[7] = cNodeS.VisiblePointCount;
+                cItem[5] = cNodeS.VisiblePointCount;
             }
             else
             {
@@ -484,7 +484,7 @@ namespace Jalvatia.Fendaza
             {
                 if (m_emPLCMaker == EMPLCMaker.PLC_JX)
                 {
-                    cItem[7] = 0;
+                    cItem[5] = 0;
                 }
                 else
                 {
@@ -559,7 +559,7 @@ namespace Jalvatia.Fendaza
 
             if (m_emPLCMaker.Equals(EMPLCMaker.PLC_JX))
             {
-                cItem[7] = cNodeS.VisiblePointCount;
+                cItem[5] = cNodeS.VisiblePointCount;
             }
             else
             {
