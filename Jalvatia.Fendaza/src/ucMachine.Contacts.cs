@@ -661,8 +661,8 @@ namespace Jalvatia.Fendaza
 			string[] arrText = memoExEdit.Text.Replace("\r\n", ",").Split(',');
 
 			GridColumn col = gridViewContact.Columns.ColumnByFieldName("Address");
-			// The level must be integer text, or Convert.ToInt32 throws.
-			int level = Convert.ToInt32(teRelationLevel.Text);
+			// A level that is not integer text, such as an empty box, counts as 0.
+			int.TryParse(teRelationLevel.Text, out int level);
 			arrText = CSVUtil.SelectRelatedAddress(Machine.LogicTree, arrText.ToList<string>(), level).ToArray<string>(); //find relationship - LogicTree에서 level 단계까지 관련 Address 선택
 
 			// Filter가 걸려 있는 경우 SelectViewSavedContact에서 체크 해제하여 추가해 준다.

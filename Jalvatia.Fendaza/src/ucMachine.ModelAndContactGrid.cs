@@ -661,7 +661,8 @@ namespace Jalvatia.Fendaza
         /// </summary>
         private void teRelationLevel_EditValueChanged(object sender, EventArgs e)
         {
-            if (Convert.ToInt32(teRelationLevel.EditValue) > 5)
+            // An empty box or other text that is no number raises no flag.
+            if (int.TryParse(Convert.ToString(teRelationLevel.EditValue), out int level) && level > 5)
             {
                 IsInRange = false;
             }

@@ -114,8 +114,13 @@ namespace Fendaza.Tests
                     ucMachine tab = NewMachine(form);
                     RegisterMitsubishiLogic(tab);
 
-                    // Y10 from the clipboard, with the contacts one step before it in the logic.
+                    // An empty level box counts as level 0: Y10 alone.
                     Find(tab, "memoExEdit").Text = "Y10";
+                    Find(tab, "teRelationLevel").Text = "";
+                    Click(Find(tab, "btnClipboardApply"));
+                    Assert.Equal("1", Find(tab, "teCountSelContact").Text);
+
+                    // Y10 from the clipboard, with the contacts one step before it in the logic.
                     Find(tab, "teRelationLevel").Text = "1";
                     Click(Find(tab, "btnClipboardApply"));
                     Field<BarItem>(form, "bbiSaveProject").PerformClick();
