@@ -1989,8 +1989,8 @@ namespace Jalvatia.Common
         }
 
         /// <summary>
-        /// Writes each contact's Remark into column 8 of the row whose text contains the key. This
-        /// is a substring match, so key "D1" can match a row for "D10". Blank lines are dropped,
+        /// Writes each contact's Remark into column 8 of the row whose Address column (4) is the
+        /// key. Blank lines are dropped,
         /// and the file is rewritten with the system line ending. A null Remark on a short row
         /// throws.
         /// </summary>
@@ -2008,7 +2008,7 @@ namespace Jalvatia.Common
                 lstData = csvStreamReader.ReadToEnd().Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 foreach (var pair in dicContacts)
                 {
-                    int findIndex = Array.FindIndex(lstData, x => x.Contains(pair.Key));
+                    int findIndex = Array.FindIndex(lstData, x => x.Split(',').ElementAtOrDefault(3) == pair.Key);
 
                     if (findIndex == -1) continue;
 
