@@ -1990,9 +1990,8 @@ namespace Jalvatia.Common
 
         /// <summary>
         /// Writes each contact's Remark into column 8 of the row whose Address column (4) is the
-        /// key. Blank lines are dropped,
-        /// and the file is rewritten with the system line ending. A null Remark on a short row
-        /// throws.
+        /// key. Blank lines are dropped, and the file is rewritten with the system line ending. A
+        /// null Remark on a short row throws.
         /// </summary>
         public static void SaveCsvRemarkFile(Dictionary<string, ContactModel> dicContacts, String csvPath)
         {
